@@ -1,0 +1,17 @@
+using Fenvevo.Core.Services.Configurations;
+
+namespace Fenvevo.Account.Applications.CounterReport.Data
+{
+    public enum CounterReportMode
+    {
+        Daily,
+        Weekly, 
+        Monthly
+    }
+
+    public enum FileFormat
+    {
+        CSV,
+        XML
+    }
+}

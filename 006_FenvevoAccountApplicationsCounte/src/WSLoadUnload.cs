@@ -1,0 +1,31 @@
+using Fenvevo.Core.Services.Messaging;
+using Fenvevo.Core.Services.MenuCommand;
+using Fenvevo.Runtime.Manager;
+using System.Windows.Forms;
+using Fenvevo.Core.GuiFramework;
+using Fenvevo.Core.Services.Configurations;
+using Fenvevo.Account.Applications.AccountInfo.AddRemove;
+using Fenvevo.Core.Workspace;
+using log4net;
+
+namespace Fenvevo.Account.Applications.CounterReport
+{
+    class WSLoadUnload : IWSLoadUnload
+    {
+        #region IWSLoadUnload Members
+        /// <summary>
+        /// raised on Loaded
+        /// </summary>
+        public void OnLoaded()
+        {
+        }
+
+        /// <summary>
+        /// raised on Unload
+        /// </summary>
+        public void OnUnload()
+        {
+        }
+        #endregion
+    }
+}
