@@ -473,7 +473,7 @@ namespace SELLELOR.Controller.SendFileController
                                     // The history records an Error with reason "Filtering" only on
                                     // the error-folder path; the recycle-bin path writes its own
                                     // MoveToRecycleBin record inside SendToRecycleBin.
-                                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, "Filtering", sScanMonitoringFolderPath);
+                                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, "Filtering", sScanMonitoringFolderPath);
                                     result = SendResult.Filtering;
                                 }
                                 else
@@ -655,7 +655,7 @@ namespace SELLELOR.Controller.SendFileController
                                     {
                                         return SendResult.ServiceStopped;
                                     }
-                                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, "Filtering", sScanMonitoringFolderPath);
+                                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, "Filtering", sScanMonitoringFolderPath);
                                     result = SendResult.Filtering;
                                 }
                                 else
@@ -703,7 +703,7 @@ namespace SELLELOR.Controller.SendFileController
                                 {
                                     return SendResult.ServiceStopped;
                                 }
-                                SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, "Filtering", sScanMonitoringFolderPath);
+                                SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, "Filtering", sScanMonitoringFolderPath);
                                 // deleteFileList is still empty at this point, so this loop does
                                 // nothing and the rejected source file stays in the monitored
                                 // folder after the error-folder move, which has already deleted
@@ -778,7 +778,7 @@ namespace SELLELOR.Controller.SendFileController
                             bFileExsist = false;
                             switch (inputCondition.conditionType)
                             {
-                                case DistributionSettingsValue.ConditionType.NAME:
+                                case DistributionSettingsValue.ConditionType.FileName:
 
                                     // The wildcard pattern is applied to every character: "?" maps
                                     // to one character, "*" to any run, and everything else is
@@ -795,13 +795,13 @@ namespace SELLELOR.Controller.SendFileController
                                         bFileExsist = true;
                                     }
                                     break;
-                                case DistributionSettingsValue.ConditionType.EXTENTION:
+                                case DistributionSettingsValue.ConditionType.Extension:
                                     // The rule stores the extension without its dot; the
                                     // comparison ignores case, so "pdf" matches ".PDF".
                                     string sTargetText = "." + inputCondition.sValue;
                                     if (sTargetFileExt.ToUpper() == sTargetText.ToUpper()) bFileExsist = true;
                                     break;
-                                case DistributionSettingsValue.ConditionType.MONITORINGFOLDERID:
+                                case DistributionSettingsValue.ConditionType.MonitoringFolderID:
                                     // int.Parse throws on a non-numeric rule value, which aborts
                                     // the whole scan through the outer catch; an unknown folder
                                     // yields -1 and never matches a valid ID.
@@ -810,7 +810,7 @@ namespace SELLELOR.Controller.SendFileController
                                         bFileExsist = true;
                                     }
                                     break;
-                                case DistributionSettingsValue.ConditionType.USERENTRY:
+                                case DistributionSettingsValue.ConditionType.UserDefined:
                                     if (metaForInfoFile != null)
                                     {
                                         // This throws if metadata exists but InputValue was never
@@ -842,7 +842,7 @@ namespace SELLELOR.Controller.SendFileController
                                         }
                                     }
                                     break;
-                                case DistributionSettingsValue.ConditionType.USERNAME:
+                                case DistributionSettingsValue.ConditionType.UserName:
                                     if (metaForInfoFile != null)
                                     {
                                         if (metaForInfoFile.InputValue.sUserName == inputCondition.sValue)
@@ -851,7 +851,7 @@ namespace SELLELOR.Controller.SendFileController
                                         }
                                     }
                                     break;
-                                case DistributionSettingsValue.ConditionType.DEVICENAME:
+                                case DistributionSettingsValue.ConditionType.SourceMFP:
                                     if (metaForInfoFile != null)
                                     {
                                         // This throws if the metadata has no host_name, because
@@ -862,7 +862,7 @@ namespace SELLELOR.Controller.SendFileController
                                         }
                                     }
                                     break;
-                                case DistributionSettingsValue.ConditionType.DATETIME:
+                                case DistributionSettingsValue.ConditionType.Date:
                                     if (metaForInfoFile != null)
                                     {
                                         if (inputCondition.bOnlyTime == false)
@@ -991,7 +991,7 @@ namespace SELLELOR.Controller.SendFileController
                         {
                             return SendResult.ServiceStopped;
                         }
-                        SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, "Filtering", sScanMonitoringFolderPath);
+                        SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, "Filtering", sScanMonitoringFolderPath);
                     }
                     else if (result == SendResult.PartialSuccess)
                     {
@@ -1023,7 +1023,7 @@ namespace SELLELOR.Controller.SendFileController
                             return SendResult.ServiceStopped;
                         }
                         // This reason string differs from the "Filtering" used elsewhere.
-                        SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, "Filetering", sScanMonitoringFolderPath);
+                        SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, "Filetering", sScanMonitoringFolderPath);
                     }
                     #endregion
                 }
@@ -1041,7 +1041,7 @@ namespace SELLELOR.Controller.SendFileController
                             return SendResult.ServiceStopped;
                         }
                     }
-                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, ex.Message, sScanMonitoringFolderPath);
+                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, ex.Message, sScanMonitoringFolderPath);
                     foreach (string sFileName in deleteFileList)
                     {
                         if (CheckFileExist(sFileName))
@@ -1529,7 +1529,7 @@ namespace SELLELOR.Controller.SendFileController
                                 {
                                     logger.Error("SendFileController SendFileToSpecificFolder(): ex2.Message:" + ex2.Message);
                                     bErrorOccurred = true;
-                                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, ex2.Message, sSourceFolderPath);
+                                    SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, ex2.Message, sSourceFolderPath);
                                     if (oldResult == SendResult.Success)
                                     {
                                         oldResult = SendResult.PartialSuccess;
@@ -1576,7 +1576,7 @@ namespace SELLELOR.Controller.SendFileController
                                 metaData.FileNumber = scanFileList.Count;
                             }
 
-                            sOutputInformationFile = informationFileController.CreateFile(metaData, sOutputFile, CreateInformationFile.FileType.OFFICE);
+                            sOutputInformationFile = informationFileController.CreateFile(metaData, sOutputFile, CreateInformationFile.FileType.csv);
 
                             if (distributionSettings.AttachInfoFile == true)
                             {
@@ -1707,7 +1707,7 @@ namespace SELLELOR.Controller.SendFileController
             {
                 logger.Error("SendFileController SendFileToSpecificFolder(): ex1.Message:" + ex1.Message);
                 bErrorOccurred = true;
-                SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Error, ex1.Message, sSourceFolderPath);
+                SetDistributionHistoryForFail(DistributionHistoryDataValue.SendingResult.Fail, ex1.Message, sSourceFolderPath);
                 if (oldResult == SendResult.Success)
                 {
                     oldResult = SendResult.PartialSuccess;
@@ -1792,8 +1792,8 @@ namespace SELLELOR.Controller.SendFileController
                         histValue.InformationFileName = sInfoFileName;
                         histData.AddDistributionHistory(histValue);
                         break;
-                    case DistributionHistoryDataValue.SendingResult.Filtering:
-                        histValue.Result = DistributionHistoryDataValue.SendingResult.Filtering;
+                    case DistributionHistoryDataValue.SendingResult.Delete:
+                        histValue.Result = DistributionHistoryDataValue.SendingResult.Delete;
                         histValue.MonitoringFolderID = GetMonitoringFolderID(sMonitoringFolderPath);
                         histValue.DistributionDate = DateTime.Now;
                         histValue.FileName = sSendFileName;
@@ -1801,8 +1801,8 @@ namespace SELLELOR.Controller.SendFileController
                         histValue.DistributionConditionID = nDistID;
                         histData.AddDistributionHistory(histValue);
                         break;
-                    case DistributionHistoryDataValue.SendingResult.MoveToRecycleBin:
-                        histValue.Result = DistributionHistoryDataValue.SendingResult.MoveToRecycleBin;
+                    case DistributionHistoryDataValue.SendingResult.RecycleBin:
+                        histValue.Result = DistributionHistoryDataValue.SendingResult.RecycleBin;
                         histValue.MonitoringFolderID = GetMonitoringFolderID(sMonitoringFolderPath);
                         histValue.DistributionDate = DateTime.Now;
                         histValue.FileName = sSendFileName;
@@ -1829,7 +1829,7 @@ namespace SELLELOR.Controller.SendFileController
             {
                 DistributionHistoryData histData = new DistributionHistoryData();
                 DistributionHistoryDataValue histValue = new DistributionHistoryDataValue();
-                histValue.Result = DistributionHistoryDataValue.SendingResult.Error;
+                histValue.Result = DistributionHistoryDataValue.SendingResult.Fail;
                 histValue.Reason = sReason;
                 histValue.MonitoringFolderID = GetMonitoringFolderID(sMonitoringFolderPath);
                 histValue.DistributionDate = DateTime.Now;
@@ -1958,7 +1958,7 @@ namespace SELLELOR.Controller.SendFileController
 
 
                     CreateInformationFile informationFileController = new CreateInformationFile();
-                    string sOutputInformationFile = informationFileController.CreateFile(metaForInfoFile, renameFinalName, CreateInformationFile.FileType.OFFICE);
+                    string sOutputInformationFile = informationFileController.CreateFile(metaForInfoFile, renameFinalName, CreateInformationFile.FileType.csv);
 
 
                     string sFinalpath = errorSettings.GetErrorFolderSettings().ErrorFolderPath + "\\" + renameFinalName + ".csv";
@@ -2016,7 +2016,7 @@ namespace SELLELOR.Controller.SendFileController
                     }
                 }
 
-                if (targetSetting.FilterInfo.filterType == MonitoringFolderValue.FilterType.BYEXTENTION)
+                if (targetSetting.FilterInfo.filterType == MonitoringFolderValue.FilterType.IndividualSetting)
                 {
                     foreach (string ext in targetSetting.FilterInfo.sFilterList)
                     {
@@ -2027,7 +2027,7 @@ namespace SELLELOR.Controller.SendFileController
                         }
                     }
                 }
-                else if (targetSetting.FilterInfo.filterType == MonitoringFolderValue.FilterType.NONE)
+                else if (targetSetting.FilterInfo.filterType == MonitoringFolderValue.FilterType.Permit)
                 {
                     return true;
                 }
@@ -2393,7 +2393,7 @@ namespace SELLELOR.Controller.SendFileController
                         metaForInfoFile.FileNumber = fileList.Count;
                     }
                     CreateInformationFile informationFileController = new CreateInformationFile();
-                    string sOutputInformationFile = informationFileController.CreateFile(metaForInfoFile, renameFinalName, CreateInformationFile.FileType.OFFICE);
+                    string sOutputInformationFile = informationFileController.CreateFile(metaForInfoFile, renameFinalName, CreateInformationFile.FileType.csv);
 
                     sInformationFilePath = recyclebinValue.FolderPath + "\\" + renameFinalName + ".csv";
                     File.Copy(sOutputInformationFile, sInformationFilePath, true);
@@ -2422,13 +2422,13 @@ namespace SELLELOR.Controller.SendFileController
 
                 if (distributionSettings != null)
                 {
-                    SetDistributionHistory(DistributionHistoryDataValue.SendingResult.MoveToRecycleBin,
+                    SetDistributionHistory(DistributionHistoryDataValue.SendingResult.RecycleBin,
                         null, sFilePath, Path.GetFileName(sSourceFile_first), metaForInfoFile.InputValue.sUserName,
                         metaForInfoFile.SourceMFP, distributionSettings.DistributionID, null, distributionSettings.AttachInfoFile, string.Empty);
                 }
                 else
                 {
-                    SetDistributionHistory(DistributionHistoryDataValue.SendingResult.MoveToRecycleBin,
+                    SetDistributionHistory(DistributionHistoryDataValue.SendingResult.RecycleBin,
                         null, sFilePath, Path.GetFileName(sSourceFile_first), metaForInfoFile.InputValue.sUserName,
                         metaForInfoFile.SourceMFP, 0, null, true, string.Empty);
                 }
