@@ -1,0 +1,10 @@
+// Stand-in for the workbench's configuration service (Fenvevo.Core.Services.Configuration.Configuration):
+// the settings of the running workbench that the plug-ins read.
+namespace Fenvevo.Core.Services.Configuration
+{
+    public static class Configuration
+    {
+        /// <summary>Folder of the open workspace; its database file lies in it. Set when the workspace is opened.</summary>
+        public static string WorkspaceDirectory { get; set; }
+    }
+}

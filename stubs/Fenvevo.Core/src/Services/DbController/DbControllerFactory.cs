@@ -1,0 +1,55 @@
+// Stand-in for the workbench's database access (Fenvevo.Core.Services.DbController): the workspace database
+// is a Firebird file in the workspace directory, opened embedded through the Firebird ADO.NET client.
+// FIREBIRD_LOCK must point at a writable folder. The parts' positional "?" parameters go to the client as they are.
+using System.Data.Common;
+using System.IO;
+using FirebirdSql.Data.FirebirdClient;
+
+namespace Fenvevo.Core.Services.DbController
+{
+    public interface IDbController
+    {
+        /// <summary>A new, closed connection to the workspace database (an FbConnection).</summary>
+        DbConnection CreateConnection();
+    }
+
+    public static class DbControllerFactory
+    {
+        private static readonly FbDbController controller = new FbDbController();
+
+        public static IDbController GetDbController()
+        {
+            return controller;
+        }
+    }
+
+    internal class FbDbController : IDbController
+    {
+        /// <summary>Name of the database file in the workspace directory.</summary>
+        internal const string DatabaseFileName = "fenvevo.gdb";
+
+        internal string DatabasePath
+        {
+            get { return Path.Combine(Configuration.Configuration.WorkspaceDirectory, DatabaseFileName); }
+        }
+
+        internal string ConnectionString
+        {
+            get
+            {
+                FbConnectionStringBuilder builder = new FbConnectionStringBuilder();
+                builder.Database = DatabasePath;
+                builder.ServerType = FbServerType.Embedded;
+                builder.ClientLibrary = "libfbclient.so.2";
+                builder.UserID = "SYSDBA";
+                builder.Charset = "UTF8";
+                return builder.ToString();
+            }
+        }
+
+        public DbConnection CreateConnection()
+        {
+            return new FbConnection(ConnectionString);
+        }
+    }
+}
