@@ -527,7 +527,15 @@ namespace SELLELOR.Services.Monitoring
 
             // IPC communication setting
             System.Runtime.Remoting.Channels.Ipc.IpcClientChannel ipcChannel = new System.Runtime.Remoting.Channels.Ipc.IpcClientChannel();
-            System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(ipcChannel, true);
+            try
+            {
+                System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(ipcChannel, true);
+            }
+            catch (System.Runtime.Remoting.RemotingException)
+            {
+                // Mono: the IPC channel is a unix socket, which refuses ensureSecurity.
+                System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(ipcChannel, false);
+            }
 
             // Set connection destination
             m_msg = (RemoteTranceObject.ClassFileInfo)Activator.GetObject(typeof(RemoteTranceObject.ClassFileInfo), "ipc://processfmu/SellelorObject.rem");
@@ -541,7 +549,7 @@ namespace SELLELOR.Services.Monitoring
         private static void InitLog()
         {
             FileInfo fileInfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            fileInfo = new FileInfo(fileInfo.DirectoryName + ".\\conf\\SELLELORService.log4net.config");
+            fileInfo = new FileInfo(fileInfo.DirectoryName + "\\.\\conf\\SELLELORService.log4net.config");
             // Called from the constructor, so log lines from OnStart onward use this
             // configuration. The path is built from the folder of the executing assembly.
             XmlConfigurator.Configure(fileInfo);
@@ -906,7 +914,7 @@ namespace SELLELOR.Services.Monitoring
                         sender = new SendFileController();
                         SendFileController.SendResult result = sender.SendScanFile(fileInfo.FullName);
                         if (result == SendFileController.SendResult.Success ||
-                            result == SendFileController.SendResult.PartiallySuccessful)
+                            result == SendFileController.SendResult.PartialSuccess)
                         {
                             //Generates a  message box and sends the message to SELLELOR client.
                             List<SendFileController.SendResultData> sendResultDataList = sender.SendResultDataList;
@@ -926,9 +934,9 @@ namespace SELLELOR.Services.Monitoring
                                 sender.SendResultDataList = sendResultDataList;
                             }
                         }
-                        else if (result == SendFileController.SendResult.ConstantMonitoringNG)
+                        else if (result == SendFileController.SendResult.ServiceStopped)
                         {
-                            // ConstantMonitoringNG ends the whole scan: the remaining files and
+                            // ServiceStopped ends the whole scan: the remaining files and
                             // both pairing passes wait for the next poll or event.
                             return;
                         }
@@ -976,7 +984,7 @@ namespace SELLELOR.Services.Monitoring
                             SendFileController.SendResult result = sender.SendScanFile(sTransferFileName);
 
                             if (result == SendFileController.SendResult.Success ||
-                                result == SendFileController.SendResult.PartiallySuccessful)
+                                result == SendFileController.SendResult.PartialSuccess)
                             {
                                 //Generates a  message box and sends the message to SELLELOR client.
                                 List<SendFileController.SendResultData> sendResultDataList = sender.SendResultDataList;
@@ -1001,7 +1009,7 @@ namespace SELLELOR.Services.Monitoring
                                     }
                                 }
                             }
-                            else if (result == SendFileController.SendResult.ConstantMonitoringNG)
+                            else if (result == SendFileController.SendResult.ServiceStopped)
                             {
                                 return;
                             }
@@ -1055,7 +1063,7 @@ namespace SELLELOR.Services.Monitoring
                             SendFileController.SendResult result = sender.SendScanFile(sTransferFileName);
 
                             if (result == SendFileController.SendResult.Success ||
-                                result == SendFileController.SendResult.PartiallySuccessful)
+                                result == SendFileController.SendResult.PartialSuccess)
                             {
                                 //Generates a  message box and sends the message to SELLELOR client.
                                 List<SendFileController.SendResultData> sendResultDataList = sender.SendResultDataList;
@@ -1080,7 +1088,7 @@ namespace SELLELOR.Services.Monitoring
                                     }
                                 }
                             }
-                            else if (result == SendFileController.SendResult.ConstantMonitoringNG)
+                            else if (result == SendFileController.SendResult.ServiceStopped)
                             {
                                 return;
                             }
@@ -1234,7 +1242,7 @@ namespace SELLELOR.Services.Monitoring
                             SendFileController.SendResult result = controller.SendScanFile(sSendFilePath);
 
                             if (result == SendFileController.SendResult.Success ||
-                                result == SendFileController.SendResult.PartiallySuccessful)
+                                result == SendFileController.SendResult.PartialSuccess)
                             {
                                 //Generates a message box and sends the message to SELLELOR client.
                                 List<SendFileController.SendResultData> sendResultDataList = controller.SendResultDataList;
@@ -1252,7 +1260,7 @@ namespace SELLELOR.Services.Monitoring
                                     controller.SendResultDataList = sendResultDataList;
                                 }
                             }
-                            else if (result == SendFileController.SendResult.ConstantMonitoringNG)
+                            else if (result == SendFileController.SendResult.ServiceStopped)
                             {
                                 return;
                             }
@@ -1307,7 +1315,7 @@ namespace SELLELOR.Services.Monitoring
                             SendFileController.SendResult result = controller.SendScanFile(sSendFilePath);
 
                             if (result == SendFileController.SendResult.Success ||
-                                result == SendFileController.SendResult.PartiallySuccessful)
+                                result == SendFileController.SendResult.PartialSuccess)
                             {
                                 //Generates a message box and sends the message to SELLELOR client.
                                 List<SendFileController.SendResultData> sendResultDataList = controller.SendResultDataList;
@@ -1325,7 +1333,7 @@ namespace SELLELOR.Services.Monitoring
                                     controller.SendResultDataList = sendResultDataList;
                                 }
                             }
-                            else if (result == SendFileController.SendResult.ConstantMonitoringNG)
+                            else if (result == SendFileController.SendResult.ServiceStopped)
                             {
                                 return;
                             }
@@ -1342,7 +1350,7 @@ namespace SELLELOR.Services.Monitoring
                     controller = new SendFileController();
                     SendFileController.SendResult result = controller.SendScanFile(fileInfo.FullName);
                     if (result == SendFileController.SendResult.Success ||
-                        result == SendFileController.SendResult.PartiallySuccessful)
+                        result == SendFileController.SendResult.PartialSuccess)
                     {
                         //Generates a  message box and sends the message to SELLELOR client.
                         List<SendFileController.SendResultData> sendResultDataList = controller.SendResultDataList;
@@ -1360,7 +1368,7 @@ namespace SELLELOR.Services.Monitoring
                             controller.SendResultDataList = sendResultDataList;
                         }
                     }
-                    else if (result == SendFileController.SendResult.ConstantMonitoringNG)
+                    else if (result == SendFileController.SendResult.ServiceStopped)
                     {
                         return;
                     }    
@@ -1401,12 +1409,28 @@ namespace SELLELOR.Services.Monitoring
 
             ServiceController serviceController = new ServiceController(sServiceName);
 
-            // Running => Stop
-            if (serviceController.Status == ServiceControllerStatus.Running)
+            try
             {
-                serviceController.Stop();
+                // Running => Stop
+                if (serviceController.Status == ServiceControllerStatus.Running)
+                {
+                    serviceController.Stop();
+                }
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no service control manager: mono-service stops the service on SIGTERM.
+                kill(getpid(), SIGTERM);
             }
         }
+
+        private const int SIGTERM = 15;
+
+        [DllImport("libc")]
+        private static extern int getpid();
+
+        [DllImport("libc")]
+        private static extern int kill(int pid, int sig);
 
         /// <summary>
         /// Clean up any resources being used.

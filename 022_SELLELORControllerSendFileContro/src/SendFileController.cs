@@ -1645,7 +1645,15 @@ namespace SELLELOR.Controller.SendFileController
                                 // If the CSV cannot reach even the error folder, the service is
                                 // stopped and the renamed copies are removed.
                                 ServiceController svc = new ServiceController(sServiceName);
-                                svc.Stop();
+                                try
+                                {
+                                    svc.Stop();
+                                }
+                                catch (NotImplementedException)
+                                {
+                                    // Mono has no service control manager: mono-service stops the service on SIGTERM.
+                                    kill(getpid(), SIGTERM);
+                                }
                                 logger.Debug("SendFileController SendToErrorFolder(): SELLELOR service has been stopped.");
                                 if (File.Exists(sOutputInformationFile))
                                 {
@@ -1662,7 +1670,14 @@ namespace SELLELOR.Controller.SendFileController
                             }
 
                         }
-                        WNetCancelConnection2(sDestination, 1, 0);
+                        try
+                        {
+                            WNetCancelConnection2(sDestination, 1, 0);
+                        }
+                        catch (DllNotFoundException)
+                        {
+                            // Mono on Linux has no mpr.dll; no share connection was made to cancel.
+                        }
 
                         // This throws when metadata had no InputValue, which happens for plain
                         // files and incomplete XML; the outer catch then turns the result into
@@ -1698,7 +1713,14 @@ namespace SELLELOR.Controller.SendFileController
                     }
                     else
                     {
-                        WNetCancelConnection2(sDestination, 1, 0);
+                        try
+                        {
+                            WNetCancelConnection2(sDestination, 1, 0);
+                        }
+                        catch (DllNotFoundException)
+                        {
+                            // Mono on Linux has no mpr.dll; no share connection was made to cancel.
+                        }
                         bCancelWork = false;
                     }
                 }
@@ -1971,7 +1993,15 @@ namespace SELLELOR.Controller.SendFileController
                     logger.Error("SendFileController SendToErrorFolder(): ex.Message:" + ex.Message);
                     ServiceController svc = new ServiceController(sServiceName);
 
-                    svc.Stop();
+                    try
+                    {
+                        svc.Stop();
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // Mono has no service control manager: mono-service stops the service on SIGTERM.
+                        kill(getpid(), SIGTERM);
+                    }
                     logger.Debug("SendFileController SendToErrorFolder(): SELLELOR service has been stopped.");
 
                     // Only the file being processed when the failure hit is removed, and only if
@@ -2532,6 +2562,14 @@ namespace SELLELOR.Controller.SendFileController
             [MarshalAs(UnmanagedType.LPTStr)] string localName,
             [MarshalAs(UnmanagedType.LPTStr)] StringBuilder remoteName,
             ref int length);
+
+        private const int SIGTERM = 15;
+
+        [DllImport("libc")]
+        private static extern int getpid();
+
+        [DllImport("libc")]
+        private static extern int kill(int pid, int sig);
         #endregion
         #endregion
     }
