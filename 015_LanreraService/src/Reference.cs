@@ -1,3 +1,4 @@
+namespace LanreraService.SellelorServiceController {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.648")]
 [System.SerializableAttribute()]
 [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.jalrovikmita.com/ws/sellelor_settings")]
@@ -1307,4 +1308,5 @@ public class sellelor_settingsClient : System.ServiceModel.ClientBase<sellelor_s
         get_metadataResponse1 retVal = ((sellelor_settings)(this)).get_metadata(inValue);
         return retVal.get_metadataResponse;
     }
+}
 }
