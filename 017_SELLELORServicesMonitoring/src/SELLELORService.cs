@@ -823,7 +823,7 @@ namespace SELLELOR.Services.Monitoring
                 {
                     // Exact, case-sensitive comparison; any other spelling goes through the normal
                     // branches.
-                    if (fileInfo.Name == "Thumb.db")
+                    if (fileInfo.Name == "Thumbs.db")
                     {
                         continue;
                     }
@@ -920,18 +920,23 @@ namespace SELLELOR.Services.Monitoring
                             List<SendFileController.SendResultData> sendResultDataList = sender.SendResultDataList;
                             if (null != sendResultDataList && 0 != sendResultDataList.Count)
                             {
-                                foreach (SendFileController.SendResultData data in sendResultDataList)
+                                try
                                 {
-                                    if (IsPopupSetting(sDirectoryPath))
+                                    foreach (SendFileController.SendResultData data in sendResultDataList)
                                     {
-                                        // This remote call has no try here, so a failure leaves
-                                        // SearchDirectoryFiles and is logged by the caller.
-                                        m_msg.DataTrance(data.sSourceFilePath, data.sDestFilePath, data.sendFileList);
+                                        if (IsPopupSetting(sDirectoryPath))
+                                        {
+                                            m_msg.DataTrance(data.sSourceFilePath, data.sDestFilePath, data.sendFileList);
+                                        }
                                     }
-                                }
 
-                                sendResultDataList.Clear();
-                                sender.SendResultDataList = sendResultDataList;
+                                    sendResultDataList.Clear();
+                                    sender.SendResultDataList = sendResultDataList;
+                                }
+                                catch (Exception ex1)
+                                {
+                                    logger.Debug("SELLELORService SearchDirectoryFiles(): m_msg.DataTrance is exception : ex1.Message = " + ex1.Message);
+                                }
                             }
                         }
                         else if (result == SendFileController.SendResult.ServiceStopped)

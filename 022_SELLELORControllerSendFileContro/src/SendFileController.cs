@@ -1462,8 +1462,15 @@ namespace SELLELOR.Controller.SendFileController
                                     // the new credentials take effect; both return codes are
                                     // ignored, and a failure appears only when the second copy
                                     // throws.
-                                    WNetCancelConnection2(sDestination, 1, 0);
-                                    WNetAddConnection2(ref nr, sPassword, sUserName, 0);
+                                    try
+                                    {
+                                        WNetCancelConnection2(sDestination, 1, 0);
+                                        WNetAddConnection2(ref nr, sPassword, sUserName, 0);
+                                    }
+                                    catch (DllNotFoundException)
+                                    {
+                                        // Mono on Linux has no mpr.dll; a share must be mounted beforehand.
+                                    }
 
                                     if (distributionSettings.OverWrite == false)
                                     {
