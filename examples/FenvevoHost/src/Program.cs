@@ -1,0 +1,49 @@
+// Host example: does the workbench's part and no more. It reads the add-in files, opens or creates the
+// workspace (each plug-in's IWSMigration builds its tables in a new one), initializes and starts each
+// plug-in's activator, shows the workbench window and stops the activators when it closes.
+// Start: FenvevoHost.exe [workspace folder]
+namespace FenvevoHost
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Resources;
+    using System.Windows.Forms;
+    using Fenvevo.Core.Extension;
+    using Fenvevo.Core.Workbench;
+    using Fenvevo.Core.Workspace;
+    using Fenvevo.Core.Workspace.ExtensionPoints;
+    using ICSharpCode.Core;
+
+    public static class Program
+    {
+        private static readonly Dictionary<string, string[]> noArgs = new Dictionary<string, string[]>();
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            string workspaceDirectory = args.Length > 0 ? args[0]
+                : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Fenvevo", "Workspace");
+            Application.EnableVisualStyles();
+            List<IActivator> activators = Start(workspaceDirectory);
+            Application.Run(new WorkbenchForm("Fenvevo"));
+            foreach (IActivator activator in activators)
+                activator.Stop(noArgs);
+        }
+
+        /// <summary>Everything before the window: add-in files, workspace, activators.</summary>
+        public static List<IActivator> Start(string workspaceDirectory)
+        {
+            ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Core.Workbench.Resources.StringResources", typeof(WorkbenchForm).Assembly));
+            AddInTree.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIns"));
+            WorkspaceManager.Instance.OpenWorkspace(workspaceDirectory,
+                AddInTree.BuildItems<IWSMigration>("/Fenvevo/Workspace/Migration", null).ToArray());
+            List<IActivator> activators = AddInTree.BuildItems<IActivator>("/Fenvevo/Activators", null);
+            foreach (IActivator activator in activators)
+                activator.Initialize(noArgs);
+            foreach (IActivator activator in activators)
+                activator.Start(noArgs);
+            return activators;
+        }
+    }
+}
