@@ -37,7 +37,7 @@ namespace SELLELOR.Data.SupportModels
         private const string PasswordPolicyAttribute = "password_policy";
         private const string HomeMenuAttribute = "home_menu";
 
-        public enum SupportType { HP, SE, Other }; 
+        public enum SupportType { HP, SE, Other, FMAX, SELLELOR }; 
 
         /// <summary>
         /// -1 means the limit was not set for this model, and it stays -1 unless the model supplies
@@ -139,7 +139,7 @@ namespace SELLELOR.Data.SupportModels
 
                                                 switch (sProp)
                                                 {
-                                                    //Support type - HP, SE or Other.
+                                                    //Support type - HP, SE, FMAX, SELLELOR or Other.
                                                     case SupportTypeAttribute:
                                                         // FirstChild is null for an empty element such as
                                                         // <support_type/>, which throws and ends parsing for
@@ -148,8 +148,10 @@ namespace SELLELOR.Data.SupportModels
                                                         {
                                                             case "HP": supportType = SupportType.HP; break;
                                                             case "SE": supportType = SupportType.SE; break;
-                                                            // Any value other than the exact, case-sensitive
-                                                            // "HP" or "SE" falls back to Other.
+                                                            case "FMAX": supportType = SupportType.FMAX; break;
+                                                            case "SELLELOR": supportType = SupportType.SELLELOR; break;
+                                                            // Any value other than these exact, case-sensitive
+                                                            // names falls back to Other.
                                                             default: supportType = SupportType.Other; break;
                                                         }
                                                         break;

@@ -20,6 +20,9 @@ namespace SELLELOR.Data.DeviceInfoData.ValueObject
             Local = 0,
             Network = 1,
             Off = 2,
+            AUTHENTICATION_BASIC,
+            AUTHENTICATION_GSSAPI,
+            AUTHENTICATION_DEVICE,
         }
         /// <summary>
         /// CommunicationMethodEnum
@@ -60,7 +63,9 @@ namespace SELLELOR.Data.DeviceInfoData.ValueObject
             None = 0,
             HP,
             HPNotInstall,
-            SE
+            SE,
+            FMAX,
+            FAMILY_DA
         }
         //private fields
         private string sIPAddress;
