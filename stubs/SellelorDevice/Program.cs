@@ -1,5 +1,7 @@
-// Stand-in device, run by hand: SellelorDevice.exe <port> <model> [userid:password ...] [image:file ...]
+// Stand-in device (see DeviceStandIn.cs), run by hand until Ctrl+C:
+// SellelorDevice.exe <port> <model> [userid:password ...] [image:file ...]
 using System;
+using System.Threading;
 
 namespace SellelorDevice
 {
@@ -15,8 +17,8 @@ namespace SellelorDevice
                     if (pair[0] == "image") device.StoreImage(pair[1]);
                     else device.AddUser(pair[0], pair[1], pair[0], pair[0] + "@localhost", "USER");
                 }
-                Console.WriteLine("Device stand-in at " + device.Address + " (Enter ends it)");
-                Console.ReadLine();
+                Console.WriteLine("Device stand-in at " + device.Address + " (Ctrl+C ends it)");
+                Thread.Sleep(Timeout.Infinite);
             }
         }
     }
