@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using Fenvevo.Core.Services.DbController;
+using Fenvevo.Core.Workbench;
+using Fenvevo.Versioning;
+using FirebirdSql.Data.FirebirdClient;
+using ICSharpCode.Core;
+using Xunit;
+
+namespace FenvevoWorkbench.Tests
+{
+    /// <summary>The workbench's jobs: 013's strings, 028's version text, the host example's start.</summary>
+    public class WorkbenchTests
+    {
+        [Fact]
+        public void SyreDorActivatorRegistersItsStrings()
+        {
+            new Fenvevo.Account.Applications.SyreDor.Activator().Initialize(new Dictionary<string, string[]>());
+
+            Assert.Equal("CSV files (*.csv)", ResourceService.GetString("csv_file_filter"));
+        }
+
+        [Fact]
+        public void VersionTextComesFromTheVersioningAssembly()
+        {
+            ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Core.Workbench.Resources.StringResources", typeof(WorkbenchForm).Assembly));
+            string version = typeof(VersionProvider).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+
+            Assert.Equal("Version " + version, VersionProvider.AssemblyInformationalVersion);
+        }
+
+        [Fact]
+        public void HostExampleShowsTheWorkbenchOnAMigratedWorkspace()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("FIREBIRD_LOCK")))
+                Environment.SetEnvironmentVariable("FIREBIRD_LOCK", "/tmp/firebird-lock");
+            Directory.CreateDirectory(Environment.GetEnvironmentVariable("FIREBIRD_LOCK"));
+            string workspace = Path.Combine(Path.GetTempPath(), "fenvevo-host-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                FenvevoHost.Program.Start(workspace);
+                using (WorkbenchForm form = new WorkbenchForm("Fenvevo"))
+                {
+                    form.Show();
+                    Application.DoEvents();
+
+                    Assert.True(form.Visible);
+                    Assert.Equal("File", form.MainMenuStrip.Items[0].Text);
+                    Assert.Equal("Version ", form.Controls.OfType<StatusStrip>().Single().Items[0].Text.Substring(0, 8));
+                    form.Close();
+                }
+                using (DbConnection connection = DbControllerFactory.GetDbController().CreateConnection())
+                {
+                    connection.Open();
+                    DbCommand command = connection.CreateCommand();
+                    command.CommandText = "select count(*) from rdb$relations where rdb$relation_name in ('HOST_HOST_INFO', 'ACC_DEVICE')";
+                    Assert.Equal(2, Convert.ToInt32(command.ExecuteScalar()));
+                }
+            }
+            finally
+            {
+                FbConnection.ClearAllPools();
+                if (Directory.Exists(workspace))
+                    Directory.Delete(workspace, true);
+            }
+        }
+    }
+}
