@@ -43,6 +43,13 @@ namespace RemoteTranceObject
             }
         }
 
+        // No lease: the tray program sets LeaseTime to zero for an endless lifetime, which Mono
+        // takes as a lease that has already run out and disconnects the object.
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
         // This method is used by the other service program eg. SELLELOR.Main
         // Do not remove this
         public void DataTrance(string sourceFilePath, string destFilePath, List<string> fileList)

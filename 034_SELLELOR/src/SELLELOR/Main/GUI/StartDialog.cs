@@ -198,12 +198,16 @@ namespace SELLELOR.Main.GUI
 
                 logger.Debug("StartDialog : ShowPopupThread was called");
 
-                this.notifyIcon1.BalloonTipIcon = ToolTipIcon.Info;
-                this.notifyIcon1.Visible = true;
-                this.notifyIcon1.BalloonTipTitle = resmgr.GetString("IDS_BALOON_TITLE");
-                this.notifyIcon1.BalloonTipText = messageList[0];
-                m_sTipPathText = messageList[1];     // for event Click
-                this.notifyIcon1.ShowBalloonTip(waitForAWhileConst);
+                // On the form's thread: Mono draws the balloon as a window, which needs a message loop.
+                this.Invoke((MethodInvoker)delegate
+                {
+                    this.notifyIcon1.BalloonTipIcon = ToolTipIcon.Info;
+                    this.notifyIcon1.Visible = true;
+                    this.notifyIcon1.BalloonTipTitle = resmgr.GetString("IDS_BALOON_TITLE");
+                    this.notifyIcon1.BalloonTipText = messageList[0];
+                    m_sTipPathText = messageList[1];     // for event Click
+                    this.notifyIcon1.ShowBalloonTip(waitForAWhileConst);
+                });
 
                 /***balloon form ***/
                 int nSleepEvery500ms = 500;     //sleep time 
@@ -273,7 +277,7 @@ namespace SELLELOR.Main.GUI
             // to use configured path
             FileInfo fi = new FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
 
-            fi = new FileInfo(fi.DirectoryName + ".\\conf\\log4net.config");
+            fi = new FileInfo(Path.Combine(fi.DirectoryName, "conf\\log4net.config"));
             log4net.Config.XmlConfigurator.Configure(fi);
         }
 
@@ -335,8 +339,18 @@ namespace SELLELOR.Main.GUI
                 BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
                 serverProvider.TypeFilterLevel = TypeFilterLevel.Low;
 
-                IpcServerChannel serverChannel = new IpcServerChannel(props, serverProvider, mySecurityDescriptor);
-                ChannelServices.RegisterChannel(serverChannel, true);
+                IpcServerChannel serverChannel;
+                try
+                {
+                    serverChannel = CreateSecuredChannel(props, serverProvider, mySecurityDescriptor);
+                    ChannelServices.RegisterChannel(serverChannel, true);
+                }
+                catch (MissingMethodException)
+                {
+                    // Mono has neither the channel with a security descriptor nor a securable IPC channel.
+                    serverChannel = new IpcServerChannel(props, serverProvider);
+                    ChannelServices.RegisterChannel(serverChannel, false);
+                }
 
                 // m_msg  my defined Class
                 m_msg = new ClassFileInfo();
@@ -350,6 +364,12 @@ namespace SELLELOR.Main.GUI
             {
                 string strMsg = ex.Message;
             }
+        }
+
+        // A separate method, so that a runtime without this constructor fails at this call and not when Form1_Load is compiled.
+        private static IpcServerChannel CreateSecuredChannel(IDictionary props, BinaryServerFormatterSinkProvider serverProvider, CommonSecurityDescriptor securityDescriptor)
+        {
+            return new IpcServerChannel(props, serverProvider, securityDescriptor);
         }
 
         private void m_msg_OnTrance(ClassFileInfo.ClassFileInfoEventArg e)
@@ -367,9 +387,17 @@ namespace SELLELOR.Main.GUI
 
                 //==============service stop==========
                 System.ServiceProcess.ServiceController sc1 = new System.ServiceProcess.ServiceController(sServiceName);
-                if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                try
                 {
-                    sc1.Stop();
+                    if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                    {
+                        sc1.Stop();
+                    }
+                }
+                catch (NotImplementedException ex)
+                {
+                    // no service control manager on Mono
+                    logger.Debug("StartDialog : service control : " + ex.Message);
                 }
                 //===============================
                 MainList formMainDialog = new MainList();
@@ -390,9 +418,16 @@ namespace SELLELOR.Main.GUI
 
                 //==============service start==========
                 sc1 = new System.ServiceProcess.ServiceController(sServiceName);
-                if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
+                try
                 {
-                    sc1.Start();
+                    if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
+                    {
+                        sc1.Start();
+                    }
+                }
+                catch (NotImplementedException ex)
+                {
+                    logger.Debug("StartDialog : service control : " + ex.Message);
                 }
                 //===============================
             }
@@ -446,9 +481,17 @@ namespace SELLELOR.Main.GUI
                 //==============service stop==========
                 {
                     System.ServiceProcess.ServiceController sc1 = new System.ServiceProcess.ServiceController(sServiceName);
-                    if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                    try
                     {
-                        sc1.Stop();
+                        if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                        {
+                            sc1.Stop();
+                        }
+                    }
+                    catch (NotImplementedException ex)
+                    {
+                        // no service control manager on Mono
+                        logger.Debug("StartDialog : service control : " + ex.Message);
                     }
                 }
                 //===========================
@@ -472,9 +515,16 @@ namespace SELLELOR.Main.GUI
                 //==============service start==========
                 {
                     System.ServiceProcess.ServiceController sc1 = new System.ServiceProcess.ServiceController(sServiceName);
-                    if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
+                    try
                     {
-                        sc1.Start();
+                        if (sc1.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
+                        {
+                            sc1.Start();
+                        }
+                    }
+                    catch (NotImplementedException ex)
+                    {
+                        logger.Debug("StartDialog : service control : " + ex.Message);
                     }
                 }
                 //===============================
