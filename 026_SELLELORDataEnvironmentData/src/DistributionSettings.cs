@@ -672,7 +672,15 @@ namespace SELLELOR.Data.EnvironmentData
                 int length = 1024;
                 // The return code is not checked; success is judged only by whether any text came
                 // back.
-                WNetGetConnection(driveChar, sb, ref length);
+                try
+                {
+                    WNetGetConnection(driveChar, sb, ref length);
+                }
+                catch (DllNotFoundException)
+                {
+                    // Mono on Linux has no mpr.dll: no drive is mapped there.
+                    sb.Length = 0;
+                }
                 if (sb.Length != 0)
                 {
                     // Drive and rest are joined, e.g. "Z:\out" on a drive mapped to "\\srv\share"

@@ -310,6 +310,7 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridView_OutputCondition.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
+            this.dataGridView_OutputCondition.ContextMenuStrip = this.contextMenuStrip3;
             this.dataGridView_OutputCondition.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.No,
             this.destinationDataGridViewTextBoxColumn,
@@ -482,6 +483,7 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
             // listBoxFileName
             // 
             resources.ApplyResources(this.listBoxFileName, "listBoxFileName");
+            this.listBoxFileName.ContextMenuStrip = this.contextMenuStrip2;
             this.listBoxFileName.FormattingEnabled = true;
             this.listBoxFileName.Name = "listBoxFileName";
             this.helpProvider1.SetShowHelp(this.listBoxFileName, ((bool)(resources.GetObject("listBoxFileName.ShowHelp"))));
@@ -555,6 +557,7 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
             // 
             // listBoxUserDefined
             // 
+            this.listBoxUserDefined.ContextMenuStrip = this.contextMenuStrip4;
             this.listBoxUserDefined.FormattingEnabled = true;
             resources.ApplyResources(this.listBoxUserDefined, "listBoxUserDefined");
             this.listBoxUserDefined.Name = "listBoxUserDefined";

@@ -476,39 +476,39 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
                         string sHostNameValue = string.Empty;
                         bool bOnlyTime = false;
                         bool bIsDate = false;
-                        // Without a DATE condition, both ends default to today at midnight.
+                        // Without a Date condition, both ends default to today at midnight.
                         DateTime overallStartDateTimeValue = m_CurrentDate;
                         DateTime overallEndDateTimeValue = m_CurrentDate;
-                        // Reset for every rule, so a rule without a LISTOFFILES condition shows
+                        // Reset for every rule, so a rule without a MonitoringFolderID condition shows
                         // the IDS_ALL text.
                         sFileList = DistributionSettingsDlg.resmgr.GetString("IDS_ALL");
 
-                        // FILENAME and USER conditions accumulate into lists. For the other types,
+                        // FileName and UserDefined conditions accumulate into lists. For the other types,
                         // a later condition of the same type replaces an earlier one.
                         foreach (DistributionSettingsValue.InputCondition cond in distsettingValue.InputConditionList)
                         {
 
                             switch (cond.conditionType)
                             {
-                                case DistributionSettingsValue.ConditionType.LISTOFFILES:
+                                case DistributionSettingsValue.ConditionType.MonitoringFolderID:
                                     sFileList = cond.sValue;
                                     break;
-                                case DistributionSettingsValue.ConditionType.FILENAME:
+                                case DistributionSettingsValue.ConditionType.FileName:
                                     lstFileName.Add(cond.sValue);
                                     break;
-                                case DistributionSettingsValue.ConditionType.EXTENSIONNAME:
+                                case DistributionSettingsValue.ConditionType.Extension:
                                     sExtensionValue = cond.sValue;
                                     break;
-                                case DistributionSettingsValue.ConditionType.USER:
+                                case DistributionSettingsValue.ConditionType.UserDefined:
                                     lstUserDefinedValue.Add(cond.sValue);
                                     break;
-                                case DistributionSettingsValue.ConditionType.SOURCEMFP:
+                                case DistributionSettingsValue.ConditionType.UserName:
                                     sUserNameValue = cond.sValue;
                                     break;
-                                case DistributionSettingsValue.ConditionType.HOSTNAME:
+                                case DistributionSettingsValue.ConditionType.SourceMFP:
                                     sHostNameValue = cond.sValue;
                                     break;
-                                case DistributionSettingsValue.ConditionType.DATE:
+                                case DistributionSettingsValue.ConditionType.Date:
                                     bOnlyTime = cond.bOnlyTime;  // true if checkebox daily is true
                                     bIsDate = true;
                                     overallStartDateTimeValue = cond.startDateTime;
@@ -939,23 +939,23 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
 
                 if (checkBox_Receiving_folder_ID.Checked == true)
                 {
-                    inpVal.conditionType = DistributionSettingsValue.ConditionType.LISTOFFILES;
+                    inpVal.conditionType = DistributionSettingsValue.ConditionType.MonitoringFolderID;
                     inpVal.sValue = textBox_Receiving_folder_ID.Text;
                     lstInputVal.Add(inpVal);
                 }
                 if (checkBox_Extension.Checked == true)
                 {
-                    inpVal.conditionType = DistributionSettingsValue.ConditionType.EXTENSIONNAME;
+                    inpVal.conditionType = DistributionSettingsValue.ConditionType.Extension;
                     inpVal.sValue = textBoxExtension.Text;
                     lstInputVal.Add(inpVal);
                 }
-                // Each file name becomes its own FILENAME condition. The same names are kept in
+                // Each file name becomes its own FileName condition. The same names are kept in
                 // lstFileName for the hashtable.
                 if (checkBox_File_name.Checked == true)
                 {
                     for (int i = 0; i < listBoxFileName.Items.Count; i++)
                     {
-                        inpVal.conditionType = DistributionSettingsValue.ConditionType.FILENAME;
+                        inpVal.conditionType = DistributionSettingsValue.ConditionType.FileName;
                         inpVal.sValue = listBoxFileName.Items[i].ToString();
                         lstInputVal.Add(inpVal);
                         lstFileName.Add(listBoxFileName.Items[i].ToString());
@@ -964,24 +964,24 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
 
                 if (checkBox_User_name.Checked == true)
                 {
-                    inpVal.conditionType = DistributionSettingsValue.ConditionType.SOURCEMFP;
+                    inpVal.conditionType = DistributionSettingsValue.ConditionType.UserName;
                     inpVal.sValue = textBoxUserName.Text;
                     lstInputVal.Add(inpVal);
                 }
 
                 if (checkBox_Host_name.Checked == true)
                 {
-                    inpVal.conditionType = DistributionSettingsValue.ConditionType.HOSTNAME;
+                    inpVal.conditionType = DistributionSettingsValue.ConditionType.SourceMFP;
                     inpVal.sValue = textBoxHostName.Text;
                     lstInputVal.Add(inpVal);
                 }
-                // Each user-defined value becomes its own USER condition, mirroring the file names
+                // Each user-defined value becomes its own UserDefined condition, mirroring the file names
                 // above.
                 if (checkBox_User_defined.Checked == true)
                 {
                     for (int i = 0; i < listBoxUserDefined.Items.Count; i++)
                     {
-                        inpVal.conditionType = DistributionSettingsValue.ConditionType.USER;
+                        inpVal.conditionType = DistributionSettingsValue.ConditionType.UserDefined;
                         inpVal.sValue = listBoxUserDefined.Items[i].ToString();
                         lstInputVal.Add(inpVal);
                         lstUserDefinedValue.Add(listBoxUserDefined.Items[i].ToString());
@@ -989,7 +989,7 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
                 }
                 if (checkBox_Date.Checked == true)
                 {
-                    inpVal.conditionType = DistributionSettingsValue.ConditionType.DATE;
+                    inpVal.conditionType = DistributionSettingsValue.ConditionType.Date;
                     inpVal.sValue = "";
 
                     startDate = dateTime_Start_Date.Value;
@@ -1105,9 +1105,9 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
                         rowToUpdate.AttachedFile = checkBox_AttachedInformationfile.Checked;
                         rowToUpdate.Overwrite = distsettingValue.OverWrite;
 
-                        rowToUpdate.Extension = textBoxExtension.Text;
-                        rowToUpdate.User_name = textBoxUserName.Text;
-                        rowToUpdate.Host_name = textBoxHostName.Text;
+                        rowToUpdate.Extension = checkBox_Extension.Checked ? textBoxExtension.Text : "";
+                        rowToUpdate.User_name = checkBox_User_name.Checked ? textBoxUserName.Text : "";
+                        rowToUpdate.Host_name = checkBox_Host_name.Checked ? textBoxHostName.Text : "";
                         rowToUpdate.StartDate = startDate;
                         rowToUpdate.EndDate = endDate;
                         rowToUpdate.Daily = checkBox_Daily.Checked;
@@ -1137,8 +1137,8 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
 
                     bChangedItem = false;
 
-                    distrubutionSettingsDataSet.DataTable1.AddDataTable1Row(Convert.ToInt32(textBox_DistinationID.Text), textBox_DisplayName.Text, sOption, sIDValue, bAttachInfoFile, distsettingValue.OverWrite, textBoxExtension.Text,
-                    textBoxUserName.Text, textBoxHostName.Text, startDate, endDate, checkBox_Daily.Checked, checkBox_Date.Checked);
+                    distrubutionSettingsDataSet.DataTable1.AddDataTable1Row(Convert.ToInt32(textBox_DistinationID.Text), textBox_DisplayName.Text, sOption, sIDValue, bAttachInfoFile, distsettingValue.OverWrite, checkBox_Extension.Checked ? textBoxExtension.Text : "",
+                    checkBox_User_name.Checked ? textBoxUserName.Text : "", checkBox_Host_name.Checked ? textBoxHostName.Text : "", startDate, endDate, checkBox_Daily.Checked, checkBox_Date.Checked);
 
 
 
