@@ -98,6 +98,7 @@ namespace SELLELOR.Applications.OptionSettings.GUI
             resources.ApplyResources(this.button_Help, "button_Help");
             this.button_Help.Name = "button_Help";
             this.button_Help.UseVisualStyleBackColor = false;
+            this.button_Help.Click += new System.EventHandler(this.button_Help_Click);
             // 
             // button_BrowseBin
             // 
@@ -195,7 +196,7 @@ namespace SELLELOR.Applications.OptionSettings.GUI
             // 
             // OptionSettingsDlg
             // 
-            this.AcceptButton = this.button_removeFile;
+            this.AcceptButton = this.button_OK;
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.button_Cancel;

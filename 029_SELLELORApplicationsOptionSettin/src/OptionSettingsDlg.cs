@@ -41,12 +41,12 @@ namespace SELLELOR.Applications.OptionSettings.GUI
 
             InitializeComponent();
 
-            errorProvider1.RightToLeft = this.RightToLeftLayout;
             // Replaces the designer-created provider. The designer's BlinkRate, BlinkStyle and
             // ContainerControl were set on the old instance, so ContainerControl is set again here
             // and each SetError below is preceded by its own BlinkStyle setting.
             errorProvider1 = new Applications.MainDialog.CustomErrorProvider(components);
             errorProvider1.ContainerControl = this;
+            errorProvider1.RightToLeft = this.RightToLeftLayout;
 
             SetInitialData();
 
@@ -175,7 +175,9 @@ namespace SELLELOR.Applications.OptionSettings.GUI
                 DialogResult dlgResult = folderBrowserDlg.ShowDialog();
                 if (dlgResult == DialogResult.OK)
                 {
-                    textBox_ErrorFolder.Text = folderBrowserDlg.SelectedPath.ToString();
+                    // Mono on Linux returns '/' separators, which the text box strips; with
+                    // MONO_IOMAP=all a backslash path works there. On Windows nothing changes.
+                    textBox_ErrorFolder.Text = folderBrowserDlg.SelectedPath.ToString().Replace('/', '\\');
                     // Giving the box focus means its Validating handler runs when focus next
                     // leaves it, so a browsed path gets the same character check as a typed one.
                     textBox_ErrorFolder.Select();
@@ -391,6 +393,9 @@ namespace SELLELOR.Applications.OptionSettings.GUI
                 // throws, the outer catch reports it with the cannot-access-folder message and
                 // none of the settings below are saved.
                 RegistryKey rkey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                // Mono on Linux has no such key and returns null; the autostart flag is then kept in
+                // the option settings only.
+                if (rkey != null)
                 {
                     if (checkBox_AutoLaunch.Checked)
                     {
@@ -578,7 +583,9 @@ namespace SELLELOR.Applications.OptionSettings.GUI
                 DialogResult dlgResult = folderBrowserDlg.ShowDialog();
                 if (dlgResult == DialogResult.OK)
                 {
-                    textBox_BinFolder.Text = folderBrowserDlg.SelectedPath.ToString();
+                    // Mono on Linux returns '/' separators, which the text box strips; with
+                    // MONO_IOMAP=all a backslash path works there. On Windows nothing changes.
+                    textBox_BinFolder.Text = folderBrowserDlg.SelectedPath.ToString().Replace('/', '\\');
                     textBox_BinFolder.Select();
                 }
             }
