@@ -348,7 +348,15 @@ namespace SELLELOR.Main.GUI
                 catch (MissingMethodException)
                 {
                     // Mono has neither the channel with a security descriptor nor a securable IPC channel.
-                    serverChannel = new IpcServerChannel(props, serverProvider);
+                    try
+                    {
+                        serverChannel = new IpcServerChannel(props, serverProvider);
+                    }
+                    catch (System.Reflection.TargetInvocationException ex)
+                    {
+                        // Mono wraps the channel's own error (the port is taken) in this one
+                        throw ex.InnerException;
+                    }
                     ChannelServices.RegisterChannel(serverChannel, false);
                 }
 
