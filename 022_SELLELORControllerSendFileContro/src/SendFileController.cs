@@ -757,6 +757,7 @@ namespace SELLELOR.Controller.SendFileController
                         {
                             stbTargetFileName = new StringBuilder(sTargetFileName);
                             stbTargetFileName.Remove(0, nAddedFileNameLen);
+                            sTargetFileName = stbTargetFileName.ToString();
                         }
                     }
 
@@ -771,8 +772,8 @@ namespace SELLELOR.Controller.SendFileController
                         }
 
                         // All input conditions of a setting must match (logical AND); the first
-                        // failure stops the check. A setting with no conditions leaves bFileExsist
-                        // at its value from the previous setting.
+                        // failure stops the check. A setting with no conditions is not applied.
+                        bFileExsist = false;
                         foreach (DistributionSettingsValue.InputCondition inputCondition in inputConditions)
                         {
                             bFileExsist = false;
@@ -894,9 +895,8 @@ namespace SELLELOR.Controller.SendFileController
                                                 if (data.sData == null && data.itemSelections == null)
                                                 {
                                                     // Time-only rules compare hour and minute only; a
-                                                    // date before the start time is skipped rather than
-                                                    // failing the rule, while one after the end time
-                                                    // fails it.
+                                                    // date before the start time or after the end time
+                                                    // fails the rule.
                                                     if (data.dateTime.Hour > inputCondition.startDateTime.Hour)
                                                     {
                                                         ;
@@ -909,12 +909,14 @@ namespace SELLELOR.Controller.SendFileController
                                                         }
                                                         else
                                                         {
-                                                            continue;
+                                                            bFileExsist = false;
+                                                            break;
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        continue;
+                                                        bFileExsist = false;
+                                                        break;
                                                     }
 
                                                     if (data.dateTime.Hour < inputCondition.endDateTime.Hour)
@@ -1603,7 +1605,7 @@ namespace SELLELOR.Controller.SendFileController
                                 // Without an attached info file, the CSV is kept in the recycle
                                 // bin only when the bin keeps deleted files and is within its
                                 // capacity; otherwise it goes to the error folder. When
-                                // KeepDeletedFile is off, the temporary CSV is left in place.
+                                // KeepDeletedFile is off, the temporary CSV is deleted.
                                 RecycleBinSettings recyclebinSetting = new RecycleBinSettings();
 
                                 RecycleBinValue recyclebinValue = recyclebinSetting.GetRecycleBinSettings();
@@ -1623,6 +1625,10 @@ namespace SELLELOR.Controller.SendFileController
                                         File.Copy(sOutputInformationFile, sInformationFilePath, true);
                                         File.Delete(sOutputInformationFile);
                                     }
+                                }
+                                else
+                                {
+                                    File.Delete(sOutputInformationFile);
                                 }
                             }
                         }
