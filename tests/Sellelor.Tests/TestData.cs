@@ -43,7 +43,7 @@ namespace Sellelor.Tests
         public static void Pump(Func<bool> until)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.ElapsedMilliseconds < 10000)
+            while (!until() && watch.ElapsedMilliseconds < 30000)
             {
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(20);

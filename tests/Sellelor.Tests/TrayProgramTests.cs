@@ -66,8 +66,9 @@ namespace Sellelor.Tests
             var remote = (ClassFileInfo)Activator.GetObject(typeof(ClassFileInfo), "ipc://processfmu/SellelorObject.rem");
             string dest = "/tmp/" + new string('d', 60) + "/out";
 
+            // the monitoring service's tests may call a balloon server too: wait for this call's balloon
             remote.DataTrance("/tmp/in", dest, new List<string> { "scan1.pdf", "scan2.pdf", "scan3.pdf", "scan4.pdf" });
-            TestData.Pump(() => !String.IsNullOrEmpty(tray.notifyIcon1.BalloonTipText));
+            TestData.Pump(() => (tray.notifyIcon1.BalloonTipText ?? "").Contains(dest.Substring(0, 54)));
 
             Assert.Equal(StartDialog.resmgr.GetString("IDS_BALOON_TITLE"), tray.notifyIcon1.BalloonTipTitle);
             string text = tray.notifyIcon1.BalloonTipText;
