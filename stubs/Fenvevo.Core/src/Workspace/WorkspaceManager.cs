@@ -54,7 +54,6 @@ namespace Fenvevo.Core.Workspace
             }
             catch
             {
-                FbConnection.ClearAllPools();
                 FbConnection.DropDatabase(controller.ConnectionString);
                 throw;
             }

@@ -43,6 +43,8 @@ namespace Fenvevo.Core.Services.DbController
                 builder.ClientLibrary = "libfbclient.so.2";
                 builder.UserID = "SYSDBA";
                 builder.Charset = "UTF8";
+                // Pooled embedded attachments are closed at process exit, where Mono then waits for ever.
+                builder.Pooling = false;
                 return builder.ToString();
             }
         }
