@@ -3,6 +3,8 @@
 // by the quick view the user selects.
 namespace Fenvevo.Core.Workbench
 {
+    using System.Collections.Generic;
+    using System.Drawing;
     using System.Windows.Forms;
     using ICSharpCode.Core;
 
@@ -30,6 +32,82 @@ namespace Fenvevo.Core.Workbench
         public virtual void Select(Properties quickViewProperties)
         {
         }
+
+        // What the workbench asks of the active view (selection, quick views, search, toolbar
+        // commands); a view overrides what it supports.
+        public virtual List<string> SelectedItemIds { get { return new List<string>(); } }
+
+        public virtual int SelectedItemCount { get { return 0; } }
+
+        public virtual string DisplaySearchCriteria { get { return string.Empty; } }
+
+        public virtual string DisplayItemsCriteria { get { return string.Empty; } }
+
+        public virtual string QuickSearchCriteria { get { return string.Empty; } }
+
+        public virtual string QuickSearchText { get { return string.Empty; } }
+
+        public virtual int DisplayItemTotalCount { get { return 0; } }
+
+        public virtual void SelectAll() { }
+
+        public virtual void FocusQuickSearch() { }
+
+        /// <summary>The properties of a new quick view of the type (1 dynamic, 2 manual) from what the view shows.</summary>
+        public virtual Properties AddQuickView(int nQVType) { return null; }
+
+        public virtual bool DeleteQuickView(Properties quickViewProperties) { return true; }
+
+        public virtual Properties UpdateQuickView(int nQVType) { return null; }
+
+        public virtual void UpdateToolbar() { }
+
+        public virtual void AddItemsToQV(QuickView qv) { }
+
+        public virtual bool SupportDrop(string targetViewId) { return false; }
+
+        public virtual bool IsRefreshAllEnabled { get { return false; } }
+
+        public virtual void RefreshAllCommand() { }
+
+        public virtual bool IsRefreshEnabled { get { return false; } }
+
+        public virtual void RefreshCommand() { }
+
+        public virtual bool IsRemoveFromViewEnabled { get { return false; } }
+
+        public virtual void RemoveFromViewCommand() { }
+
+        public virtual Image ManualViewImage { get { return null; } }
+
+        public virtual Image DynamicViewImage { get { return null; } }
+
+        public virtual Image DefaultViewImage { get { return null; } }
+
+        public virtual void Search(string sSearchCriteria) { }
+
+        public virtual string SearchCriteria { get { return string.Empty; } }
+    }
+
+    /// <summary>Holds while a workspace is open.</summary>
+    public class WorkspaceConditionEvaluator : IConditionEvaluator
+    {
+        public bool IsValid(object caller, Condition condition)
+        {
+            return Fenvevo.Core.Services.Configuration.Configuration.WorkspaceDirectory != null;
+        }
+    }
+
+    /// <summary>Holds when a manual quick view is selected and the active view has a selection.</summary>
+    public class RemoveFromViewConditionEvaluator : IConditionEvaluator
+    {
+        public bool IsValid(object caller, Condition condition)
+        {
+            WorkbenchForm workbench = WorkbenchForm.Instance;
+            DefaultManagerView view = workbench == null ? null : workbench.ActiveManagerView as DefaultManagerView;
+            return view != null && workbench.SelectedQuickView != null && workbench.SelectedQuickView.ViewType == 2
+                && view.SelectedItemCount > 0;
+        }
     }
 
     public class QuickView
@@ -46,5 +124,11 @@ namespace Fenvevo.Core.Workbench
         public Properties Properties { get; private set; }
 
         public IManagerView ManagerView { get; private set; }
+
+        /// <summary>1 dynamic (an advanced search), 2 manual (a list of ids): the "Type" the view stored.</summary>
+        public int ViewType
+        {
+            get { return Properties["Type"] == null ? 0 : int.Parse(Properties["Type"]); }
+        }
     }
 }

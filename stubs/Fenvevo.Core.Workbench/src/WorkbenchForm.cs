@@ -27,6 +27,7 @@ namespace Fenvevo.Core.Workbench
         {
             Instance = this;
             Text = title;
+            ApplicationName = title;
             Width = 900;
             Height = 600;
 
@@ -66,6 +67,57 @@ namespace Fenvevo.Core.Workbench
         /// <summary>The view shown now; null before one is selected.</summary>
         public IManagerView ActiveManagerView { get; private set; }
 
+        public IManagerView SelectedManagerView
+        {
+            get { return ActiveManagerView; }
+        }
+
+        /// <summary>The quick view selected under the active view; null when the view itself is selected.</summary>
+        public QuickView SelectedQuickView
+        {
+            get { return viewTree.SelectedNode == null ? null : viewTree.SelectedNode.Tag as QuickView; }
+        }
+
+        public string ApplicationName { get; private set; }
+
+        /// <summary>The innermost control that has the focus.</summary>
+        public Control FocusControl
+        {
+            get
+            {
+                Control control = ActiveControl;
+                while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+                    control = ((ContainerControl)control).ActiveControl;
+                return control;
+            }
+        }
+
+        /// <summary>Adds a quick view of the type (1 dynamic, 2 manual) under the active view, from what it shows, and selects it.</summary>
+        public void AddQuickView(int nQVType)
+        {
+            DefaultManagerView view = ActiveManagerView as DefaultManagerView;
+            Properties properties = view == null ? null : view.AddQuickView(nQVType);
+            if (properties == null)
+                return;
+            TreeNode viewNode = viewTree.SelectedNode.Parent ?? viewTree.SelectedNode;
+            QuickView quickView = new QuickView(view.ViewName + " " + (viewNode.Nodes.Count + 1), properties, view);
+            TreeNode node = viewNode.Nodes.Add(quickView.ViewName);
+            node.Tag = quickView;
+            viewTree.SelectedNode = node;
+        }
+
+        /// <summary>Stores what the active view shows now in the selected quick view.</summary>
+        public void UpdateQuickView()
+        {
+            QuickView quickView = SelectedQuickView;
+            DefaultManagerView view = ActiveManagerView as DefaultManagerView;
+            if (quickView == null || view == null)
+                return;
+            Properties properties = view.UpdateQuickView(quickView.ViewType);
+            if (properties != null)
+                viewTree.SelectedNode.Tag = new QuickView(quickView.ViewName, properties, view);
+        }
+
         /// <summary>The workbench's help file, in Help beside the program.</summary>
         public string HelpFilePath
         {
@@ -89,9 +141,10 @@ namespace Fenvevo.Core.Workbench
 
         private void viewTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            IManagerView view = (IManagerView)e.Node.Tag;
+            QuickView quickView = e.Node.Tag as QuickView;
+            IManagerView view = quickView != null ? quickView.ManagerView : (IManagerView)e.Node.Tag;
             ActiveManagerView = view;
-            view.Select(null);
+            view.Select(quickView != null ? quickView.Properties : null);
             contentPanel.Controls.Clear();
             Control content = view.ContentView;
             if (content != null)
