@@ -19,6 +19,12 @@ namespace Fenvevo.Core.Workbench
 
         /// <summary>Shows the items of the quick view; null shows all.</summary>
         void Select(Properties quickViewProperties);
+
+        /// <summary>Number of items the view shows.</summary>
+        int DisplayItemTotalCount { get; }
+
+        /// <summary>Names of the columns the view's data has.</summary>
+        ICollection<string> Data { get; }
     }
 
     public abstract class DefaultManagerView : IManagerView
@@ -48,6 +54,8 @@ namespace Fenvevo.Core.Workbench
         public virtual string QuickSearchText { get { return string.Empty; } }
 
         public virtual int DisplayItemTotalCount { get { return 0; } }
+
+        public virtual ICollection<string> Data { get { return new List<string>(); } }
 
         public virtual void SelectAll() { }
 
@@ -124,6 +132,12 @@ namespace Fenvevo.Core.Workbench
         public Properties Properties { get; private set; }
 
         public IManagerView ManagerView { get; private set; }
+
+        /// <summary>The id the workbench gave the quick view when it was added (its "Id" property).</summary>
+        public string Id
+        {
+            get { return Properties["Id"]; }
+        }
 
         /// <summary>1 dynamic (an advanced search), 2 manual (a list of ids): the "Type" the view stored.</summary>
         public int ViewType

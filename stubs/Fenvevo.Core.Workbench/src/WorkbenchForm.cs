@@ -6,6 +6,7 @@ namespace Fenvevo.Core.Workbench
     using System;
     using System.IO;
     using System.Windows.Forms;
+    using Fenvevo.Core.Services.Messaging;
     using Fenvevo.Versioning;
     using ICSharpCode.Core;
 
@@ -20,8 +21,18 @@ namespace Fenvevo.Core.Workbench
         private readonly TreeView viewTree = new TreeView();
         private readonly Panel contentPanel = new Panel();
         private readonly StatusStrip statusStrip = new StatusStrip();
+        private readonly ToolStripStatusLabel statusMessage = new ToolStripStatusLabel();
 
         public static WorkbenchForm Instance { get; private set; }
+
+        /// <summary>Global events fired when a quick view is added or deleted; the event's "Id" is the quick view's id.</summary>
+        public const string EVENT_QUICK_VIEW_ADDED = "EVENT_WORKBENCH_QUICK_VIEW_ADDED";
+        public const string EVENT_QUICK_VIEW_DELETED = "EVENT_WORKBENCH_QUICK_VIEW_DELETED";
+
+        /// <summary>F1 in the workbench: a view that subscribes shows its own help topic, else the help file opens.</summary>
+        public event EventHandler F1Pressed;
+
+        private bool quickViewChanged;
 
         public WorkbenchForm(string title)
         {
@@ -45,6 +56,7 @@ namespace Fenvevo.Core.Workbench
             toolStrip.Items.AddRange(ToolbarService.CreateToolStripItems(this, AddInTree.GetTreeNode(ToolbarPath)));
             ToolStripStatusLabel versionLabel = new ToolStripStatusLabel(VersionProvider.AssemblyInformationalVersion);
             statusStrip.Items.Add(versionLabel);
+            statusStrip.Items.Add(statusMessage);
 
             Controls.Add(split);
             Controls.Add(toolStrip);
@@ -100,10 +112,63 @@ namespace Fenvevo.Core.Workbench
             if (properties == null)
                 return;
             TreeNode viewNode = viewTree.SelectedNode.Parent ?? viewTree.SelectedNode;
+            if (!properties.Contains("Id"))
+                properties.Set("Id", Guid.NewGuid().ToString());
             QuickView quickView = new QuickView(view.ViewName + " " + (viewNode.Nodes.Count + 1), properties, view);
             TreeNode node = viewNode.Nodes.Add(quickView.ViewName);
             node.Tag = quickView;
             viewTree.SelectedNode = node;
+            FireQuickViewEvent(EVENT_QUICK_VIEW_ADDED, quickView);
+        }
+
+        /// <summary>Deletes the selected quick view, if the view agrees.</summary>
+        public void DeleteQuickView()
+        {
+            QuickView quickView = SelectedQuickView;
+            DefaultManagerView view = ActiveManagerView as DefaultManagerView;
+            if (quickView == null || view == null || !view.DeleteQuickView(quickView.Properties))
+                return;
+            viewTree.SelectedNode.Remove();
+            FireQuickViewEvent(EVENT_QUICK_VIEW_DELETED, quickView);
+        }
+
+        private static void FireQuickViewEvent(string eventType, QuickView quickView)
+        {
+            GlobalEventArgs e = new GlobalEventArgs(eventType);
+            e["Id"] = quickView.Id;
+            EventManagerFactory.GetEventManager().FireEvent(eventType, quickView, e);
+        }
+
+        /// <summary>The quick view with the id; null when there is none.</summary>
+        public QuickView FindQvById(string id)
+        {
+            foreach (TreeNode viewNode in viewTree.Nodes)
+            {
+                foreach (TreeNode node in viewNode.Nodes)
+                {
+                    QuickView quickView = node.Tag as QuickView;
+                    if (quickView != null && quickView.Id == id)
+                        return quickView;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Marks the selected quick view as changed since it was stored (its columns, order or sort).</summary>
+        public void SetQuickViewChanged(bool changed)
+        {
+            quickViewChanged = changed && SelectedQuickView != null;
+        }
+
+        public bool IsSelQuickViewChanged()
+        {
+            return quickViewChanged;
+        }
+
+        /// <summary>Shows the text in the status bar.</summary>
+        public void WriteStatusMessage(string message)
+        {
+            statusMessage.Text = message;
         }
 
         /// <summary>Stores what the active view shows now in the selected quick view.</summary>
@@ -115,7 +180,11 @@ namespace Fenvevo.Core.Workbench
                 return;
             Properties properties = view.UpdateQuickView(quickView.ViewType);
             if (properties != null)
+            {
+                properties.Set("Id", quickView.Id);
                 viewTree.SelectedNode.Tag = new QuickView(quickView.ViewName, properties, view);
+                quickViewChanged = false;
+            }
         }
 
         /// <summary>The workbench's help file, in Help beside the program.</summary>
@@ -133,7 +202,10 @@ namespace Fenvevo.Core.Workbench
         {
             if (keyData == Keys.F1)
             {
-                ShowHelp();
+                if (F1Pressed != null)
+                    F1Pressed(ActiveManagerView, EventArgs.Empty);
+                else
+                    ShowHelp();
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
@@ -144,6 +216,7 @@ namespace Fenvevo.Core.Workbench
             QuickView quickView = e.Node.Tag as QuickView;
             IManagerView view = quickView != null ? quickView.ManagerView : (IManagerView)e.Node.Tag;
             ActiveManagerView = view;
+            quickViewChanged = false;
             view.Select(quickView != null ? quickView.Properties : null);
             contentPanel.Controls.Clear();
             Control content = view.ContentView;

@@ -6,5 +6,8 @@ namespace Fenvevo.Core.Services.Configuration
     {
         /// <summary>Folder of the open workspace; its database file lies in it. Set when the workspace is opened.</summary>
         public static string WorkspaceDirectory { get; set; }
+
+        /// <summary>True when the workbench runs under a reseller's (OEM) name.</summary>
+        public static bool Oem { get; set; }
     }
 }
