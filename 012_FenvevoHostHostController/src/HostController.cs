@@ -9,6 +9,7 @@ using System.Text;
 //Logging Framework
 using log4net;
 using Fenvevo.Host.HostController.ModelHandling;
+using Fenvevo.Api.Instrument.Controller;
 
 namespace Fenvevo.Host.HostController
 {
@@ -70,7 +71,7 @@ namespace Fenvevo.Host.HostController
             /// none maps to an empty environment string in the driver methods. GetInfDriverType
             /// also returns none for dual and invalid INFs.
             /// </summary>
-            none = 0, x86 = 1, x64 = 2
+            none = 0, x86 = 1, x64 = 2, Environment_wx86 = 3, Environment_x64 = 4
         }
         public enum EOS : int
         {
@@ -112,7 +113,8 @@ namespace Fenvevo.Host.HostController
             /// <summary> Color optimizer.</summary>
             COLOR_OPTIMIZER,
             /// <summary> Device option KMPM.</summary>
-            KMPM
+            KMPM,
+            CA, PC, A, Capture
         }
 
         #endregion
@@ -150,7 +152,11 @@ namespace Fenvevo.Host.HostController
             eFAX = 5, 
             eGX = 6, 
             eGXXPS = 7,
-            eOTHER = 10
+            eOTHER = 10,
+            BASIC, PS, LJCOLOR, HIP, TextOnly, FaxDriver, UserMode, HALFTONE32, HALFTONE64, STAP,
+            IndustrySpecificPlatform, IndustryStandardPlatform, DRADEVIOCommonDriverPS3, NonDRADEVIODriver,
+            X86OnlyPrinterDriverUPD, X86OnlyPrinterDriverSDD, X86OnlyPrinterDriverInBoxUPD,
+            UPD_Printer, OEMfullfeatr, WHQLandOEM, WHQL
         }
         #endregion
 
@@ -1046,9 +1052,9 @@ namespace Fenvevo.Host.HostController
                 string sEnv = "";
                 // EEnvironment.none leaves sEnv empty, and the empty string is passed to the core
                 // as is.
-                if (eEnv == HostController.EEnvironment.x86)
+                if (eEnv == HostController.EEnvironment.x86 || eEnv == HostController.EEnvironment.Environment_wx86)
                 { sEnv = ENVX86; } //"Windows NT x86";
-                if (eEnv == HostController.EEnvironment.x64)
+                if (eEnv == HostController.EEnvironment.x64 || eEnv == HostController.EEnvironment.Environment_x64)
                 { sEnv = ENVX64; } //"Windows x64";
                 
                 ApiKmInst.Result r = km.IsDriverInstalled(sRemote, sInf, sModel, sEnv, 3);
@@ -1140,9 +1146,9 @@ namespace Fenvevo.Host.HostController
             if (km != null)
             {
                 string sEnv = "";
-                if (eEnv == HostController.EEnvironment.x86)
+                if (eEnv == HostController.EEnvironment.x86 || eEnv == HostController.EEnvironment.Environment_wx86)
                 { sEnv = ENVX86; } //"Windows NT x86";
-                if (eEnv == HostController.EEnvironment.x64)
+                if (eEnv == HostController.EEnvironment.x64 || eEnv == HostController.EEnvironment.Environment_x64)
                 { sEnv = ENVX64; } //"Windows x64";
 
                 ArrayList alList = new ArrayList();
@@ -1751,9 +1757,9 @@ namespace Fenvevo.Host.HostController
         {
             DebugOut.DbgOut("InstallDriver() Remote {0}\n", sRemote);
             string sEnv = "";
-            if (eEnv == HostController.EEnvironment.x86)
+            if (eEnv == HostController.EEnvironment.x86 || eEnv == HostController.EEnvironment.Environment_wx86)
             { sEnv = ENVX86; } //"Windows NT x86";
-            if (eEnv == HostController.EEnvironment.x64)
+            if (eEnv == HostController.EEnvironment.x64 || eEnv == HostController.EEnvironment.Environment_x64)
             { sEnv = ENVX64; } //"Windows x64";
 
             HostResult result = new HostResult();
@@ -2641,9 +2647,9 @@ namespace Fenvevo.Host.HostController
         {
             DebugOut.DbgOut("RemovePrinterDriver() Remote {0} ForceDelete? {1}\n", sRemote, bForceDelete);
             string sEnv = "";
-            if (eEnv == HostController.EEnvironment.x86)
+            if (eEnv == HostController.EEnvironment.x86 || eEnv == HostController.EEnvironment.Environment_wx86)
             { sEnv = ENVX86; } //"Windows NT x86";
-            if (eEnv == HostController.EEnvironment.x64)
+            if (eEnv == HostController.EEnvironment.x64 || eEnv == HostController.EEnvironment.Environment_x64)
             { sEnv = ENVX64; } //"Windows x64";
 
             HostResult result = new HostResult();

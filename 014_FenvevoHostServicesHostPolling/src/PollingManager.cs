@@ -7,10 +7,8 @@ using Fenvevo.Host.HostController;
 using Fenvevo.Core.Common.Util;
 using Fenvevo.Core.Services.Messaging;
 using System.Net;
-using Fenvevo.Core.Security.Components;
 using Fenvevo.Core.Security.Protection;
 using Fenvevo.Host.Data.HostInfoData;
-using Fenvevo.Core.Services.Utilities;
 using Fenvevo.Core.Services.DataCollection;
 namespace Fenvevo.Host.Services.HostPolling
 {
@@ -368,11 +366,11 @@ namespace Fenvevo.Host.Services.HostPolling
                         // 64-bit drivers.
                         if (this.Is32Bit(response.HostValue.BitType))
                         {
-                            hostController.EnumDrivers(param.HostNameOrIP, param.UserName, param.Password, param.Domain, HostController.HostController.EEnvironment.Enum32, ref dl);
+                            hostController.EnumDrivers(param.HostNameOrIP, param.UserName, param.Password, param.Domain, HostController.HostController.EEnvironment.x86, ref dl);
                         }
                         else
                         {
-                            hostController.EnumDrivers(param.HostNameOrIP, param.UserName, param.Password, param.Domain, HostController.HostController.EEnvironment.Enum64, ref dl);
+                            hostController.EnumDrivers(param.HostNameOrIP, param.UserName, param.Password, param.Domain, HostController.HostController.EEnvironment.x64, ref dl);
                         }
                         if (logger.IsDebugEnabled)
                         {
@@ -444,7 +442,7 @@ namespace Fenvevo.Host.Services.HostPolling
                                 // response list with Category 0.
                                 if (IsKxDriver(response.DriverList, pl[i].DriverName))
                                 {
-                                    if (hostController.IsPlugInOn(param.HostNameOrIP, param.UserName, param.Password, param.Domain, pl[i].PrinterName, HostController.HostController.EPLUGIN.OUTPUT_PDF).Status)
+                                    if (hostController.IsPlugInOn(param.HostNameOrIP, param.UserName, param.Password, param.Domain, pl[i].PrinterName, HostController.HostController.EPLUGIN.OUTPUT_TO_PDF).Status)
                                     {
                                         if (logger.IsDebugEnabled)
                                         {

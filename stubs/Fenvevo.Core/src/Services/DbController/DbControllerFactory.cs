@@ -11,6 +11,15 @@ namespace Fenvevo.Core.Services.DbController
     {
         /// <summary>A new, closed connection to the workspace database (an FbConnection).</summary>
         DbConnection CreateConnection();
+
+        /// <summary>A new data adapter of the workspace database's provider.</summary>
+        DbDataAdapter CreateDataApdaper();
+
+        /// <summary>A new command of the workspace database's provider, without connection.</summary>
+        DbCommand CreateCommand();
+
+        /// <summary>A new parameter of the workspace database's provider.</summary>
+        DbParameter CreateParameter();
     }
 
     public static class DbControllerFactory
@@ -52,6 +61,21 @@ namespace Fenvevo.Core.Services.DbController
         public DbConnection CreateConnection()
         {
             return new FbConnection(ConnectionString);
+        }
+
+        public DbDataAdapter CreateDataApdaper()
+        {
+            return new FbDataAdapter();
+        }
+
+        public DbCommand CreateCommand()
+        {
+            return new FbCommand();
+        }
+
+        public DbParameter CreateParameter()
+        {
+            return new FbParameter();
         }
     }
 }
