@@ -4,9 +4,55 @@ using System.Windows.Forms;
 
 namespace Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager
 {
-    public class WindowManager
+    /// <summary>Keeps one open dialog per key (a dialog type and an item), and a limit of open dialogs per type.</summary>
+    public interface IWindowManager
     {
+        string GenerateKey(System.Type type, string id);
+
+        Form GetDialogWindow(string key);
+
+        void SetDialogWindow(string key, Form form);
+
+        bool IsMaximumWindowsOpened(System.Type type);
+
+        void CenterFormTo(Form form, Form owner);
+    }
+
+    public class WindowManager : IWindowManager
+    {
+        /// <summary>Open dialogs of one type at most.</summary>
+        public const int MaximumWindowsPerType = 10;
+
         private static readonly WindowManager instance = new WindowManager();
+        private readonly System.Collections.Generic.Dictionary<string, Form> dialogs = new System.Collections.Generic.Dictionary<string, Form>();
+
+        public string GenerateKey(System.Type type, string id)
+        {
+            return type.FullName + "|" + id;
+        }
+
+        /// <summary>The open dialog under the key; null when there is none or it was closed.</summary>
+        public Form GetDialogWindow(string key)
+        {
+            Form form;
+            return dialogs.TryGetValue(key, out form) && !form.IsDisposed ? form : null;
+        }
+
+        /// <summary>Keeps the dialog under the key until it closes.</summary>
+        public void SetDialogWindow(string key, Form form)
+        {
+            dialogs[key] = form;
+            form.FormClosed += delegate { dialogs.Remove(key); };
+        }
+
+        public bool IsMaximumWindowsOpened(System.Type type)
+        {
+            int count = 0;
+            foreach (Form form in dialogs.Values)
+                if (form.GetType() == type && !form.IsDisposed)
+                    count++;
+            return count >= MaximumWindowsPerType;
+        }
 
         public static WindowManager Instance()
         {
