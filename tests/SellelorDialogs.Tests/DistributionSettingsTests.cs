@@ -280,6 +280,12 @@ namespace SellelorDialogs.Tests
 
             ListBox names = Field<ListBox>(dlg, "listBoxFileName");
             names.SelectedIndex = 0;
+            Answer(() => Call(dlg, "buttonEditFileName_Click"), DialogResult.OK, form =>
+            {
+                Field<TextBox>(form, "textBoxValue").Text = "c*";
+                form.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal("c*", names.Items[0]);
             names.ContextMenuStrip.Items[0].PerformClick();
             ListBox values = Field<ListBox>(dlg, "listBoxUserDefined");
             Assert.Single(values.Items);
