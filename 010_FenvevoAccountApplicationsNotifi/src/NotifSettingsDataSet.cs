@@ -94,8 +94,8 @@ namespace Fenvevo.Account.Applications.Notification {
             pMonitoredStatus.SourceColumn = "MONITORED_STATUS"; //used only for batch update
 
             // Placeholders are positional, so parameters must be added in the same order as the
-            // "?" marks in the SQL text. These DbParameter objects are shared by the insert,
-            // update and delete commands.
+            // "?" marks in the SQL text. The update and delete commands get their own copies,
+            // because a parameter belongs to one command's collection only.
             cInsert.Parameters.Add(pDeviceId);
             cInsert.Parameters.Add(pType);
             cInsert.Parameters.Add(pEmail1);
@@ -110,19 +110,19 @@ namespace Fenvevo.Account.Applications.Notification {
             cUpdate.CommandText = "UPDATE ACC_NOTIF_SETTINGS SET TYPE = ?, EMAIL_1 = ?, EMAIL_2 = ?, EMAIL_3 = ?, MONITORED_STATUS = ? WHERE DEVICE_ID = ?";
             // DEVICE_ID goes last here because it fills the WHERE placeholder at the end of the
             // UPDATE statement.
-            cUpdate.Parameters.Add(pType);
-            cUpdate.Parameters.Add(pEmail1);
-            cUpdate.Parameters.Add(pEmail2);
-            cUpdate.Parameters.Add(pEmail3);
-            cUpdate.Parameters.Add(pMonitoredStatus);
-            cUpdate.Parameters.Add(pDeviceId);
+            cUpdate.Parameters.Add(((ICloneable)pType).Clone());
+            cUpdate.Parameters.Add(((ICloneable)pEmail1).Clone());
+            cUpdate.Parameters.Add(((ICloneable)pEmail2).Clone());
+            cUpdate.Parameters.Add(((ICloneable)pEmail3).Clone());
+            cUpdate.Parameters.Add(((ICloneable)pMonitoredStatus).Clone());
+            cUpdate.Parameters.Add(((ICloneable)pDeviceId).Clone());
             
             dAdapter.UpdateCommand = cUpdate;
 
             //Create delete command
             DbCommand cDelete = DbControllerFactory.GetDbController().CreateCommand();
             cDelete.CommandText = "DELETE FROM ACC_NOTIF_SETTINGS WHERE DEVICE_ID = ?";
-            cDelete.Parameters.Add(pDeviceId);
+            cDelete.Parameters.Add(((ICloneable)pDeviceId).Clone());
             
             dAdapter.DeleteCommand = cDelete;
         }
