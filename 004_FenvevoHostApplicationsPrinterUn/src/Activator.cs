@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Fenvevo.Core.Extension;
-using Fenvevo.Core.MessageServive;
 using Fenvevo.Core.Workbench;
 using System.Resources;
 using ICSharpCode.Core;

@@ -39,6 +39,8 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
 		[DllImport("User32", EntryPoint = "GetMenuItemCount")]
 		public static extern int GetMenuItemCount(IntPtr hWnd);
 
+		public const int MF_BYPOSITION = 0x400;
+
 		/// <summary>
 		/// Event Finish Dailog is enabled.
 		/// </summary>
@@ -293,4 +295,15 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
 			} 
 		} 
 	} 
+
+	/// <summary>
+	/// AllowProceed starts true. A NextClick handler sets it to false to keep the current step.
+	/// </summary>
+	public class NextClickEventArgs : EventArgs
+	{
+		public bool AllowProceed = true;
+		public NextClickEventArgs()
+		{
+		}
+	}
 }

@@ -2,7 +2,6 @@ using Fenvevo.Core.Workbench;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard;
 using Fenvevo.Host.Applications.HostInfo;
-using Fenvevo.Host.Applications.InstalledPrinterWizard;
 using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Core.Services;
 using Fenvevo.Core.Services.Messaging;

@@ -136,8 +136,8 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                                 {
                                     if (rootnode[i].TreeView.InvokeRequired)
                                     {
-                                        logstring = logstring + "\\" + StringResources.un_installed_printer;
-                                        TreeNode treenode = new TreeNode(StringResources.un_installed_printer);
+                                        logstring = logstring + "\\" + StringResources.un_installed_driver;
+                                        TreeNode treenode = new TreeNode(StringResources.un_installed_driver);
                                         rootnode[i].TreeView.BeginInvoke(new InvokeDelegate(InvokeMethod), new Object[] { treenode, i });
                                     }
                                 }
@@ -339,7 +339,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
             // writes its log to this one path, and the export copies it.
             savefilepath = System.IO.Path.GetTempFileName();
             smartThreadPool.Start();
-            WindowManager.WindowManager.SetFormIcon(this);
+            Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager.WindowManager.SetFormIcon(this);
         }
 
 

@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using Fenvevo.Host.Data.HostInfo;
 using System.Collections.Generic;
 using Fenvevo.Host.Applications.HostInfo;
-using Fenvevo.Host.Services.HostStatus;
 using Fenvevo.Device.Applications.DeviceInfo;
-using Fenvevo.Shared.Plugins;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
   

@@ -89,17 +89,17 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             DriverList list = new DriverList();
             HostResult result = new HostResult();
 
-            // "x86" asks for wx86 drivers and "x64" for x64 ones. Any other value makes no call
-            // and returns an empty list.
+            // The additional drivers are those of the other architecture: "x86" asks for x64
+            // drivers and "x64" for wx86 ones. Any other value makes no call and returns an empty list.
             if (drivertype == "x86")
             {
                 // Uses the credentials left in hostinf by the previous call, so call this only
                 // after something has loaded the same host.
-                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_wx86, ref list);
+                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_x64, ref list);
             }
             if (drivertype == "x64")
             {
-                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_x64, ref list);
+                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_wx86, ref list);
             }
 
             logger.Debug("PrinterUpgradeController:Additonladriver lsit" + result.ToString());
@@ -120,11 +120,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             DriverObject installedObj = new DriverObject();
             hostinf = Fenvevo.Host.Applications.HostInfo.HostInfoManager.Instance.GetHostLoginInfo(HostName);
 
-            // true selects the x64 environment, false the wx86 one.
+            // true (32-bit) selects the wx86 environment, false the x64 one.
             if (Drivertype == true)
             {
               //Get the Driver status whether it is Installed or not
-                result = HostController.HostController.Instance.GetInstalledDriverInfo(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, HostController.HostController.EEnvironment.Environment_x64, ref installedObj);
+                result = HostController.HostController.Instance.GetInstalledDriverInfo(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, HostController.HostController.EEnvironment.Environment_wx86, ref installedObj);
 
 
 
@@ -132,7 +132,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             else
             {
                //Get the Driver status whether it is Installed or not
-                result = HostController.HostController.Instance.GetInstalledDriverInfo(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, HostController.HostController.EEnvironment.Environment_wx86, ref installedObj);
+                result = HostController.HostController.Instance.GetInstalledDriverInfo(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, HostController.HostController.EEnvironment.Environment_x64, ref installedObj);
             }
 
             logger.Debug("PrinterUpgradeController:IsDriverInstalled" + HostName + "  " + DriverName + "  " + Drivertype.ToString() + result.LastErrorCode);
@@ -157,11 +157,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             // Any drivertype other than "x86" or "x64" makes no call, so an empty list comes back.
             if(drivertype == "x86")
             {
-                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_x64, ref list);
+                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_wx86, ref list);
             }
             if (drivertype == "x64")
             {
-                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_wx86, ref list);
+                result = HostController.HostController.Instance.EnumDrivers(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, HostController.HostController.EEnvironment.Environment_x64, ref list);
             }
             logger.Debug("PrinterUpgradeController:DriverList" + HostName + "  " + drivertype.ToString() + result.LastErrorCode);
             return list;
@@ -200,14 +200,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             hostinf = Fenvevo.Host.Applications.HostInfo.HostInfoManager.Instance.GetHostLoginInfo(HostName);
             HostResult hostErrorCode = new HostResult();
             // Only the exact string "x86" takes this branch; every other value installs with the
-            // wx86 environment.
+            // x64 environment.
             if (Drivertype == "x86")
             {
-                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, INFpath, HostController.HostController.EEnvironment.Environment_x64,force);
+                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, INFpath, HostController.HostController.EEnvironment.Environment_wx86,force);
             }
             else 
             {
-                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, INFpath, HostController.HostController.EEnvironment.Environment_wx86,force);
+                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, DriverName, INFpath, HostController.HostController.EEnvironment.Environment_x64,force);
             }
             logger.Debug("PrinterUpgradeController:DriverInstallation" + HostName + "  " + DriverName + "  " + Drivertype.ToString() + hostErrorCode.LastErrorCode);
             return hostErrorCode.LastErrorCode;

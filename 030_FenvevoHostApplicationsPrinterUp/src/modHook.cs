@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
-using Fenvevo.Host.HostInfo;
 using System.Windows.Forms;
 
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Fenvevo.Device.Applications.DeviceInfo;
-using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
@@ -131,38 +130,5 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             }
         }
         protected UnInstallationParam parameters;
-    }
-    /// <summary>
-    /// Trigger carries the new enabled state for the dialog's Next button.
-    /// </summary>
-    public class BoolEventArgs : EventArgs
-    {
-        private bool trigger;
-        public BoolEventArgs(bool trigger)
-        {
-            this.trigger = trigger;
-        }
-        public bool Trigger
-        {
-            get
-            {
-                return trigger;
-            }
-            set
-            {
-                trigger = value;
-            }
-        }
-    }
-
-    /// <summary>
-    /// AllowProceed starts true. A NextClick handler sets it to false to keep the current step.
-    /// </summary>
-    class NextClickEventArgs : EventArgs
-    {
-        public bool AllowProceed = true;
-        public NextClickEventArgs()
-        {
-        }
     }
 }

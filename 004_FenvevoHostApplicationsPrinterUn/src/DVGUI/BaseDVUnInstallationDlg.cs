@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Fenvevo.Device.Applications.DeviceInfo;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Data.HostInfoData;
-using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Core.Workbench;
 

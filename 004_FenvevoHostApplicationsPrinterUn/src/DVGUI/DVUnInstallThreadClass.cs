@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
-using Fenvevo.Host.Common.HostInfoData;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources;
 
 namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI

@@ -569,7 +569,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				treeView_upgrade.Nodes.Add(host);
 				for (int j = 0; j < list.Count; j++)
 				{
-					TreeNode printers = new TreeNode(((DriverObject)list[j]).DriverName);
+					TreeNode printers = new TreeNode(list[j].DriverName);
 					host.Nodes.Add(printers);
 				}
 			}

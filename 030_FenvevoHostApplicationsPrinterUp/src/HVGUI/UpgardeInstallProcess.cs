@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Device.Applications.DeviceInfo;
 using Fenvevo.Host.Applications.HostInfo;
-using Fenvevo.Host.Applications.PrinterUpgradeWizard.Result;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
@@ -50,7 +49,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
             // user chooses.
             savefilepath = System.IO.Path.GetTempFileName();
             smartThreadPool.Start();
-            WindowManager.SetFormIcon(this);
+            Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager.WindowManager.SetFormIcon(this);
         }
 
         private delegate void SetButtonText();

@@ -23,11 +23,16 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
         private PrinterUpgradeControl hostStep;
         private GroupBox groupBox2;
         public event EventHandler<EventArgs> Finished;
-        public event EventHandler<NextClickEventArgs> NextClickExecuted;
+        public EventHandler<NextClickEventArgs> NextClickExecuted;
 
         //  BaseQVAddlDlg() - this will instantiate the first page where the user selects the inf file
   
         public BaseQVAddlDlg()
+            : this(new QVSelectAddlINF())
+        {
+        }
+
+        protected BaseQVAddlDlg(PrinterUpgradeControl firstStep)
         {
             InitializeComponent();
 
@@ -36,7 +41,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
             parameters = new PrinterUpgradeParam();
 
             //To register the first page
-            hostStep = new QVSelectAddlINF();
+            hostStep = firstStep;
             hostStep.Parameters = parameters;
             hostStep.NextQuery += new EventHandler<EventArgs>(baseQueueViewAddlDlg_NextQuery);
             hostStep.EnableNext += new EventHandler<BoolEventArgs>(baseQueueViewAddlDlg_EnableNext);
@@ -108,7 +113,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                 
                 this.DialogResult = DialogResult.OK;
 
-               QVAddlProcess copying = new  QVAddlProcess(this.hostStep.Parameters);
+               Form copying = CreateProcessForm(this.hostStep.Parameters);
                 Hide();
                 copying.ShowDialog(this);
                       
@@ -165,6 +170,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                 return;
             }
 
+        }
+
+        /* The window that runs the wizard's work once Finish is clicked */
+        protected virtual Form CreateProcessForm(PrinterUpgradeParam param)
+        {
+            return new QVAddlProcess(param);
         }
 
         /*After clicking next button calls based on printer controls - e.g(QVSelectAddlINF-->QVAddlProcess)*/

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using Fenvevo.Device.Applications.Printer;
 using Fenvevo.Host.Applications.Commonctrl;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Applications.HostInfo;
 using Amib.Threading;
 using Fenvevo.Device.Applications.DeviceInfo;
-using Fenvevo.Device.Applications.QVPrinterAddTool;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;
 
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using Fenvevo.Device.Applications.Printer;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;

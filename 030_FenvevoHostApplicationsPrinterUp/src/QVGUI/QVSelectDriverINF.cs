@@ -13,7 +13,6 @@ using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Data.HostInfoData;
-using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Host.HostController;
 using Fenvevo.Host.Services.HostPolling;
 #endregion

@@ -80,7 +80,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
             // Started before Load so that queued upgrades run at once.
             this.smartThreadPool.Start();
 
-            WindowManager.WindowManager.SetFormIcon((Form) this);
+            WindowManager.SetFormIcon((Form) this);
         }
         #endregion
 

@@ -25,6 +25,11 @@ namespace Fenvevo.Core.Workbench
 
         /// <summary>Names of the columns the view's data has.</summary>
         ICollection<string> Data { get; }
+
+        /// <summary>Ids of the items selected in the view.</summary>
+        List<string> SelectedItemIds { get; }
+
+        int SelectedItemCount { get; }
     }
 
     public abstract class DefaultManagerView : IManagerView

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Fenvevo.Device.Applications.DeviceInfo;
-using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties;

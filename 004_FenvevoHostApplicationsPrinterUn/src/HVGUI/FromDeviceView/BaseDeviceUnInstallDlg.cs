@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Fenvevo.Device.Applications.DeviceInfo;
-using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Core.Workbench;
 using System.Collections.Generic;
@@ -38,7 +37,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.HVGUI.FromDevice
             globalparam = param[0];
             for (int i = 1; i < param.Length; i++)
             {
-                globalparam.HostInfoList.Add(param[i].HostInfoList[i]);
+                globalparam.HostInfoList.Add(param[i].HostInfoList[0]);
             }
         }
         private void buttonNext_Click(object sender, EventArgs e)
@@ -48,7 +47,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.HVGUI.FromDevice
             if (globalparam.HostInfoList == null)
             {
                 DialogResult = DialogResult.OK;
-                DeviceUnInstallProcessWizard Dlg = new DeviceUnInstallProcessWizard(globalparam);
+                UnInstallationProcessWizard Dlg = new UnInstallationProcessWizard(globalparam);
                 this.Hide();
                 Dlg.ShowDialog(this);
                 Close();
@@ -60,7 +59,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.HVGUI.FromDevice
             // current step's NextStepType and then stored back into the same slot.
             this.Controls.Remove(globalparam.HostInfoList[0].wizardChain);
 
-            globalparam.HostInfoList[0].wizardChain = (UnInstallationBaseWizardControl)System.Activator.CreateInstance(globalparam.HostInfoList[0].wizardChain.NextStepType);
+            globalparam.HostInfoList[0].wizardChain = (BaseHostUnInstallControl)System.Activator.CreateInstance(globalparam.HostInfoList[0].wizardChain.NextStepType);
 
             globalparam.HostInfoList[0].wizardChain.Parameters = globalparam;
             globalparam.HostInfoList[0].wizardChain.NextQuery += new EventHandler<EventArgs>(baseUnInstallationDlg_NextQuery);
@@ -86,7 +85,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.HVGUI.FromDevice
         /// </summary>
         private void buttonFinish_Click(object sender, EventArgs e)
         {
-            DeviceUnInstallProcessWizard Dlg = new DeviceUnInstallProcessWizard(globalparam);
+            UnInstallationProcessWizard Dlg = new UnInstallationProcessWizard(globalparam);
             DialogResult = DialogResult.OK;
             this.Hide();
             Dlg.ShowDialog(this);

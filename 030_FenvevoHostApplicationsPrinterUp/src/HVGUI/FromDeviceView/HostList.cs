@@ -9,19 +9,12 @@ using Fenvevo.Core.Workspace;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Device.Applications.DeviceInfo;
 using Fenvevo.Host.Applications.HostInfo;
-using Fenvevo.Host.Applications.HostInfo.HVGui.HostView;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource;
 using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Host.Services.HostPolling;
 using Fenvevo.Host.Applications.HostInfo;
-using Fenvevo.Host.Services.CommonHostProperties;
-using Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.HostView;
 using Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI;
-using Fenvevo.Device.Services.CommonDeviceProperties.WebVariables;
-using Fenvevo.Device.Applications.CommonDeviceProperties.COConnector;
-using Fenvevo.Device.Applications.CommonDeviceProperties.WebParser;
 using Fenvevo.Host.HostController;
-using Fenvevo.Device.Applications.Lib;
 
 namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
 {
@@ -78,7 +71,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
                     // The label is hidden first so that Next is enabled again when the user
                     // returns from the message box.
                     lbMsg.Invoke(new AddLabel(HideLabelToUI));
-                    MessageBox.Show(ParentForm, StringResources.select_a_host, WorkspaceManager.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(ParentForm, StringResources.select_a_host, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     if (((BaseDeviceViewUpgrade)ParentForm).NextClickExecuted != null)
                     {
                         NextClickEventArgs args = new NextClickEventArgs();
@@ -621,7 +614,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
                         else if (AuthenticatingProgress.Result != null && (int)AuthenticatingProgress.Result == -1)//No host is available
                         {
                             lbMsg.Visible = false;
-                            MessageBox.Show( StringResources.not_installed, WorkspaceManager.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show( StringResources.not_installed, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             Form frm = (Form)ParentForm;
                             frm.Close();
                             return;
