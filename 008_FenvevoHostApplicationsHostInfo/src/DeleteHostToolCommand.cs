@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using ICSharpCode.Core;
+using Fenvevo.Core.Workbench;
 using System.Globalization;
 using Fenvevo.Core.Services.Configuration;
 

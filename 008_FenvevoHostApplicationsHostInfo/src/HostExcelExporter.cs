@@ -4,7 +4,6 @@ using System.Text;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Data.HostInfoData;
-using Fenvevo.Host.Data.HostControllerData;
 using Fenvevo.Host.HostController;
 
 namespace Fenvevo.Host.Applications.HostInfo

@@ -2,7 +2,6 @@ namespace Fenvevo.Host.Applications.HostInfo
 {
     using System.Collections.Generic;
     using ICSharpCode.Core;
-    using Fenvevo.Core.Diagnostic;
     using Fenvevo.Core.Workbench;
     using Fenvevo.Host.HostController;
     using Fenvevo.Host.Data;

@@ -7,10 +7,8 @@ using ICSharpCode.Core;
 
 using log4net;
 
-using Fenvevo.Core.Collections;
 using Fenvevo.Core.Services.Messaging;
 using Fenvevo.Core.Workbench;
-using Fenvevo.Core.Utils;
 
 using Fenvevo.Host.Applications.HostInfo.Gui;
 

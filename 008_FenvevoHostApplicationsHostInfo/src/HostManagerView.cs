@@ -5,7 +5,6 @@ namespace Fenvevo.Host.Applications.HostInfo
     using System.Drawing;
     using System.Windows.Forms;
     using ICSharpCode.Core;
-    using Fenvevo.Core.Diagnostic;
     using Fenvevo.Core.Services.Messaging;
     using Fenvevo.Host.Applications.HostInfo.Gui;
     using Fenvevo.Host.Applications.HostInfo.Resources;
@@ -45,6 +44,12 @@ namespace Fenvevo.Host.Applications.HostInfo
         protected virtual void CreateContentView()
         {
 
+        }
+
+        /// <summary>Whether the grid control exists yet (HostInfoManager refreshes only existing views on their thread).</summary>
+        internal bool HasContent
+        {
+            get { return control != null; }
         }
 
         public override List<string> SelectedItemIds

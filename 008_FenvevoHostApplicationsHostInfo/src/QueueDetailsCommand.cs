@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using log4net;
-using Fenvevo.Core.Logging;
 using Fenvevo.Host.Applications.HostInfo.Gui;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties.WindowManager;

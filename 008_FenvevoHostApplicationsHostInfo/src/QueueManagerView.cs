@@ -9,7 +9,6 @@ using log4net;
 
 using Fenvevo.Core.Services.Messaging;
 using Fenvevo.Core.Workbench;
-using Fenvevo.Core.Utils;
 
 using Fenvevo.Host.Applications.HostInfo.Gui;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ICSharpCode.Core;
+using Fenvevo.Core.Workbench;
 using Fenvevo.Core.Services.Configuration;
 using Fenvevo.Host.Data.HostInfoData;
 

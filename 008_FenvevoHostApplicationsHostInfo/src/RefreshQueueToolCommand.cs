@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ICSharpCode.Core;
+using Fenvevo.Core.Workbench;
 using Fenvevo.Core.Services.Configuration;
 using Fenvevo.Host.Data.HostInfoData;
 

@@ -14,10 +14,6 @@ using log4net;
 using Fenvevo.Core.Common.Gui;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
-using Fenvevo.Device.Applications.CommonDeviceProperties.Commands;
-using Fenvevo.Host.Data.HostsClasses;
-using Fenvevo.Host.Data.HostInfoData.DeviceParamsClasses;
-using Fenvevo.Host.Data.HostInfoData.PrinterParamsClasses;
 using Fenvevo.Host.HostController;
 using Fenvevo.Host.Services.HostDiscovery;
 using Fenvevo.Host.Applications.HostInfo;
@@ -1082,7 +1078,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
                         string cmdname = this is DriverViewControl ? "DriverUnInstallPrinterToolCommand" : "DeleteQueueToolCommand";
                         // The type must have a parameterless constructor and a public
                         // parameterless Run method.
-                        ObjectHandle objectHandle = Activator.CreateInstance(ass.FullName, "Fenvevo.Host.Applications.PrinterUnInstallationWizard." + cmdname);
+                        ObjectHandle objectHandle = System.Activator.CreateInstance(ass.FullName, "Fenvevo.Host.Applications.PrinterUnInstallationWizard." + cmdname);
                         Type t = objectHandle.Unwrap().GetType();
                         t.GetMethod("Run").Invoke(objectHandle.Unwrap(), null);
                     }

@@ -6,13 +6,8 @@ using System.Windows.Forms;
 
 using ICSharpCode.Core;
 
-using Fenvevo.Applications.Common;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
-using Fenvevo.Device.Applications.CommonDeviceProperties.Antlr;
-using Fenvevo.Device.Applications.CommonDeviceProperties.Inf;
-using Fenvevo.Device.Applications.CommonDeviceProperties.Windows.Beans;
 using Fenvevo.Host.Applications.HostInfo.Model;
-using Fenvevo.Utility;
 
 namespace Fenvevo.Host.Applications.HostInfo.Gui
 {

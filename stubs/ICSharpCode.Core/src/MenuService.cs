@@ -13,6 +13,15 @@ namespace ICSharpCode.Core
             collection.AddRange(CreateItems(owner, AddInTree.GetTreeNode(addInTreePath), addInTreePath));
         }
 
+        /// <summary>A context menu of the MenuItem codons at the path; their conditions are tested each time it opens.</summary>
+        public static object CreateContextMenu(object owner, string addInTreePath)
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            AddItemsToMenu(menu.Items, owner, addInTreePath);
+            menu.Opening += delegate { UpdateStatus(menu.Items); };
+            return menu;
+        }
+
         private static ToolStripItem[] CreateItems(object owner, AddInTreeNode node, string path)
         {
             ToolStripItem[] items = new ToolStripItem[node.Codons.Count];
