@@ -74,9 +74,9 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
             lw.ShowDialog();
         }
         /// <summary>
-        /// Handler for HOST_POLLING_RESPONSE. count is kept across calls and grows for each entry
-        /// in sessions that equals the incoming session. When count reaches sessions.Count, a
-        /// Result of 0 closes the window and any other Result calls ThreadFinished.
+        /// Handler for HOST_POLLING_RESPONSE. count grows for each response whose session is one of
+        /// the refreshes started here. When all have answered, the handler is removed, and a Result
+        /// of 0 closes the window while any other Result calls ThreadFinished.
         /// </summary>
         public void HandlePollingResponse(object sender, GlobalEventArgs args)
         {
@@ -94,7 +94,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
             }
             if (count == sessions.Count)
             {
-
+                EventManagerFactory.GetEventManager().RemoveHandler("HOST_POLLING_RESPONSE", HandlePollingResponse);
                 if (_progress.Result.ToString() == "0")
                 {
                     _progress.Result = 0;
@@ -106,10 +106,6 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                     _progress.Result = 1;
                     _progress.ThreadFinished();
                 }
-            }
-            else
-            {
-                _progress.CloseProgress();
             }
         }
         /// <summary>
@@ -162,9 +158,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                 for (int i = 0; i < list.Count; i++)
                 {
                   int    val = puc.printerUnInstallation(list[i].HostName, list[i].QueueName, false);
-                    // Every queue adds its host name to sessions, and each success also adds the
-                    // RefreshHost result. For example, 2 queues with 1 failure leave 3 entries.
-                    sessions.Add(list[i].HostName);
+                    // Each success adds the session of its host's refresh to sessions.
                     // Any nonzero return from printerUnInstallation counts as a failure and adds
                     // an error row.
                     if (val != 0)
@@ -177,7 +171,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                     }
                     else
                     {
-                        sessions.Add(HostInfoManager.Instance.RefreshHost(list[i].HostName));
+                        sessions.Add(HostInfoManager.Instance.RefreshHosts(new List<string> { list[i].HostName }));
                     }
                 }
                 progress.Result = failcount;
@@ -185,6 +179,12 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                 // Registered after the loop and after Result is set, so the handler sees the full
                 // sessions list and the final failure count.
                 EventManagerFactory.GetEventManager().AddHandler("HOST_POLLING_RESPONSE", HandlePollingResponse);
+                // With every queue failed no host is refreshed, so no response will end the window.
+                if (sessions.Count == 0)
+                {
+                    EventManagerFactory.GetEventManager().RemoveHandler("HOST_POLLING_RESPONSE", HandlePollingResponse);
+                    progress.ThreadFinished();
+                }
         }
         catch (Exception ex)
         {

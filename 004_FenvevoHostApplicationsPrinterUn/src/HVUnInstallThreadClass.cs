@@ -172,45 +172,6 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                                     }
                                 }
                             }
-                            // This second pass over the same driver's printers runs after the
-                            // driver step. A busy result here adds a tree node but no log text.
-                            for (int k = 0; k < parameters.HostPropertyList[hostpropertyindex].PrinterDriverProperties[j].PrinterNames.Count; k++)
-                            {
-                                if (rootnode[i].Text == parameters.HostPropertyList[hostpropertyindex].PrinterDriverProperties[j].DriverName)
-                                {
-                                    int res = huc.printerUnInstallation(parameters.HostPropertyList[hostpropertyindex].HostName, parameters.HostPropertyList[hostpropertyindex].PrinterDriverProperties[j].PrinterNames[k], false);
-                                    if (res != 0)
-                                    {
-                                        if (res == 9999)
-                                        {
-                                            if (rootnode[i].TreeView.InvokeRequired)
-                                            {
-                                                TreeNode treenode = new TreeNode(LocalizeManager.GetLocalized("busystatus"));
-                                                rootnode[i].TreeView.BeginInvoke(new InvokeDelegate(InvokeMethod), new Object[] { treenode, i });
-                                            }
-                                        }
-                                        else
-                                       {
-                                            switch (res)
-                                            {
-                                                case 0:
-                                                    break;
-                                                case 9999:
-                                                    break;
-                                                default:
-                                                    logstring = logstring + "\\" + StringResources.un_Installed_printerfailed;
-                                                    if (rootnode[i].TreeView.InvokeRequired)
-                                                    {
-                                                        TreeNode treenode = new TreeNode(StringResources.un_Installed_printerfailed);
-                                                        rootnode[i].TreeView.BeginInvoke(new
-                                                                              InvokeDelegate(InvokeMethod), new Object[] { treenode, i });
-                                                    }
-                                                    break;
-                                            }
-                                        }
-                                    }
-                                }
-                            }
                         }
                     }
 
