@@ -10,11 +10,16 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 {
     public delegate void ProgressRoutineDelegate(IProgressSender sender);
 
+    /// <summary>Work that gets the parameters added with LoadingWindow.AddParameter.</summary>
+    public delegate void ProgressRoutineDelegateParams(IProgressSender sender, object[] parameters);
+
     public enum ProgressSenderIconList
     {
         Information,
         Warning,
-        Error
+        Error,
+        Success,
+        Check
     }
 
     public interface IProgressSender
@@ -31,6 +36,28 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         void SetProgressMaximum(int maximum);
 
         void SendMessage(string[] columns, ProgressSenderIconList icon);
+
+        /// <summary>True once the user pressed Cancel.</summary>
+        bool IsCanceled { get; }
+
+        void SetWindowCaption(string caption);
+
+        void SetProgressType(ProgressBarStyle style);
+
+        void SendProgress(int value);
+
+        void IncrementProgress();
+
+        void IncrementProgress(int step);
+
+        /// <summary>Shows the message list.</summary>
+        void OpenDetails();
+
+        /// <summary>The work is done (successfully or not); the window stays open until the user closes it.</summary>
+        void ThreadFinished(bool success);
+
+        /// <summary>Runs the method on the window's thread (e.g. a message box) and returns its result.</summary>
+        object InvokeMethod(Delegate method, params object[] args);
     }
 
     public class LoadingWindow : Form, IProgressSender
@@ -40,6 +67,10 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         private readonly ListView messages = new ListView();
         private readonly Button cancel = new Button();
         private Thread worker;
+        private readonly System.Collections.Generic.List<object> parameters = new System.Collections.Generic.List<object>();
+        private bool closeOnCancel = true;
+        private volatile bool canceled;
+        private volatile bool finished;
 
         public LoadingWindow()
         {
@@ -58,11 +89,97 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             cancel.SetBounds(330, 208, 80, 24);
             cancel.Text = "Cancel";
             cancel.Enabled = false;
-            cancel.Click += delegate { Close(); };
+            cancel.Click += delegate { Cancel(); };
             Controls.AddRange(new Control[] { header, progress, messages, cancel });
         }
 
         public ProgressRoutineDelegate ProcessDelegate { get; set; }
+
+        public ProgressRoutineDelegateParams ProcessParamsDelegate { get; set; }
+
+        /// <summary>Whether the bar still moves after Cancel, while the work winds down.</summary>
+        public bool IsProgressAfterCancel { get; set; }
+
+        public bool IsCanceled
+        {
+            get { return canceled; }
+        }
+
+        /// <summary>Adds a parameter for ProcessParamsDelegate, in order.</summary>
+        public void AddParameter(object parameter)
+        {
+            parameters.Add(parameter);
+        }
+
+        /// <summary>Offers Cancel; with true, Cancel also closes the window at once.</summary>
+        public void IsCloseOnCancel(bool close)
+        {
+            closeOnCancel = close;
+            cancel.Enabled = true;
+        }
+
+        /// <summary>Offers Cancel; with true, the window waits after Cancel until the work ends.</summary>
+        public void IsWaitAfterCancel(bool wait)
+        {
+            closeOnCancel = !wait && closeOnCancel;
+            cancel.Enabled = true;
+        }
+
+        /// <summary>
+        /// Cancel: after the work, closes the window; during it, marks the work canceled, tells the
+        /// plug-ins (global event LOADING_WINDOW_CANCELED) and closes unless told to wait.
+        /// </summary>
+        private void Cancel()
+        {
+            if (finished || worker == null)
+            {
+                Close();
+                return;
+            }
+            canceled = true;
+            Fenvevo.Core.Services.Messaging.EventManagerFactory.GetEventManager().FireEvent("LOADING_WINDOW_CANCELED", this,
+                new Fenvevo.Core.Services.Messaging.GlobalEventArgs("LOADING_WINDOW_CANCELED"));
+            if (closeOnCancel)
+                Close();
+            else
+                cancel.Enabled = false;
+        }
+
+        public void SendProgress(int value)
+        {
+            OnUiThread(delegate { progress.Value = Math.Max(progress.Minimum, Math.Min(progress.Maximum, value)); });
+        }
+
+        public void IncrementProgress()
+        {
+            IncrementProgress(1);
+        }
+
+        public void IncrementProgress(int step)
+        {
+            OnUiThread(delegate
+            {
+                if (!canceled || IsProgressAfterCancel)
+                    progress.Value = Math.Min(progress.Maximum, progress.Value + step);
+            });
+        }
+
+        public void OpenDetails()
+        {
+            OnUiThread(delegate { messages.Visible = true; });
+        }
+
+        public void ThreadFinished(bool success)
+        {
+            ThreadFinished();
+        }
+
+        public object InvokeMethod(Delegate method, params object[] args)
+        {
+            if (IsDisposed)
+                return null;
+            return InvokeRequired ? Invoke(method, args) : method.DynamicInvoke(args);
+        }
 
         public object Result { get; set; }
 
@@ -74,7 +191,7 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 
         public void SetWindowCaption(string caption)
         {
-            Text = caption;
+            OnUiThread(delegate { Text = caption; });
         }
 
         public void SetHeaderText(string text)
@@ -84,7 +201,7 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 
         public void SetProgressType(ProgressBarStyle style)
         {
-            progress.Style = style;
+            OnUiThread(delegate { progress.Style = style; });
         }
 
         public void SetProgressMaximum(int maximum)
@@ -121,6 +238,7 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 
         public void ThreadFinished()
         {
+            finished = true;
             OnUiThread(delegate
             {
                 progress.Style = ProgressBarStyle.Continuous;
@@ -133,9 +251,15 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            if (ProcessDelegate == null)
+            if (ProcessDelegate == null && ProcessParamsDelegate == null)
                 return;
-            worker = new Thread(delegate () { ProcessDelegate(this); });
+            worker = new Thread(delegate ()
+            {
+                if (ProcessParamsDelegate != null)
+                    ProcessParamsDelegate(this, parameters.ToArray());
+                else
+                    ProcessDelegate(this);
+            });
             worker.IsBackground = true;
             worker.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
             worker.Start();
