@@ -275,9 +275,4 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
                 action();
         }
     }
-
-    /// <summary>The device plug-ins' grid (CommonDeviceProperties.ExtDataGridView): a DataGridView.</summary>
-    public class ExtDataGridView : DataGridView
-    {
-    }
 }
