@@ -45,6 +45,10 @@ namespace Fenvevo.Account.Controllers.AccountController.ValueObjects
         Illegal_ON_Exceed_OFF      = 0x01,
         Illegal_OFF_Exceed_ON      = 0x02,
         Illegal_ON_Exceed_ON       = 0x03,
+        notifyNone                 = 0x00,
+        notifyMFP                  = 0x01,
+        notifyMFPAndPrinter        = 0x02,
+        notifyAll                  = 0x03,
         Unknown                    = -1,
     }
 
@@ -59,6 +63,12 @@ namespace Fenvevo.Account.Controllers.AccountController.ValueObjects
         Illegal_ON_Exceeded_Subsequently    = 0x03,
         Illegal_OFF_Exceeded_Immediately    = 0x04,
         Illegal_ON_Exceeded_Immediately     = 0x05,     
+        printlMFP                       = 0x00,
+        printlAll                       = 0x01,
+        printlMFP_CopyOnLimit           = 0x02,
+        printlALL_CopyOnLimit           = 0x03,
+        printlMFP_AllOnLimit            = 0x04,
+        printlALL_AllOnLimit            = 0x05,
         Unknown                         = -1,
     }
 }

@@ -344,7 +344,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
             IScheduler scheduler = SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler();
             foreach (string jobName in jobNamesFor)
             {
-                scheduler.PauseJob(jobName, "default");
+                scheduler.PauseJob(new JobKey(jobName, "default")).Wait();
             }
         }
 
@@ -354,7 +354,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
         public void SuspendAll()
         {
             // Pauses everything in the default scheduler, not just account polling.
-            SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler().PauseAll();
+            SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler().PauseAll().Wait();
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
         public void Resume(string deviceId, string pollingId)
         {
             IScheduler scheduler = SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler();
-            string[] jobNames = scheduler.GetJobNames("default");
+            string[] jobNames = SchedulerManagerUtility.GetJobNames("default").ToArray();
             if (jobNames != null)
             {
                 foreach (string jobName in jobNames)
@@ -374,7 +374,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                     // anywhere, not only an exact match. pollingId plays no part in the matching.
                     if (jobName.Contains(deviceId))
                     {
-                        scheduler.ResumeJob(jobName, "default");
+                        scheduler.ResumeJob(new JobKey(jobName, "default")).Wait();
                     }
                 }
             }
@@ -386,7 +386,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
         public void ResumeAll()
         {
             // Resumes everything in the default scheduler, not just account polling.
-            SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler().ResumeAll();
+            SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler().ResumeAll().Wait();
         }
 
         #endregion

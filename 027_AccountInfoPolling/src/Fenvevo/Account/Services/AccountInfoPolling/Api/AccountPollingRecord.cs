@@ -1,5 +1,4 @@
 using System;
-using Fenvevo.Device.Data.Record;
 
 namespace Fenvevo.Account.Services.AccountInfoPolling.Api
 {
