@@ -432,6 +432,22 @@ namespace Fenvevo.Account.Data.AccountInfoData
             }
         }
 
+        /// <summary>Deletes the device and all its account data (accounts, restrictions, media) from the
+        /// workspace; the device itself is not changed.</summary>
+        public static void DeleteDevice(string deviceId)
+        {
+            lock (sync)
+            {
+                foreach (string tableName in new string[] { "ACC_RESTRICTIONS", "ACC_COUNTERS", "ACC_MEDIA", "ACC_MEDIA_LIST", "ACC_DEVICE" })
+                {
+                    DataTable table = Data.Tables[tableName];
+                    foreach (DataRow row in Select(table, "DEVICE_ID", deviceId)) table.Rows.Remove(row);
+                    Execute("DELETE FROM " + tableName + " WHERE DEVICE_ID = ?", deviceId);
+                }
+            }
+            Fire(deviceId, new List<string> { EVENT_ALL_OPERATIONS });
+        }
+
         /// <summary>Sets every counter of every account of the devices to zero.</summary>
         public static void ResetCounters(List<string> deviceIds)
         {

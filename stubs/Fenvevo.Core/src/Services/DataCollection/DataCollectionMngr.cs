@@ -26,6 +26,9 @@ namespace Fenvevo.Core.Services.DataCollection
         public const string EA_NUMBER_OF_SUPPORTED_HOST = "Number of supported host";
         public const string EL_ADDED_NEW_HOST = "Added new host";
         public const string EL_DISCOVERED_HOST = "Discovered host";
+        public const string EC_ACCOUNT_MANAGEMENT = "Account Management";
+        public const string EA_DEVICE_ACCOUNTS = "Device accounts";
+        public const string EL_NEW_ACCOUNTS = "New accounts";
     }
 
     public static class DataCollectionMngr
