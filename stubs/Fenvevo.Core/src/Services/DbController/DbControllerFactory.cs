@@ -20,6 +20,9 @@ namespace Fenvevo.Core.Services.DbController
 
         /// <summary>A new parameter of the workspace database's provider.</summary>
         DbParameter CreateParameter();
+
+        /// <summary>The connection string of the workspace database.</summary>
+        string GetConnectionString();
     }
 
     public static class DbControllerFactory
@@ -76,6 +79,11 @@ namespace Fenvevo.Core.Services.DbController
         public DbParameter CreateParameter()
         {
             return new FbParameter();
+        }
+
+        public string GetConnectionString()
+        {
+            return ConnectionString;
         }
     }
 }
