@@ -23,6 +23,32 @@ namespace Fenvevo.Core.Workbench
         }
     }
 
+    /// <summary>A manual quick view (type 2) of the active view's selection.</summary>
+    internal sealed class AddManualQuickViewCommand : AbstractKMMenuCommand
+    {
+        public override void Run()
+        {
+            WorkbenchForm.Instance.AddQuickView(2);
+        }
+    }
+
+    /// <summary>A dynamic quick view (type 1) of what the active view shows.</summary>
+    internal sealed class AddDynamicQuickViewCommand : AbstractKMMenuCommand
+    {
+        public override void Run()
+        {
+            WorkbenchForm.Instance.AddQuickView(1);
+        }
+    }
+
+    internal sealed class DeleteQuickViewCommand : AbstractKMMenuCommand
+    {
+        public override void Run()
+        {
+            WorkbenchForm.Instance.DeleteQuickView();
+        }
+    }
+
     internal sealed class HelpCommand : AbstractKMMenuCommand
     {
         public override void Run()
