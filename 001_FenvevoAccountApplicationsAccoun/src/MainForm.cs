@@ -11,7 +11,6 @@ using System.Threading;
 using log4net;
 using ICSharpCode.Core;
 using Fenvevo.Account.Applications.AccountInfo.Resources;
-using Fenvevo.Account.Applications.DeviceAccounts;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Device.Controllers.DeviceController;
 using Fenvevo.Core.Common.Gui;

@@ -129,13 +129,13 @@ namespace Fenvevo.Account.Applications.CounterReport
             try
             {
                 IScheduler sd = SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler();
-                string[] jobNames = sd.GetJobNames("default");
+                List<string> jobNames = SchedulerManagerUtility.GetJobNames("default");
                 foreach (string jobName in jobNames)
                 {
                     if (jobName.Contains("CounterReportSchedule"))
                     {
                         logger.DebugFormat("ExportData.Stop: Start to stop schedule-{0}", jobName);
-                        sd.DeleteJob(jobName, "default");
+                        sd.DeleteJob(new JobKey(jobName, "default")).Wait();
                         logger.DebugFormat("ExportData.Stop: End to stop schedule-{0}", jobName);
                     }
                 }
@@ -154,7 +154,7 @@ namespace Fenvevo.Account.Applications.CounterReport
             try
             {
                 IScheduler sd = SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler();
-                string[] jobNames = sd.GetJobNames("default");
+                List<string> jobNames = SchedulerManagerUtility.GetJobNames("default");
                 foreach (string jobName in jobNames)
                 {
                     // Matches by substring and stops at the first match, so an id that is part of
@@ -162,7 +162,7 @@ namespace Fenvevo.Account.Applications.CounterReport
                     if (jobName.Contains("CounterReportSchedule") && jobName.Contains(reportID))
                     {
                         logger.DebugFormat("ExportData.Stop: Start to stop schedule for reportID-{0}", reportID);
-                        sd.DeleteJob(jobName, "default");
+                        sd.DeleteJob(new JobKey(jobName, "default")).Wait();
                         logger.DebugFormat("ExportData.Stop: End to stop schedule for reportID-{0}", reportID);
                         break;
                     }
@@ -273,9 +273,8 @@ namespace Fenvevo.Account.Applications.CounterReport
 
             try
             {
-                // Relies on ExportType having a member with the same name as each FileFormat
-                // value; if not, Parse throws and the method returns false.
-                ExportType exportType = (ExportType)Enum.Parse(typeof(ExportType), record.FileFormat.ToString());
+                // The export component's file type has a member with the same name as each FileFormat value.
+                AccountInfoExport.Export.ExportType exportType = (AccountInfoExport.Export.ExportType)Enum.Parse(typeof(AccountInfoExport.Export.ExportType), record.FileFormat.ToString());
                 DataColumn updateColumn = new DataColumn("UPDATED");
                 updateColumn.DataType = typeof(System.DateTime);
                 updateColumn.AllowDBNull = false;

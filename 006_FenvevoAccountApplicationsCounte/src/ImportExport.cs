@@ -4,7 +4,6 @@ using System.Data;
 
 using ICSharpCode.Core;
 using log4net;
-using Fenvevo.Core.AppData;
 using Fenvevo.Core.Workspace;
 using Fenvevo.Account.Applications.CounterReport.Data;
 

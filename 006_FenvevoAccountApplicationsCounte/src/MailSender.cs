@@ -6,9 +6,7 @@ using System.Text;
 
 using log4net;
 using ICSharpCode.Core;
-using Fenvevo.Core.UI.WizardDialogs;
 using Fenvevo.Core.Security.Protection;
-using Fenvevo.Core.Translation;
 
 namespace Fenvevo.Account.Applications.CounterReport
 {

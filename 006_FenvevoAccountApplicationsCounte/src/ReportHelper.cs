@@ -2,6 +2,7 @@ using Fenvevo.Account.Applications.CounterReport.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Diagnostics;
 using log4net;
@@ -125,7 +126,7 @@ namespace Fenvevo.Account.Applications.CounterReport
                         }
                         controller = new UIController(accountContentList, deviceContentList);
 
-                        controller.ResetCounters(UIController.AccountOperations.ResetCounters);
+                        controller.ResetCounters(UIController.AccountOperations.ResetAccountCounters);
                     }
                 }
             }
@@ -142,7 +143,7 @@ namespace Fenvevo.Account.Applications.CounterReport
 
                         controller = new UIController(new List<AccountContent>(), deviceContentList);
 
-                        controller.ResetCounters(UIController.AccountOperations.DevicesResetCounters);
+                        controller.ResetCounters(UIController.AccountOperations.ResetDeviceCountersForAllAccounts);
                     }
                 }
             }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using System.Net.Mail;
 using System.Xml.Serialization;
 using System.IO;
@@ -12,9 +13,6 @@ using System.Timers;
 using log4net;
 
 using Fenvevo.Account.Applications.CounterReport.Data;
-using Fenvevo.Core.Security.Authorization;
-using Fenvevo.Core.UI.WizardDialogs;
-using Fenvevo.Core.Settings;
 using ICSharpCode.Core;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Core.Services.Scheduler;
@@ -31,7 +29,13 @@ namespace Fenvevo.Account.Applications.CounterReport
         /// Prepares the report file and sends it by mail.
         /// </summary>
         /// <param name="context">Quartz context.</param>
-        public void Execute(JobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
+        {
+            Run(context);
+            return Task.CompletedTask;
+        }
+
+        private void Run(IJobExecutionContext context)
         {
             string fileName = null;
             try
@@ -42,12 +46,12 @@ namespace Fenvevo.Account.Applications.CounterReport
                 string reportID = context.MergedJobDataMap["report-id"] as string;
                 ExportType exportType = (ExportType)context.MergedJobDataMap["properties"];
                 IScheduler scheduler = SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler();
-                IList currentJkobs = scheduler.GetCurrentlyExecutingJobs();
+                IReadOnlyCollection<IJobExecutionContext> currentJkobs = scheduler.GetCurrentlyExecutingJobs().Result;
                 // Skips this run if another executing job whose name contains the same report id
                 // is already running, so one report is never built and mailed twice at once.
-                foreach (JobExecutionContext contextE in currentJkobs)
+                foreach (IJobExecutionContext contextE in currentJkobs)
                 {
-                    if (contextE.JobDetail.Name.Contains(reportID) && contextE.JobDetail.Name != context.JobDetail.Name)
+                    if (contextE.JobDetail.Key.Name.Contains(reportID) && contextE.JobDetail.Key.Name != context.JobDetail.Key.Name)
                     {
                         return;
                     }
@@ -62,7 +66,7 @@ namespace Fenvevo.Account.Applications.CounterReport
                     DateTime.Now.Date.AddHours(reportSettings.Time.Hour).
                     AddMinutes(reportSettings.Time.Minute).ToString(System.Globalization.DateTimeFormatInfo.CurrentInfo);
                 // Any format other than CSV gets the .xml extension.
-                fileNameTemp += reportSettings.FileFormat == ReportFileFormats.CSV ? ".csv" : ".xml";
+                fileNameTemp += reportSettings.FileFormat == FileFormat.CSV ? ".csv" : ".xml";
 
                 ExportData.logger.DebugFormat("ReportSendMailJob.Execute: File name {0}", fileNameTemp);
 

@@ -1,9 +1,5 @@
 using Fenvevo.Core.Services.Messaging;
-using Fenvevo.Core.Services.MenuCommand;
-using Fenvevo.Runtime.Manager;
 using System.Windows.Forms;
-using Fenvevo.Core.GuiFramework;
-using Fenvevo.Core.Services.Configurations;
 using Fenvevo.Account.Applications.AccountInfo.AddRemove;
 using Fenvevo.Core.Workspace;
 using log4net;

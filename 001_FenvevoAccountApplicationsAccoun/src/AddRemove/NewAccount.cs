@@ -7,6 +7,7 @@ using Fenvevo.Account.Applications.AccountInfo.Resources;
 using Fenvevo.Account.Controllers.AccountController.ModelHandling;
 using Fenvevo.Account.Data.AccountInfoData;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
+using CharSets = Fenvevo.Device.Applications.CommonDeviceProperties.CharSets;
 using Fenvevo.Device.Data.DeviceInfoData;
 using Fenvevo.Core.Services.DataCollection;
 using Fenvevo.Core.Workbench;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Fenvevo.Core.Common.Gui;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
-using Fenvevo.Device.Services.DeviceSettings;
 using Fenvevo.Account.Applications.AccountProperties;
 using log4net;
 using Fenvevo.Account.Applications.AccountInfo;
@@ -84,7 +83,7 @@ namespace Fenvevo.Account.Applications.DeviceAccountingSettings.Gui
 
             pnlMediaType.Tag = AccountProperty.ID_MEDIA_TYPES_LIST;
 
-            string[] selectedIds = AccountInfo.AccountInfo.Instance.SelectedIds;
+            string[] selectedIds = AccountInfo.AccountInfo.Instance.SelectedIds.ToArray();
 
             mediaListsSection.AddProperties(new ListPropertyEntity[] { mediaTypesListPropertyEntity, mediaSizesListPropertyEntity });
 
@@ -357,7 +356,7 @@ namespace Fenvevo.Account.Applications.DeviceAccountingSettings.Gui
                 if (mediaTypeTemplate.ConterIndex > mediaTypeCounters)
                 {
                     mediaTypeTemplate.Visible = false;
-                    pnlMediaType.Height = mediaTypeTemplate.Bottom;
+                    pnlMediaType.Height = mediaTypeTemplate.Top;
                 }
             }
         }

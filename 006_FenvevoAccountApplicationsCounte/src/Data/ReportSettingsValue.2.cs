@@ -1,4 +1,3 @@
-using Fenvevo.Core.Services.Configurations;
 
 namespace Fenvevo.Account.Applications.CounterReport.Data
 {

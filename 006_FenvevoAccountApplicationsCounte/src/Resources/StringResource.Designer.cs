@@ -78,7 +78,7 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cant reset :.
+        ///   Looks up a localized string similar to Cant reset : {0}.
         /// </summary>
         internal static string cantReset {
             get {
@@ -123,7 +123,7 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to counter report of device.
+        ///   Looks up a localized string similar to {0} counter report of device.
         /// </summary>
         internal static string default_email_subject {
             get {
@@ -177,7 +177,7 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Maximum number of e-mail addresses allowed is 100. .
+        ///   Looks up a localized string similar to Maximum number of e-mail addresses allowed is 3.
         /// </summary>
         internal static string maxEmails {
             get {
@@ -231,7 +231,7 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Multiple reports.
+        ///   Looks up a localized string similar to Multiple reports{0}.
         /// </summary>
         internal static string multipleReport {
             get {
@@ -259,7 +259,7 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Counter Reports.
+        ///   Looks up a localized string similar to {0} ({1}).
         /// </summary>
         internal static string report_view {
             get {
@@ -325,7 +325,7 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Single report.
+        ///   Looks up a localized string similar to Single report{0}.
         /// </summary>
         internal static string singleReport {
             get {
