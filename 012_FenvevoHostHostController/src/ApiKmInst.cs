@@ -176,7 +176,7 @@ namespace Fenvevo.Host.HostController
             {
                 // The folder part keeps the trailing backslash, so the file name can be added
                 // straight on. Both helper executables must sit beside this assembly.
-                string dir = System.Reflection.Assembly.GetExecutingAssembly().Location.Substring(0, System.Reflection.Assembly.GetExecutingAssembly().Location.LastIndexOf('\\') + 1);
+                string dir = System.Reflection.Assembly.GetExecutingAssembly().Location.Substring(0, System.Reflection.Assembly.GetExecutingAssembly().Location.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                 string path32 = dir + "KmHostInst32.exe";
                 string path64 = dir + "KmHostInst64.exe";
 

@@ -378,14 +378,12 @@ namespace Fenvevo.Host.HostController
 
 			    iBufferLen = Encoding.Unicode.GetBytes(wszCommand).Length;
 
-			    byte[] cmd = new byte[iBufferLen];
+			    // Room for the trailing UTF-16 null: for "PING" 8 + 2 = 10 bytes are written.
+			    byte[] cmd = new byte[iBufferLen + 2];
 			   
-			    cmd = Encoding.Unicode.GetBytes(wszCommand);
+			    Encoding.Unicode.GetBytes(wszCommand, 0, wszCommand.Length, cmd, 0);
 
 
-			    // Length plus 2 requests a trailing UTF-16 null. For "PING" that is 8 + 2 = 10
-			    // bytes, but the array holds only 8, so the requested length is larger than the
-			    // buffer.
 			    Win32Native.WriteFile( hPipe, cmd, (uint)iBufferLen + 2, receive, 0);
 			    iRetVal = BitConverter.ToInt32(receive,0);
 		    }

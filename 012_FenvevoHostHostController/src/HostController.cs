@@ -667,9 +667,16 @@ namespace Fenvevo.Host.HostController
                 netuser = sUser;
 
             System.Management.ConnectionOptions conn = new System.Management.ConnectionOptions();
-            conn.Username = netuser;
-            conn.Password = netpassword;
-            conn.Impersonation = System.Management.ImpersonationLevel.Impersonate;
+            try
+            {
+                conn.Username = netuser;
+                conn.Password = netpassword;
+                conn.Impersonation = System.Management.ImpersonationLevel.Impersonate;
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI; the connect below takes the step for it.
+            }
 
             System.Management.ManagementPath npath = new System.Management.ManagementPath(string.Format("\\\\{0}\\root\\cimv2", sRemote));
             System.Management.ManagementScope scope = new System.Management.ManagementScope(npath, conn);
@@ -692,6 +699,13 @@ namespace Fenvevo.Host.HostController
                         scope.Options.Password = null;
                         scope.Connect();
                     }
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no WMI: the values come from this machine, the only host the
+                    // helper program serves there.
+                    GetLocalSystemInfo(osinfo);
+                    goto ResolveAddress;
                 }
 
                 ObjectQuery selQry2 = new ObjectQuery("select Caption, CSDVersion, CSName, ServicePackMajorVersion, ServicePackMinorVersion, Version from win32_OperatingSystem");
@@ -773,6 +787,7 @@ namespace Fenvevo.Host.HostController
                     Log.InfoFormat("HostController.GetSystemInfo(): osinfo.ipAddress: {0}", osinfo.ipAddress);
                 }
 
+                ResolveAddress:
                 IPAddress ipAddress;
 
                 string remote = sRemote;
@@ -890,6 +905,35 @@ namespace Fenvevo.Host.HostController
         }
 
         /// <summary>
+        /// GetSystemInfo's values for this machine where WMI is missing (Mono): OS, name, system
+        /// type, memory in megabytes, and MAC and IP of the first working network adapter.
+        /// </summary>
+        private static void GetLocalSystemInfo(OSINFO osinfo)
+        {
+            osinfo.osInfo = Environment.OSVersion.VersionString;
+            osinfo.sHostName = Environment.MachineName;
+            osinfo.sVersion = Environment.OSVersion.Version.ToString();
+            osinfo.sOsType = Environment.Is64BitOperatingSystem ? "x64-based PC" : "X86-based PC";
+            using (System.Diagnostics.PerformanceCounter memory = new System.Diagnostics.PerformanceCounter("Mono Memory", "Total Physical Memory"))
+                osinfo.memory = memory.RawValue / 1024 / 1024;
+            foreach (System.Net.NetworkInformation.NetworkInterface adapter in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (adapter.OperationalStatus != System.Net.NetworkInformation.OperationalStatus.Up
+                    || adapter.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Loopback)
+                    continue;
+                foreach (System.Net.NetworkInformation.UnicastIPAddressInformation address in adapter.GetIPProperties().UnicastAddresses)
+                {
+                    if (address.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                    {
+                        osinfo.macAddress = BitConverter.ToString(adapter.GetPhysicalAddress().GetAddressBytes());
+                        osinfo.ipAddress = address.Address.ToString();
+                        return;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Works in two stages. The core first reports whether the remote answers RPC; success here
         /// needs nResult above 0 and nErrorCode 0. Only if that passed is a WMI connect to
         /// root\cimv2 tried with the same credentials.
@@ -958,9 +1002,16 @@ namespace Fenvevo.Host.HostController
                     netuser = sUser;
 
                 System.Management.ConnectionOptions conn = new System.Management.ConnectionOptions();
-                conn.Username = netuser;
-                conn.Password = netpassword;
-                conn.Impersonation = System.Management.ImpersonationLevel.Impersonate;
+                try
+                {
+                    conn.Username = netuser;
+                    conn.Password = netpassword;
+                    conn.Impersonation = System.Management.ImpersonationLevel.Impersonate;
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no WMI; the connect below takes the step for it.
+                }
 
                 System.Management.ManagementPath npath = new System.Management.ManagementPath(string.Format("\\\\{0}\\root\\cimv2", sRemote));
                 System.Management.ManagementScope scope = new System.Management.ManagementScope(npath, conn);
@@ -984,6 +1035,10 @@ namespace Fenvevo.Host.HostController
                             scope.Connect();						
                         }
 
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // Mono has no WMI: the helper's RPC answer stands.
                     }
 
                 }
