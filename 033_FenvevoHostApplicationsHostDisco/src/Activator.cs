@@ -6,7 +6,6 @@ using Fenvevo.Core.Extension;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Host.Applications.HostDiscoveryApp.Resources;
 
-using KmIconsLib = ICSharpCode.Core.PresentationResourceService;
 
 namespace Fenvevo.Host.Applications.HostDiscoveryApp
 {
@@ -50,11 +49,13 @@ namespace Fenvevo.Host.Applications.HostDiscoveryApp
         }
 
         /// <summary>
-        /// Start and Stop do nothing. The module's work is driven by its commands and the
+        /// Registers the scheduled discoveries saved in the open workspace with the scheduler again.
+        /// Stop does nothing; the rest of the module's work is driven by its commands and the
         /// controller singleton.
         /// </summary>
         public void Start(Dictionary<string, string[]> args)
         {
+            DiscoveryController.Instance.ScheduledJobs.LoadScheduledDiscoveries();
         }
 
         public void Stop(Dictionary<string, string[]> args)

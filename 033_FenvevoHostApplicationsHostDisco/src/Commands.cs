@@ -2,7 +2,6 @@ using Fenvevo.Core.Workbench;
 using Fenvevo.Host.Applications.HostDiscoveryApp.Resources;
 using Fenvevo.Host.Applications.HostDiscoveryApp.Gui;
 
-using KmIconsLib = ICSharpCode.Core.PresentationResourceService;
 
 
 namespace Fenvevo.Host.Applications.HostDiscoveryApp

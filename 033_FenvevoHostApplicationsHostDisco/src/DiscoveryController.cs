@@ -17,7 +17,6 @@ using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Core.Services.Configuration;
 using Fenvevo.Core.Services.Messaging;
 
-using KmIconsLib = ICSharpCode.Core.PresentationResourceService;
 
 namespace Fenvevo.Host.Applications.HostDiscoveryApp
 {

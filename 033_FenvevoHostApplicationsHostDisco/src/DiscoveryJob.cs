@@ -25,7 +25,7 @@ namespace Fenvevo.Host.Applications.HostDiscoveryApp
         }
 
         // implement IJob.Execute
-        public void Execute(JobExecutionContext context)
+        public System.Threading.Tasks.Task Execute(IJobExecutionContext context)
         {
             ShowNotification(ICSharpCode.Core.ResourceService.GetString("automatic_host_discovery_msg"), string.Empty);
             // The key must match the one used when the job's data map is built. A missing entry
@@ -34,6 +34,7 @@ namespace Fenvevo.Host.Applications.HostDiscoveryApp
             // Runs on a scheduler thread with no progress dialog. Passing true lets polling start
             // even without a domain login.
             DiscoveryController.Instance.DiscoverHosts(param, true);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

@@ -49,6 +49,10 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
         public BaseViewControl()
         {
             InitializeComponent();
+            // Own binding context and handle: the columns are made when a view binds its table, and
+            // Mono does not make them again (losing headers and hidden columns) when the control is shown.
+            dgvListView.BindingContext = new BindingContext();
+            IntPtr gridHandle = dgvListView.Handle;
             dgvListView.MouseMove += new MouseEventHandler(dgvListView_DragRows);
             dgvListView.AllowDrop = true;
             dgvListView.DragOver += new DragEventHandler(dgvListView_DragOver);

@@ -10,6 +10,7 @@ namespace FenvevoHost
     using System.Resources;
     using System.Windows.Forms;
     using Fenvevo.Core.Extension;
+    using Fenvevo.Core.Services.Configuration;
     using Fenvevo.Core.Workbench;
     using Fenvevo.Core.Workspace;
     using Fenvevo.Core.Workspace.ExtensionPoints;
@@ -36,6 +37,8 @@ namespace FenvevoHost
         {
             ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Core.Workbench.Resources.StringResources", typeof(WorkbenchForm).Assembly));
             AddInTree.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIns"));
+            foreach (Codon feature in AddInTree.GetTreeNode("/Fenvevo/Features").Codons)
+                Configuration.FeaturesInstalled.Add(feature.Id);
             WorkspaceManager.Instance.OpenWorkspace(workspaceDirectory,
                 AddInTree.BuildItems<IWSMigration>("/Fenvevo/Workspace/Migration", null).ToArray());
             List<IActivator> activators = AddInTree.BuildItems<IActivator>("/Fenvevo/Activators", null);
