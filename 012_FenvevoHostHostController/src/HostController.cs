@@ -905,13 +905,14 @@ namespace Fenvevo.Host.HostController
         }
 
         /// <summary>
-        /// GetSystemInfo's values for this machine where WMI is missing (Mono): OS, name, system
-        /// type, memory in megabytes, and MAC and IP of the first working network adapter.
+        /// GetSystemInfo's values for this machine where WMI is missing (Mono): OS, name (upper
+        /// case, as WMI gives it), system type, memory in megabytes, and MAC and IP of the first
+        /// working network adapter.
         /// </summary>
         private static void GetLocalSystemInfo(OSINFO osinfo)
         {
             osinfo.osInfo = Environment.OSVersion.VersionString;
-            osinfo.sHostName = Environment.MachineName;
+            osinfo.sHostName = Environment.MachineName.ToUpperInvariant();
             osinfo.sVersion = Environment.OSVersion.Version.ToString();
             osinfo.sOsType = Environment.Is64BitOperatingSystem ? "x64-based PC" : "X86-based PC";
             using (System.Diagnostics.PerformanceCounter memory = new System.Diagnostics.PerformanceCounter("Mono Memory", "Total Physical Memory"))

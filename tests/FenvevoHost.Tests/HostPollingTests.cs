@@ -43,7 +43,7 @@ namespace FenvevoHost.Tests
             HostValue host = (HostValue)response["host"];
             List<DriverValue> drivers = (List<DriverValue>)response["driver-list"];
             List<QueueValue> queues = (List<QueueValue>)response["queue-list"];
-            Assert.Equal(Environment.MachineName, host.HostName);
+            Assert.Equal(Environment.MachineName.ToUpperInvariant(), host.HostName);
             Assert.Equal("Connected", host.Status);
             Assert.Equal(Environment.Is64BitOperatingSystem ? "64" : "32", host.BitType);
             Assert.Equal(new[] { "Fenvevo P1" }, drivers.Select(d => d.DriverName));
