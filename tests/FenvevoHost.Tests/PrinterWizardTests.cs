@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Fenvevo.Host.Applications.HostInfo;
+using Fenvevo.Host.Applications.PrinterUnInstallationWizard;
+using Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI;
+using PrinterUpgradeController = Fenvevo.Host.Applications.PrinterUpgradeWizard.PrinterUpgradeController;
+using Fenvevo.Host.HostController;
+using Xunit;
+using UnStrings = Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources.StringResources;
+using UpStrings = Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources;
+
+namespace FenvevoHost.Tests
+{
+    /// <summary>
+    /// The uninstall wizards' work (parts 004 and 030) on this machine's spooler, served by the helper
+    /// stand-in: what the thread classes remove and what their log says.
+    /// </summary>
+    [Collection("Host")]
+    public class PrinterWizardTests
+    {
+        private static readonly string Native = Environment.Is64BitOperatingSystem ? "Windows x64" : "Windows NT x86";
+        private static readonly string Other = Environment.Is64BitOperatingSystem ? "Windows NT x86" : "Windows x64";
+
+        private static readonly string Spooler =
+            "<Driver name='Fenvevo P1' manufacturer='Fenvevo' environment='" + Native + "' inf='p1.inf' version='3' displayVersion='2.1.0.0' />" +
+            "<Driver name='Fenvevo P1' manufacturer='Fenvevo' environment='" + Other + "' inf='p1.inf' version='3' displayVersion='2.1.0.0' />" +
+            "<Driver name='Fenvevo P2' manufacturer='Fenvevo' environment='" + Native + "' inf='p2.inf' version='3' displayVersion='1.0.0.0' />" +
+            "<Driver name='Fenvevo P3' manufacturer='Fenvevo' environment='" + Other + "' inf='p3.inf' version='3' displayVersion='1.0.0.0' />" +
+            "<Port name='IP_127.0.0.1' monitor='Standard TCP/IP Port' address='127.0.0.1' />" +
+            "<Printer name='Office' driver='Fenvevo P1' port='IP_127.0.0.1' share='' default='1' />" +
+            "<Printer name='Lobby' driver='Fenvevo P1' port='IP_127.0.0.1' share='' default='0' />" +
+            "<Printer name='Store' driver='Fenvevo P2' port='IP_127.0.0.1' share='' default='0' />";
+
+        static PrinterWizardTests()
+        {
+            // What the host does with the plug-in's activator: its strings are registered.
+            new Fenvevo.Host.Applications.PrinterUnInstallationWizard.Activator().Initialize(new Dictionary<string, string[]>());
+        }
+
+        public PrinterWizardTests()
+        {
+            HostWorkspace.SetSpooler(Spooler);
+            HostInfoManager.Instance.SetHostLoginInfo("localhost", new HostLoginInfo());
+        }
+
+        private static XElement SpoolerState()
+        {
+            string dir = Path.GetDirectoryName(typeof(HostWorkspace).Assembly.Location);
+            return XDocument.Load(Path.Combine(dir, "KmHostInst.xml")).Root;
+        }
+
+        private static IEnumerable<string> Names(string element, string environment = null)
+        {
+            return SpoolerState().Elements(element)
+                .Where(e => environment == null || (string)e.Attribute("environment") == environment)
+                .Select(e => (string)e.Attribute("name"));
+        }
+
+        private static HostProperties Host(params PrinterDriverParameters[] drivers)
+        {
+            HostProperties host = new HostProperties("localhost");
+            host.Bit_Type = !Environment.Is64BitOperatingSystem;
+            host.PrinterDriverProperties.AddRange(drivers);
+            return host;
+        }
+
+        private static PrinterDriverParameters Driver(string name, bool check, params string[] printers)
+        {
+            PrinterDriverParameters driver = new PrinterDriverParameters();
+            driver.DriverName = name;
+            driver.DriverChecked = check;
+            driver.PrinterNames.AddRange(printers);
+            return driver;
+        }
+
+        /// <summary>
+        /// Runs a wizard's work item as its thread pool does: on a worker, with the result tree's
+        /// window made on this thread, so results are logged and posted to the tree.
+        /// </summary>
+        private static void RunOnWorker(TreeView tree, Func<object, object> workItem)
+        {
+            tree.CreateControl();
+            System.Threading.Thread worker = new System.Threading.Thread(() => workItem(null));
+            worker.Start();
+            Assert.True(worker.Join(60000));
+        }
+
+        [Fact]
+        public void HostViewUninstallRemovesTheCheckedPrintersThenTheirDriverAndLogsEachOnce()
+        {
+            UnInstallationParam param = new UnInstallationParam();
+            param.HostPropertyList.Add(Host(Driver("Fenvevo P1", true, "Office", "Lobby")));
+            TreeView tree = new TreeView();
+            TreeNode hostNode = tree.Nodes.Add("localhost");
+            hostNode.Nodes.Add("Fenvevo P1");
+            string log = Path.GetTempFileName();
+
+            RunOnWorker(tree, new HVUnInstallThreadClass(0, param, hostNode.Nodes, new ProgressBar(), log).PrinterUnInstall);
+
+            Assert.Equal(new[] { "Store" }, Names("Printer"));
+            Assert.DoesNotContain("Fenvevo P1", Names("Driver", Native));
+            string text = File.ReadAllText(log);
+            Assert.Contains("Office\\Fenvevo P1", text);
+            Assert.Contains("Lobby\\Fenvevo P1", text);
+            Assert.Contains(UnStrings.un_installed_driver, text);
+            Assert.DoesNotContain(UnStrings.un_Installed_printerfailed, text);
+            File.Delete(log);
+        }
+
+        [Fact]
+        public void HostViewUninstallOfADriverStillUsedByAPrinterLeftInPlaceReportsItInUse()
+        {
+            UnInstallationParam param = new UnInstallationParam();
+            param.HostPropertyList.Add(Host(Driver("Fenvevo P1", true, "Office")));
+            TreeView tree = new TreeView();
+            TreeNode hostNode = tree.Nodes.Add("localhost");
+            hostNode.Nodes.Add("Fenvevo P1");
+            string log = Path.GetTempFileName();
+
+            RunOnWorker(tree, new HVUnInstallThreadClass(0, param, hostNode.Nodes, new ProgressBar(), log).PrinterUnInstall);
+
+            Assert.Equal(new[] { "Lobby", "Store" }, Names("Printer"));
+            Assert.Contains("Fenvevo P1", Names("Driver", Native));
+            Assert.Contains(UnStrings.driver_in_use, File.ReadAllText(log));
+            File.Delete(log);
+        }
+
+        [Fact]
+        public void HostViewUninstallRemovesAdditionalDriversOfTheOtherArchitectureOnly()
+        {
+            UnInstallationParam param = new UnInstallationParam();
+            HostProperties host = Host();
+            host.AdditionalDriverNames.Add("Fenvevo P3");
+            param.HostPropertyList.Add(host);
+            TreeView tree = new TreeView();
+            TreeNode hostNode = tree.Nodes.Add("localhost");
+            hostNode.Nodes.Add(UnStrings.addl_driver).Nodes.Add("Fenvevo P3");
+            string log = Path.GetTempFileName();
+
+            RunOnWorker(tree, new HVUnInstallThreadClass(0, param, hostNode.Nodes, new ProgressBar(), log).PrinterUnInstall);
+
+            Assert.Equal(new[] { "Fenvevo P1" }, Names("Driver", Other));
+            Assert.Contains("Fenvevo P3\\" + UnStrings.un_installed_addldriver, File.ReadAllText(log));
+            File.Delete(log);
+        }
+
+        [Fact]
+        public void DriverViewUninstallRemovesThePrintersTheDriverAndItsAdditionalDriver()
+        {
+            UnInstallationParam param = new UnInstallationParam();
+            param.HostPropertyList.Add(Host(Driver("Fenvevo P1", true, "Office", "Lobby")));
+            TreeView tree = new TreeView();
+            tree.Nodes.Add("Fenvevo P1").Nodes.Add("localhost");
+            string log = Path.GetTempFileName();
+
+            new DVUnInstallThreadClass(param, 0, tree.Nodes, new ProgressBar(), log).PrinterUnInstall(null);
+
+            Assert.Equal(new[] { "Store" }, Names("Printer"));
+            Assert.Equal(new[] { "Fenvevo P2", "Fenvevo P3" }, Names("Driver"));
+            string text = File.ReadAllText(log);
+            Assert.Contains(UnStrings.un_installed_driver, text);
+            Assert.Contains(UnStrings.un_installed_addldriver, text);
+        }
+
+        [Fact]
+        public void DriverRemovalReportsTheHelpersCodes()
+        {
+            PrinterUnInstallController controller = new PrinterUnInstallController("localhost");
+
+            Assert.Equal(3001, controller.driverUnInstallation("Fenvevo P2", "localhost"));
+            Assert.Equal(0, controller.printerUnInstallation("localhost", "Store", false));
+            Assert.Equal(1801, controller.printerUnInstallation("localhost", "Store", false));
+            Assert.Equal("0", controller.dv_UnInstallation("Fenvevo P2", "localhost"));
+            Assert.Equal(0, controller.Add_driverUnInstallation("Fenvevo P3", "localhost"));
+            Assert.Equal("Fenvevo P1", controller.DriverList("localhost", !Environment.Is64BitOperatingSystem)[0].DriverName);
+            Assert.Equal("Fenvevo P1", controller.AdditionalDriverList("localhost", !Environment.Is64BitOperatingSystem)[0].DriverName);
+        }
+
+        [Fact]
+        public void UpgradeWizardListsTheDriversOfTheArchitectureItIsAskedFor()
+        {
+            HostWorkspace.SetSpooler(
+                "<Driver name='Only32' manufacturer='Fenvevo' environment='Windows NT x86' version='3' />" +
+                "<Driver name='Only64' manufacturer='Fenvevo' environment='Windows x64' version='3' />");
+            PrinterUpgradeController controller = new PrinterUpgradeController("localhost");
+
+            DriverList x86 = controller.DriverList("localhost", UpStrings.x_thirtytwo_bit);
+            DriverList x64 = controller.DriverList("localhost", UpStrings.x_sixtyfour_bit);
+            DriverList additionalTo32 = controller.AdditionalDriverList("localhost", UpStrings.x_thirtytwo_bit);
+
+            Assert.Equal("Only32", Assert.Single(Enumerable.Range(0, x86.Count).Select(i => x86[i].DriverName)));
+            Assert.Equal("Only64", Assert.Single(Enumerable.Range(0, x64.Count).Select(i => x64[i].DriverName)));
+            Assert.Equal("Only64", additionalTo32[0].DriverName);
+            Assert.NotNull(controller.IsDriverInstalled("localhost", "Only32", true));
+            Assert.Null(controller.IsDriverInstalled("localhost", "Only32", false));
+        }
+    }
+}
