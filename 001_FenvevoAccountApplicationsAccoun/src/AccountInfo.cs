@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Resources;
 using System.Text;
+using System.Windows.Forms;
 using log4net;
 using Fenvevo.Account.Data.AccountInfoData;
 using Fenvevo.Account.Services.AccountInfoPolling.Api;
@@ -106,6 +107,9 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 if (mainForm == null)
                 {
                     mainForm = new MainForm(flowController);
+                    // Mono binds a grid again when its window is created, and then leaves out the status
+                    // column (see RemoveStatusIconColumns): the window is created before the first binding.
+                    IntPtr gridWindow = Grid.Handle;
                 }
                 return mainForm;
             }
@@ -235,11 +239,39 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 MainForm.SetColumnWidth(columnWidths);
             }
             flowController.UpdateDisplayAccounts(TypeListView);
+            RemoveStatusIconColumns();
             MainForm.ResetDetailViewDataSource();
             MainForm.ViewStyle = viewStyle;
             MainForm.UpdateDisplayByViewStyle();
             MainForm.SetSortingGlyphForColumn(flowController.SortColumn, flowController.SortAscending);
             MainForm.UpdateToolbar();
+        }
+
+        private DataGridView Grid
+        {
+            get { return (DataGridView)mainForm.Controls.Find("dgvDetail", true)[0]; }
+        }
+
+        /// <summary>
+        /// Mono generates no grid column for a property that another column is bound to already, so after
+        /// a new binding the grid would lack the status column the status icon column shows. The icon
+        /// column goes before the binding; the grid adds it again after.
+        /// </summary>
+        private void RemoveStatusIconColumns()
+        {
+            DataGridView grid = Grid;
+            List<DataGridViewColumn> icons = new List<DataGridViewColumn>();
+            foreach (DataGridViewColumn column in grid.Columns)
+            {
+                if (column.Name.EndsWith("_ICON"))
+                {
+                    icons.Add(column);
+                }
+            }
+            foreach (DataGridViewColumn column in icons)
+            {
+                grid.Columns.Remove(column);
+            }
         }
 
         /// <summary>The column-set item of the header menu: shows the view's default columns.</summary>
