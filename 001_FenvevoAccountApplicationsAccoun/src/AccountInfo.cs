@@ -249,7 +249,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
 
         private DataGridView Grid
         {
-            get { return (DataGridView)mainForm.Controls.Find("dgvDetail", true)[0]; }
+            get { return (DataGridView)mainForm.CurView.Controls.Find("dgvDetail", true)[0]; }
         }
 
         /// <summary>

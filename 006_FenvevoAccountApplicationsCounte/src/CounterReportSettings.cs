@@ -156,9 +156,11 @@ namespace Fenvevo.Account.Applications.CounterReport
                                 timeDiffrence = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
                             }
 
-                            // A day already past this month moves to next month. On 20 January,
-                            // day 10 gives 10 February, and day 25 gives 25 January.
-                            lastReport = DateTime.Now.AddMonths(timeDiffrence < DateTime.Now.Day ? 1 : 0);
+                            // A day already past this month, or today with the time already past,
+                            // moves to next month. On 20 January, day 10 gives 10 February, and day
+                            // 25 gives 25 January.
+                            lastReport = DateTime.Now.AddMonths(timeDiffrence < DateTime.Now.Day
+                                || (timeDiffrence == DateTime.Now.Day && ReportSettings.Time.TimeOfDay < DateTime.Now.TimeOfDay) ? 1 : 0);
                             // Clamps to the length of the target month. For example, day 31 in
                             // April gives April 30.
                             timeDiffrence = Math.Min(timeDiffrence, DateTime.DaysInMonth(lastReport.Year, lastReport.Month));
@@ -226,7 +228,15 @@ namespace Fenvevo.Account.Applications.CounterReport
         {
             tbReportName.Text = ReportSettings.ReportName;
             cbInterval.SelectedIndex = (int)ReportSettings.ReportMode;
-            tPTime.Text = ReportSettings.Time.ToString();
+            try
+            {
+                tPTime.Text = ReportSettings.Time.ToString();
+            }
+            catch (FormatException)
+            {
+                // Mono's time picker reads its text in the picker's own format only.
+                tPTime.Value = ReportSettings.Time;
+            }
             cbDay.SelectedIndex = (int)ReportSettings.WeekDay;
             // A MonthDay of 32 selects the "last day" item at index 31.
             cbDate.SelectedIndex = ReportSettings.MonthDay - 1;

@@ -30,11 +30,12 @@ namespace Fenvevo.Account.Applications.CounterReport.Data
         #endregion
 
         /// <summary>
-        /// Defaults for a new report: daily, due at the current time, CSV, no recipients, no reset,
+        /// Defaults for a new report: daily at the current time, first due one day from now, CSV, no
+        /// recipients, no reset,
         /// and a subject chosen by the Oem setting.
         /// </summary>
         public ReportSettingsValue(string reportId):
-            this(reportId, GetDefaultReportName(reportId), DateTime.Now, CounterReportMode.Daily,DateTime.Now, DayOfWeek.Sunday, 1, null, FileFormat.CSV, String.Format(LocalizeManager.GetLocalized("default_email_subject"), Fenvevo.Core.Services.Configuration.Configuration.Oem ? EMAIL_SUBJECT_OEM : EMAIL_SUBJECT), false)
+            this(reportId, GetDefaultReportName(reportId), DateTime.Now.AddDays(1), CounterReportMode.Daily,DateTime.Now, DayOfWeek.Sunday, 1, null, FileFormat.CSV, String.Format(LocalizeManager.GetLocalized("default_email_subject"), Fenvevo.Core.Services.Configuration.Configuration.Oem ? EMAIL_SUBJECT_OEM : EMAIL_SUBJECT), false)
         {
         }
         /// <summary>
