@@ -67,7 +67,6 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
             hostStep = step;
             hostStep.Parameters = parameters;
             hostStep.Location = new Point(0, 0);
-            hostStep.Size = new Size(520, 355);
             hostStep.NextQuery += hostStep_NextQuery;
             hostStep.EnableNext += hostStep_EnableNext;
             Controls.Add(hostStep);

@@ -15,10 +15,11 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
         public UnInstallConfirmSettings()
         {
             treeViewConfirm.Name = "treeViewConfirm";
-            treeViewConfirm.Dock = DockStyle.Fill;
+            treeViewConfirm.SetBounds(12, 30, 490, 200);
             panelBaseCenter.Controls.Add(treeViewConfirm);
             treeViewConfirm.BringToFront();
             Load += UnInstallConfirmSettings_Load;
+            PerformLayout();
         }
 
         private void UnInstallConfirmSettings_Load(object sender, EventArgs e)

@@ -14,10 +14,11 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.HVGUI.FromDevice
         public HostList()
         {
             listBoxHosts.Name = "listBoxHosts";
-            listBoxHosts.Dock = DockStyle.Fill;
+            listBoxHosts.SetBounds(12, 30, 490, 200);
             panelBaseCenter.Controls.Add(listBoxHosts);
             listBoxHosts.BringToFront();
             Load += HostList_Load;
+            PerformLayout();
         }
 
         private void HostList_Load(object sender, EventArgs e)
