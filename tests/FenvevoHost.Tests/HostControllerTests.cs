@@ -30,5 +30,33 @@ namespace FenvevoHost.Tests
             Assert.Equal("10.1.2.3", front.PortHost_IP);
             Assert.Equal("Standard TCP/IP Port", front.PortMonitor);
         }
+
+        [Fact]
+        public void InstallingADriverFromAnInfAddsTheModelItNamesWithItsVersion()
+        {
+            HostWorkspace.SetSpooler("");
+            string inf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fenvevo-" + System.Guid.NewGuid().ToString("N") + ".inf");
+            System.IO.File.WriteAllText(inf, "[Version]\r\nDriverVer=01/02/2024,4.5.6.7\r\n[Manufacturer]\r\n%MAKER%=Models,NTamd64\r\n" +
+                "[Models.NTamd64]\r\n\"Fenvevo P9\" = P9_Install\r\n[Strings]\r\nMAKER=\"Fenvevo\"\r\n");
+            HostController controller = HostController.Instance;
+            try
+            {
+                HostResult unknown = controller.InstallDriver("localhost", "", "", "", "Fenvevo P8", inf, HostController.EEnvironment.x64);
+                HostResult installed = controller.InstallDriver("localhost", "", "", "", "Fenvevo P9", inf, HostController.EEnvironment.x64);
+                DriverList drivers = new DriverList();
+                controller.EnumDrivers("localhost", "", "", "", HostController.EEnvironment.x64, ref drivers);
+
+                Assert.False(unknown.Status);
+                Assert.Equal(1797, unknown.LastErrorCode);
+                Assert.True(installed.Status);
+                DriverObject driver = Assert.Single(Enumerable.Range(0, drivers.Count).Select(i => drivers[i]));
+                Assert.Equal("Fenvevo P9", driver.DriverName);
+                Assert.Equal("4.5.6.7", driver.DisplayVersion);
+            }
+            finally
+            {
+                System.IO.File.Delete(inf);
+            }
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the remote-host helper program (KmHostInst64.exe / KmHostInst32.exe) that the host controller
 // (part 012) starts as "API <window> <pipe>" and drives over a named pipe with UTF-16 text commands.
 // It serves the print spooler of this machine (localhost, 127.0.0.1, ::1 or its host name) from the state file
-// KmHostInst.xml beside it: drivers, ports and printers are listed, looked up and removed there. Other hosts
+// KmHostInst.xml beside it: drivers, ports and printers are listed, looked up and removed there, and a driver
+// named in an INF file is added (maker and version read from the INF). Other hosts
 // do not answer (1722, RPC server unavailable). On Mono the pipe carries one length-prefixed message per
 // command or reply, as the host controller's Win32Native sends them there.
 // Replies: "<nResult> <nErrorCode> <info>", then for lists one record per message and "EOF".
@@ -12,6 +13,7 @@ using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 
@@ -19,6 +21,7 @@ namespace KmHostInst
 {
     internal static class Program
     {
+        private const int ERROR_FILE_NOT_FOUND = 2;
         private const int ERROR_INVALID_PRINTER_NAME = 1801;
         private const int ERROR_UNKNOWN_PRINTER_DRIVER = 1797;
         private const int ERROR_PRINTER_DRIVER_IN_USE = 3001;
@@ -221,9 +224,46 @@ namespace KmHostInst
                         }
                         return new[] { "1 0 " };
                     }
+                case "ADDDRV":
+                    {
+                        string inf, env;
+                        sw.TryGetValue("-i", out inf);
+                        sw.TryGetValue("-d", out name);
+                        sw.TryGetValue("-env", out env);
+                        if (string.IsNullOrEmpty(inf) || !File.Exists(inf))
+                            return new[] { "0 " + ERROR_FILE_NOT_FOUND + " " };
+                        string text = File.ReadAllText(inf);
+                        if (string.IsNullOrEmpty(name) || text.IndexOf("\"" + name + "\"", StringComparison.OrdinalIgnoreCase) < 0)
+                            return new[] { "0 " + ERROR_UNKNOWN_PRINTER_DRIVER + " " };
+                        if (!sw.ContainsKey("-sim"))
+                        {
+                            XElement old = spooler.Elements("Driver").FirstOrDefault(d => A(d, "name") == name && A(d, "environment") == (env ?? ""));
+                            if (old != null)
+                                old.Remove();
+                            Match version = Regex.Match(text, @"DriverVer\s*=\s*[^,\r\n]*,\s*([^\s;]+)", RegexOptions.IgnoreCase);
+                            spooler.Add(new XElement("Driver", new XAttribute("name", name), new XAttribute("manufacturer", Manufacturer(text)),
+                                new XAttribute("environment", env ?? ""), new XAttribute("inf", Path.GetFileName(inf)), new XAttribute("version", "3"),
+                                new XAttribute("displayVersion", version.Success ? version.Groups[1].Value : "")));
+                            state.Save(StatePath);
+                        }
+                        return new[] { "1 0 " };
+                    }
                 default:
                     return new[] { "-1 0 " };
             }
+        }
+
+        /// <summary>The first maker of the INF's [Manufacturer] section, with a %string% looked up in [Strings].</summary>
+        private static string Manufacturer(string inf)
+        {
+            Match maker = Regex.Match(inf, @"^\[Manufacturer\]\s*^\s*""?([^""=\r\n]+?)""?\s*=", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+            string value = maker.Success ? maker.Groups[1].Value.Trim() : "";
+            if (value.StartsWith("%") && value.EndsWith("%"))
+            {
+                Match text = Regex.Match(inf, "^\\s*" + Regex.Escape(value.Trim('%')) + "\\s*=\\s*\"?([^\"\\r\\n]*)", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+                value = text.Success ? text.Groups[1].Value.Trim() : "";
+            }
+            return value;
         }
 
         private static IEnumerable<string> List(IEnumerable<string> records)
