@@ -31,13 +31,35 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
 		/// User32 imports for editing a window's system menu.
 		/// </summary>
 		[DllImport("User32", EntryPoint = "RemoveMenu")]
-		public static extern int RemoveMenu(IntPtr hMenu, int nPosition, int wFlags);
+		private static extern int NativeRemoveMenu(IntPtr hMenu, int nPosition, int wFlags);
 
 		[DllImport("User32", EntryPoint = "GetSystemMenu")]
-		public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
+		private static extern IntPtr NativeGetSystemMenu(IntPtr hWnd, bool bRevert);
 
 		[DllImport("User32", EntryPoint = "GetMenuItemCount")]
-		public static extern int GetMenuItemCount(IntPtr hWnd);
+		private static extern int NativeGetMenuItemCount(IntPtr hWnd);
+
+		// Mono step: user32 has no system menu there (EntryPointNotFoundException); the window then keeps its Close item.
+		public static int RemoveMenu(IntPtr hMenu, int nPosition, int wFlags)
+		{
+			try { return NativeRemoveMenu(hMenu, nPosition, wFlags); }
+			catch (EntryPointNotFoundException) { return 0; }
+			catch (DllNotFoundException) { return 0; }
+		}
+
+		public static IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert)
+		{
+			try { return NativeGetSystemMenu(hWnd, bRevert); }
+			catch (EntryPointNotFoundException) { return IntPtr.Zero; }
+			catch (DllNotFoundException) { return IntPtr.Zero; }
+		}
+
+		public static int GetMenuItemCount(IntPtr hWnd)
+		{
+			try { return NativeGetMenuItemCount(hWnd); }
+			catch (EntryPointNotFoundException) { return 0; }
+			catch (DllNotFoundException) { return 0; }
+		}
 
 		public const int MF_BYPOSITION = 0x400;
 

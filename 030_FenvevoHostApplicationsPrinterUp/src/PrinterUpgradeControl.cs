@@ -31,14 +31,36 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         public event EventHandler EnabeleFinishThread;
         public event EventHandler DisableBackBtnThread;
 
-        [DllImport("User32",ExactSpelling=true)]
-        public static extern int RemoveMenu(IntPtr hMenu, int nPosition, int wFlags);
+        [DllImport("User32", EntryPoint = "RemoveMenu", ExactSpelling=true)]
+        private static extern int NativeRemoveMenu(IntPtr hMenu, int nPosition, int wFlags);
 
-        [DllImport("User32", ExactSpelling = true)]
-        public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
+        [DllImport("User32", EntryPoint = "GetSystemMenu", ExactSpelling = true)]
+        private static extern IntPtr NativeGetSystemMenu(IntPtr hWnd, bool bRevert);
 
-        [DllImport("User32", ExactSpelling = true)]
-        public static extern int GetMenuItemCount(IntPtr hWnd);
+        [DllImport("User32", EntryPoint = "GetMenuItemCount", ExactSpelling = true)]
+        private static extern int NativeGetMenuItemCount(IntPtr hWnd);
+
+        // Mono step: user32 has no system menu there (EntryPointNotFoundException); the window then keeps its Close item.
+        public static int RemoveMenu(IntPtr hMenu, int nPosition, int wFlags)
+        {
+            try { return NativeRemoveMenu(hMenu, nPosition, wFlags); }
+            catch (EntryPointNotFoundException) { return 0; }
+            catch (DllNotFoundException) { return 0; }
+        }
+
+        public static IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert)
+        {
+            try { return NativeGetSystemMenu(hWnd, bRevert); }
+            catch (EntryPointNotFoundException) { return IntPtr.Zero; }
+            catch (DllNotFoundException) { return IntPtr.Zero; }
+        }
+
+        public static int GetMenuItemCount(IntPtr hWnd)
+        {
+            try { return NativeGetMenuItemCount(hWnd); }
+            catch (EntryPointNotFoundException) { return 0; }
+            catch (DllNotFoundException) { return 0; }
+        }
 
         protected PrinterUpgradeController puc = new PrinterUpgradeController();
 
