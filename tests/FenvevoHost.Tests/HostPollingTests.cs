@@ -75,5 +75,29 @@ namespace FenvevoHost.Tests
             Assert.Equal("Disconnected", host.Status);
             Assert.Empty((List<DriverValue>)response["driver-list"]);
         }
+
+        [Fact]
+        public void ARefreshSessionFinishesWhenItsPollEndsAndAnExtraRefreshEndsItsSession()
+        {
+            HostWorkspace.SetSpooler(Spooler);
+            PollingManager manager = PollingManager.Instance;
+            string session = manager.StartPollingSession();
+            PollingParam refresh = new PollingParam { HostNameOrIP = "otherhost", UserName = "", Password = "", Domain = "",
+                PollingType = PollingParam.POLLING_TYPE_REFRESH, Session = session };
+
+            GlobalEventArgs finished = HostWorkspace.WaitFor(PollingManager.EVENT_HOST_POLLING_FINISHED, e => (string)e["session"] == session,
+                () => manager.StartPolling(refresh));
+
+            Assert.NotNull(finished);
+            Assert.False(manager.HasOngoingPolling(session));
+
+            string extraSession = manager.StartPollingSession();
+            PollingParam extra = new PollingParam { HostNameOrIP = "otherhost", UserName = "", Password = "", Domain = "",
+                PollingType = PollingParam.POLLING_TYPE_REFRESH_EXTRA, Session = extraSession };
+            Assert.NotNull(HostWorkspace.WaitFor(PollingManager.EVENT_HOST_POLLING_RESPONSE, e => (string)e["session"] == extraSession,
+                () => manager.StartPolling(extra)));
+
+            Assert.Equal("-1", manager.HandleThreadPoolCallback(extra));
+        }
     }
 }
