@@ -17,7 +17,7 @@ namespace Fenvevo.Account.Controllers.AccountController.ModelHandling
             Unknown = 0, Previous, Fiona1, Fiona2, MP2345, MP78910, Shodan, SF, DDST, PRODUCTION, COLORLASERMFP, DC, MFP, TP, IMAGERUNNERADVANCE
         }
 
-        private const string MODEL_FILENAME = "conf\\AccountModels.xml";
+        private const string MODEL_FILENAME = "AccountModels.xml";
         private static Dictionary<string, AccountModel> models;
 
         public string ModelName { get; private set; }
@@ -54,7 +54,7 @@ namespace Fenvevo.Account.Controllers.AccountController.ModelHandling
         {
             Dictionary<string, AccountModel> loaded = new Dictionary<string, AccountModel>();
             FileInfo executableFile = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            FileInfo file = new FileInfo(executableFile.Directory.FullName + "\\" + MODEL_FILENAME);
+            FileInfo file = new FileInfo(Path.Combine(executableFile.Directory.FullName, "conf", MODEL_FILENAME));
             if (!file.Exists)
             {
                 throw new FileNotFoundException("exc_user_file_not_found", file.FullName);

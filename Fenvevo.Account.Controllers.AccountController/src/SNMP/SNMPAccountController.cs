@@ -51,7 +51,8 @@ namespace Fenvevo.Account.Controllers.AccountController.SNMP
         public List<string> GetMediaNameList() { return new List<string>(model.Media_Size); }
         public List<string> GetMediaTypeList() { return new List<string>(model.Media_Type); }
 
-        /// <summary>The number of accounts on the device, counted through its account list.</summary>
+        /// <summary>The number of accounts on the device, counted through its account list; the login of
+        /// UnlockSecurity ends with it.</summary>
         public int GetAccountCount()
         {
             AccountManagementService service = new AccountManagementService();
@@ -74,6 +75,7 @@ namespace Fenvevo.Account.Controllers.AccountController.SNMP
             finally
             {
                 service.destroy_account_information_enumeration(new destroy_account_information_enumerationRequest { enumeration = enumeration.enumeration });
+                LoginController.GetLoginController(adaptorParams, modelName, deviceId).Logout(userToken);
             }
         }
 

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Fenvevo.Account.Controllers.AccountController;
+using Fenvevo.Account.Controllers.AccountController.Exceptions;
+using Fenvevo.Account.Controllers.AccountController.ValueObjects;
+using Fenvevo.Account.Data.AccountInfoData;
+using Fenvevo.Account.Services.AccountInfoPolling;
+using Fenvevo.Account.Services.AccountInfoPolling.Api;
+using Fenvevo.Core.Services.Messaging;
+using Fenvevo.Core.Services.Scheduler;
+using Fenvevo.Core.Services.Soap.DeviceSettingManagement.AccountingManagement;
+using Fenvevo.Device.Services.DeviceConnection;
+using Xunit;
+
+namespace FenvevoAccount.Tests
+{
+    /// <summary>019 account controller against the stand-in device, 027 polling of a device's accounts into
+    /// the account DB, its status rules and schedules.</summary>
+    public class AccountPollingTests
+    {
+        private static IAccountController Controller(AccountDevice device)
+        {
+            var access = DeviceConnection.Instance.RequestAccess(device.Id, Fenvevo.Device.Services.DeviceConnection.ValueObjects.AccessMode.AccessToUseDevice);
+            return AccountController.GetController(access.Params, access.ConnInfo.ModelName, device.Id);
+        }
+
+        private static AccountsValue Account(string id, string name, int copyLimit)
+        {
+            AccountsValue account = new AccountsValue(id);
+            account.AccountName = name;
+            account.BalItemValue = new AccountsBalanceItemValue(0) { BalItem_CopyTotal = copyLimit };
+            account.BalLimitValue = new AccountsBalanceLimitValue(0) { BalLim_CopyTotal = copyLimit > 0 ? balanceLimits.CounterLimit : balanceLimits.OFF };
+            return account;
+        }
+
+        [Fact]
+        public void ControllerAddsListsAndRemovesAccountsOnTheDevice()
+        {
+            using (AccountDevice device = new AccountDevice())
+            {
+                IAccountController controller = Controller(device);
+                Assert.True(controller.UnlockSecurity());
+                controller.AddAccounts(new[] { Account("100", "Sales", 500), Account("200", "Design", 0) });
+                device.Device.CountPages("100", COUNTER_KIND_TYPE.COPY, 42);
+                AccountsListValue list = controller.GetAccountList();
+                Assert.Equal(new[] { "100", "200" }, list.Accounts.Select(a => a.AccountID).OrderBy(a => a));
+                AccountsValue sales = list.Accounts.Single(a => a.AccountID == "100");
+                Assert.Equal("Sales", sales.AccountName);
+                Assert.Equal(42, sales.Count_TotalPrint);
+                Assert.Equal(2, controller.GetAccountCount());
+                controller.RemoveAccounts(new[] { sales });
+                Assert.Equal(new[] { "200" }, device.Device.AccountCodes);
+                controller.LockSecurity();
+                Assert.Equal(0, device.Device.SessionCount);
+            }
+        }
+
+        [Fact]
+        public void ControllerRefusesAWrongLogin()
+        {
+            using (AccountDevice device = new AccountDevice("wrong"))
+            {
+                Assert.Throws<AccountAuthenticationException>(() => Controller(device));
+            }
+        }
+
+        [Fact]
+        public void RefreshWritesTheDevicesAccountsToTheAccountDb()
+        {
+            using (AccountDevice device = new AccountDevice())
+            {
+                IAccountController controller = Controller(device);
+                controller.UnlockSecurity();
+                controller.AddAccounts(new[] { Account("100", "Sales", 500), Account("300", "Support", 0) });
+                controller.LockSecurity();
+                device.Device.CountPages("100", COUNTER_KIND_TYPE.COPY, 7);
+
+                List<AccountPollingResult> results = new List<AccountPollingResult>();
+                GlobalEventHandler handler = (s, e) => results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
+                EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                try
+                {
+                    AccountPolling.RefreshDevice(device.Id);
+                }
+                finally
+                {
+                    EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                }
+
+                AccountPollingResult last = results.Last();
+                Assert.True(last.Result, last.Reason);
+                Assert.Equal(100, last.TotalProgress);
+                AccountingDevice stored = AccountInfoMemoryDB.GetDeviceAccountObject(device.Id, false, true);
+                Assert.Equal(new[] { "100", "300" }, stored.AccountsCounters.Select(a => a.AccountID).OrderBy(a => a));
+                Account sales = AccountInfoMemoryDB.GetAccountObject(device.Id, "100");
+                Assert.Equal("Sales", sales.AccountName);
+                Assert.Equal(7m, AccountHost.Scalar("SELECT PRINT_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", device.Id, "100"));
+
+                // An account removed on the device disappears from the DB at the next refresh.
+                controller = Controller(device);
+                controller.UnlockSecurity();
+                controller.RemoveAccounts(new[] { new AccountsValue("300") });
+                controller.LockSecurity();
+                AccountPolling.RefreshDevice(device.Id);
+                Assert.Null(AccountInfoMemoryDB.GetAccountObject(device.Id, "300"));
+                Assert.Equal(0, Convert.ToInt32(AccountHost.Scalar("SELECT COUNT(*) FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", device.Id, "300")));
+            }
+        }
+
+        [Fact]
+        public void RefreshOfAnUnreachableDeviceReportsTheFailure()
+        {
+            AccountDevice device = new AccountDevice();
+            device.Dispose();
+            AccountPollingResult result = null;
+            GlobalEventHandler handler = (s, e) => result = (AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT];
+            EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+            try
+            {
+                AccountPolling.RefreshDevice(device.Id);
+            }
+            finally
+            {
+                EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+            }
+            Assert.False(result.Result);
+            Assert.True(result.IsTimeout);
+            Assert.Null(AccountInfoMemoryDB.GetDeviceAccountObject(device.Id, true, false));
+        }
+
+        [Theory]
+        [InlineData(AccountPollingRecord.WarningLevels.Warm80, 799, (int)AccountsValue.Status.Normal)]
+        [InlineData(AccountPollingRecord.WarningLevels.Warm80, 800, (int)AccountsValue.Status.WarningLevelExceeded)]
+        [InlineData(AccountPollingRecord.WarningLevels.Warm60, 600, (int)AccountsValue.Status.WarningLevelExceeded)]
+        [InlineData(AccountPollingRecord.WarningLevels.Warm80, 1000, (int)AccountsValue.Status.CounterLimitExceeded)]
+        public void AccountStatusFollowsTheWarningLevel(AccountPollingRecord.WarningLevels level, int copies, int status)
+        {
+            AccountHost.Workbench.ToString();
+            PollingManager.Instance.SetDefaulAccountPollingRecord(new AccountPollingRecord { WarningLevel = level });
+            AccountsValue account = Account("100", "Sales", 1000);
+            account.Count_CopyTotal = copies;
+            Assert.Equal(status, PollingManager.Instance.GetAccountStatus("dev", account));
+            Assert.Equal(status == (int)AccountsValue.Status.CounterLimitExceeded ? AccountInfoDBConstant.ACCOUNT_STATUS_EXCEEDED : status == (int)AccountsValue.Status.Normal ? AccountInfoDBConstant.ACCOUNT_STATUS_NORMAL : AccountInfoDBConstant.ACCOUNT_STATUS_WARNING,
+                AccountInfoDBConstant.GetAccountStatusByInt(status));
+        }
+
+        [Fact]
+        public void PollingRecordSchedulesTheDevicesJob()
+        {
+            AccountHost.Workbench.ToString();
+            string deviceId = "sched-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AccountPollingRecord record = new AccountPollingRecord { DeviceID = deviceId, Mode = AccountPollingRecord.AccountPollingMode.Weekly, Weekday = AccountPollingRecord.Weekdays.Friday, Time = new DateTime(2020, 1, 1, 6, 15, 0) };
+            PollingManager.Instance.SetAccountPollingRecord(record);
+            Assert.Contains(AccountPolling.JOB_NAME_PREFIX + deviceId, SchedulerManagerUtility.GetJobNames("default"));
+            AccountPollingRecord stored = PollingManager.Instance.GetAccountPollingRecord(deviceId);
+            Assert.Equal(AccountPollingRecord.Weekdays.Friday, stored.Weekday);
+            Assert.Equal(15, stored.Time.Minute);
+
+            record.Enable = false;
+            PollingManager.Instance.SetAccountPollingRecord(record);
+            Assert.DoesNotContain(AccountPolling.JOB_NAME_PREFIX + deviceId, SchedulerManagerUtility.GetJobNames("default"));
+            PollingManager.Instance.DeleteAccountPollingRecord(deviceId);
+            Assert.Null(PollingManager.Instance.GetAccountPollingRecord(deviceId));
+        }
+    }
+}
