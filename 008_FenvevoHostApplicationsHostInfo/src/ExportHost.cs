@@ -63,15 +63,14 @@ namespace Fenvevo.Host.Applications.HostInfo
             //导出表中数据
             foreach (HostValue hv in hvs)
             {
-                // The data rows keep a trailing delimiter before the newline, unlike the header
-                // row, so each row has one more field than the header.
+                // Like the header row, the data rows end without a delimiter.
                 csvText += Str2CSV(LocalizeManager.GetLocalized(hv.Status)) + delimeter
                     + Str2CSV(hv.HostName) + delimeter
                     + Str2CSV(hv.IpAddress) + delimeter
                     + Str2CSV(hv.OsInfo) + delimeter
                     + Str2CSV(hv.BitType) + delimeter
                     + Str2CSV(hv.MacAddress) + delimeter
-                    + Str2CSV(hv.Memory.ToString()) + delimeter
+                    + Str2CSV(hv.Memory.ToString())
                     + Environment.NewLine;
             }
 

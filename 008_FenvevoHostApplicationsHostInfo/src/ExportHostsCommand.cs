@@ -32,7 +32,7 @@ namespace Fenvevo.Host.Applications.HostInfo {
 				
 		/// <summary>
 		/// Picks the format from the file extension, compared upper-cased so ".csv" and ".CSV"
-		/// match. Any other extension exports nothing, yet the success message is still shown.
+		/// match. Any other extension exports nothing and is reported as an error.
 		/// Message boxes are shown from this worker thread.
 		/// </summary>
 		private void AcyncExport(string fileName) {
@@ -44,6 +44,8 @@ namespace Fenvevo.Host.Applications.HostInfo {
 					case ".XML":
 						HostInfoManager.Instance.ExportHost.StartExportHosts(fileName);
 						break;
+					default:
+						throw new NotSupportedException(Path.GetExtension(fileName));
 				}
 				
 				MessageBox.Show(ResourceService.GetString("export_success"), Configuration.ProductLabel, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -224,9 +224,8 @@ namespace Fenvevo.Host.Applications.HostInfo
                     AddCell(sb, host.BitType);
                     foreach (string collumn in PLUGIN_COLLUMNS)
                     {
-                        // The queue's driver name goes in as the printer-name argument of
-                        // IsPlugInOn.
-                        isplugin = CheckPlugin(queue.DriverName, queue.HostName, collumn);
+                        // The queue's name goes in as the printer-name argument of IsPlugInOn.
+                        isplugin = CheckPlugin(queue.QueueName, queue.HostName, collumn);
                         if (isplugin) { AddCell(sb, LocalizeManager.GetLocalized("Enabled"));} else { AddCell(sb, LocalizeManager.GetLocalized("Disabled")); }
                     }
                 }
@@ -247,8 +246,8 @@ namespace Fenvevo.Host.Applications.HostInfo
         {
             HostResult result = new HostResult();
               // This writes the shared static field on every call, so the credentials used are
-              // always those of the most recently checked host.
-              hostinf = HostInfoManager.Instance.GetHostLoginInfo(HostName);
+              // always those of the most recently checked host; a host without any uses the current login.
+              hostinf = HostInfoManager.Instance.GetHostLoginInfo(HostName) ?? new HostLoginInfo();
              if (pluginname == PLUGIN_COLLUMNS[2]) { result = HostController.HostController.Instance.IsPlugInOn(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, PrinterName, HostController.HostController.EPLUGIN.CA); }
             if (pluginname == PLUGIN_COLLUMNS[1]) { result = HostController.HostController.Instance.IsPlugInOn(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, PrinterName, HostController.HostController.EPLUGIN.PC); }
             if (pluginname == PLUGIN_COLLUMNS[0]) { result = HostController.HostController.Instance.IsPlugInOn(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, PrinterName, HostController.HostController.EPLUGIN.A); }

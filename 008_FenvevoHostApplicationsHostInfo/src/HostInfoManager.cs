@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ICSharpCode.Core;
 using Fenvevo.Core.Services.Messaging;
+using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.HostInfo.Gui;
 using Fenvevo.Host.Data.HostInfoData;
@@ -297,22 +298,22 @@ namespace Fenvevo.Host.Applications.HostInfo
             RefreshView(QueueView, delegate { HostDataManager.Instance.RefreshQueueData(); });
         }
 
-        /// <summary>Reloads a view's table on the view's own thread (the grid is bound to it), keeping the selection.</summary>
+        /// <summary>Reloads a view's table on the workbench window's thread (the grids are bound to it), keeping the selection.</summary>
         private void RefreshView(DefaultHostManagerView view, MethodInvoker refresh)
         {
-            Control content = view != null && view.HasContent ? view.ContentView : null;
             MethodInvoker update = delegate
             {
-                List<string> selection = view == null ? null : view.SelectedItemIds;
+                List<string> selection = view != null && view.HasContent ? view.SelectedItemIds : null;
                 refresh();
-                if (view != null)
+                if (selection != null)
                 {
                     view.SetSelectedItems(selection);
                     view.ShowSelectionString();
                 }
             };
-            if (content != null && content.IsHandleCreated && content.InvokeRequired)
-                content.BeginInvoke(update);
+            Control window = WorkbenchForm.Instance;
+            if (window != null && window.IsHandleCreated && window.InvokeRequired)
+                window.BeginInvoke(update);
             else
                 update();
         }

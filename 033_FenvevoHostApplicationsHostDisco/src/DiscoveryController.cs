@@ -365,7 +365,7 @@ namespace Fenvevo.Host.Applications.HostDiscoveryApp
 				{
 					System.Threading.Thread.Sleep(1000);
 				}
-				if (discovered > 0)
+				if (discovered > 0 && dlgProgress != null)
 				{
 					// Enable stop button
 					dlgProgress.PollingSession = param.PollingSession;

@@ -326,7 +326,7 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
             StringBuilder data = new StringBuilder();
             foreach (string id in GetSelectedItemIds())
             {
-                if (!qv.Properties["Data"].Contains(id))
+                if (Array.IndexOf(qv.Properties["Data"].Split(';'), id) < 0)
                 {
                     // Add unselected item only.
                     data.Append(";");
@@ -970,19 +970,15 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
                 return;
             }
 
-            StringBuilder oldData = new StringBuilder(qv.Properties["Data"].ToString());
+            List<string> data = new List<string>(qv.Properties["Data"].Split(';'));
             
             foreach (string id in GetSelectedItemIds())
             {
-                // "id;" covers an id followed by another, ";id" covers the last one, and the bare
-                // id covers a single entry. From "a;b;c", removing b gives "a;c" and removing c
-                // gives "a;b".
-                oldData = oldData.Replace(id + ";", "");
-                oldData = oldData.Replace(";" + id, "");
-                oldData = oldData.Replace(id, "");
+                // Whole ids only: from "a;b;c", removing b gives "a;c"; removing "PC1" leaves "PC10".
+                data.RemoveAll(delegate (string entry) { return entry == id; });
             }
 
-            qv.Properties["Data"] = oldData.ToString();
+            qv.Properties["Data"] = ListToString(data);
             manualViewCriteria = GenerateManualViewCriteria(qv.Properties["Data"]);
 
             ResetRowFilter();
