@@ -189,11 +189,8 @@ namespace Fenvevo.Account.Applications.AccountInfo
             properties.Set("Type", nQVType.ToString());
             properties.Set("Columns", string.Join(";", flow.DisplayColumns ?? AccountInfo.Instance.Columns));
             properties.Set("ColumnsWidth", Form.ColumnsWidth);
-            if (flow.SortColumn != null)
-            {
-                properties.Set("SortColumn", flow.SortColumn);
-                properties.Set("SortOrder", flow.SortAscending ? "ASC" : "DESC");
-            }
+            properties.Set("SortColumn", flow.SortColumn ?? string.Empty);
+            properties.Set("SortOrder", flow.SortAscending ? "ASC" : "DESC");
             if (nQVType == MANUAL_QUICK_VIEW)
             {
                 properties.Set(flow.ConstId, string.Join(";", ids.ToArray()));

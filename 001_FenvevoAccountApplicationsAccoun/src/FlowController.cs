@@ -115,7 +115,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 {
                     sort += ", ACCOUNT_ID_INT" + direction;
                 }
-                sort += ", [" + SortColumn + "]" + direction;
+                sort += ", " + SortColumn + direction;
             }
             viewingAccounts.Sort = sort;
         }

@@ -337,7 +337,7 @@ namespace Fenvevo.Account.Data.AccountInfoData
                 }
                 foreach (string counter in AccountInfoDataSet.CounterNames)
                 {
-                    if (!result.Columns.Contains(counter) || viewRow.IsNull(counter) || (decimal)viewRow[counter] < 0) continue;
+                    if (!result.Columns.Contains(counter) || !viewRow.Table.Columns.Contains(counter) || viewRow.IsNull(counter) || (decimal)viewRow[counter] < 0) continue;
                     row[counter] = (row.IsNull(counter) || (decimal)row[counter] < 0 ? 0 : (decimal)row[counter]) + (decimal)viewRow[counter];
                 }
                 if (!viewRow.IsNull("ACCOUNT_STATUS_INT"))

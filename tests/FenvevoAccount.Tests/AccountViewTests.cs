@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Fenvevo.Account.Applications.AccountInfo;
+using Fenvevo.Account.Applications.AccountProperties;
+using Fenvevo.Account.Applications.DeviceAccountingSettings.Gui;
+using Fenvevo.Account.Data.AccountInfoData;
+using Fenvevo.Device.Applications.CommonDeviceProperties;
+using Xunit;
+
+namespace FenvevoAccount.Tests
+{
+    /// <summary>001's account grid in the host example and 002's media type section.</summary>
+    public class AccountViewTests
+    {
+        private static DataGridView Grid()
+        {
+            return (DataGridView)AccountHost.Workbench.Controls.Find("dgvDetail", true).Single();
+        }
+
+        [Fact]
+        public void AccountsViewListsTheAccountsWithATotalRowAndQuickSearchFiltersThem()
+        {
+            AccountHost.Workbench.ToString();
+            string device = "dev-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "Team" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AccountHost.Execute("INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DEVICE_STATUS, DISPLAY_NAME) VALUES (?, ?, ?)", device, "READY", "Printer");
+            AccountHost.Execute("INSERT INTO ACC_DEVICE (DEVICE_ID, MANAGE) VALUES (?, ?)", device, 1);
+            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9101", name + " A", "Normal", 0, 10);
+            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9102", name + " B", "Normal", 0, 5);
+            AccountInfoMemoryDB.Reload();
+
+            string[] shown = AccountHost.OnUi(delegate
+            {
+                AccountHost.SelectView("accounts");
+                AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(name), null, null, "PRINT_TOTAL", "ASC", 0);
+                return Grid().Rows.Cast<DataGridViewRow>().Select(row => row.Cells["ACCOUNT_ID"].Value + ":" + row.Cells["PRINT_TOTAL"].Value).ToArray();
+            });
+
+            // Sorted by the print total; the total row stays last.
+            Assert.Equal(new[] { "9102:5", "9101:10", "Total:15" }, shown);
+            Assert.Equal(2, AccountHost.OnUi(() => AccountHost.Workbench.ActiveManagerView.DisplayItemTotalCount));
+        }
+
+        [Fact]
+        public void MediaTypeSectionShowsTheMediaListsAndReportsChanges()
+        {
+            using (SectionsDialog dialog = new SectionsDialog())
+            using (MediaTypeSection section = new MediaTypeSection())
+            {
+                section.Owner = dialog;
+                dialog.Controls.Add(section);
+                ListPropertyEntity types = (ListPropertyEntity)section.Section.Properties.Single(p => p.PropertyID == AccountProperty.ID_MEDIA_TYPES_LIST);
+                types.Values = Enumerable.Range(1, 20).Select(i => "TYPE" + i).ToList();
+                types.Value = new List<string> { "TYPE1", "TYPE2", "TYPE3", "TYPE4", "TYPE5" };
+
+                section.Render(types);
+
+                ComboBox first = (ComboBox)section.Controls.Find(MediaTypePanel.MediaTypeControlName, true)
+                    .Single(c => ((MediaTypePanel)c.Parent.Parent).ConterIndex == 1);
+                List<LocalizedString> items = ((IEnumerable<LocalizedString>)first.DataSource).ToList();
+                // The device's last eight media types are its custom ones, shown with the device's labels.
+                Assert.Equal("CUSTOM1", items[12].Original);
+                Assert.Equal("TYPE13", items[12].Localized);
+                Assert.Equal("TYPE1", first.SelectedValue);
+
+                first.SelectedIndex = 1;
+
+                Assert.Contains(types, dialog.ChangedProperties);
+                Assert.Equal("TYPE2", ((List<string>)section.GetValue(types))[0]);
+            }
+        }
+
+        [Fact]
+        public void UnsupportedMediaCountersAreHiddenWithoutAnEmptyRow()
+        {
+            using (Form form = new Form())
+            using (MediaTypeSection section = new MediaTypeSection())
+            {
+                form.Controls.Add(section);
+                form.Show();
+                Panel counters = (Panel)section.Controls.Find("pnlMediaType", true).Single();
+                int rowHeight = counters.Controls[0].Height;
+
+                section.HideUnsupportedMediaCounters(3);
+
+                Assert.Equal(3, counters.Controls.Cast<MediaTypePanel>().Count(p => p.Visible));
+                Assert.Equal(3 * rowHeight, counters.Height);
+            }
+        }
+    }
+}
