@@ -18,8 +18,15 @@ namespace Fenvevo.Account.Controllers.AccountController
         /// <summary>The host's localised text of the key, or the key itself where the host has none.</summary>
         public static string GetLocalized(string key)
         {
-            string text = ResourceService.GetString(key);
-            return string.IsNullOrEmpty(text) ? key : text;
+            try
+            {
+                string text = ResourceService.GetString(key);
+                return string.IsNullOrEmpty(text) ? key : text;
+            }
+            catch (System.Resources.MissingManifestResourceException)
+            {
+                return key;
+            }
         }
 
         public static void AddLogForAccountsDeviceValue(AccountsDeviceValue value)

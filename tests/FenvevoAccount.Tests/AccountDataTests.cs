@@ -42,7 +42,7 @@ namespace FenvevoAccount.Tests
             string deviceId = "db-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             AccountInfoMemoryDB.InsertUpdateAccountingEntry(deviceId, DeviceEntry(deviceId, "100", 5, "1(500)"), true);
             // The fresh workspace's ACC_COUNTERS has no level columns: those values stay in memory only.
-            Assert.Equal(5m, AccountHost.Scalar("SELECT COPY_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100"));
+            Assert.Equal(5m, Convert.ToDecimal(AccountHost.Scalar("SELECT COPY_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100")));
             Assert.Equal(1, Convert.ToInt32(AccountHost.Scalar("SELECT MANAGE FROM ACC_DEVICE WHERE DEVICE_ID = ?", deviceId)));
 
             AccountInfoMemoryDB.Reload();
@@ -53,8 +53,8 @@ namespace FenvevoAccount.Tests
             Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(deviceId, "100"));
 
             AccountInfoMemoryDB.ResetCounters(new List<string> { deviceId });
-            Assert.Equal(0m, AccountHost.Scalar("SELECT COPY_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100"));
-            Assert.Equal(-1m, AccountHost.Scalar("SELECT PRINT_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100"));
+            Assert.Equal(0m, Convert.ToDecimal(AccountHost.Scalar("SELECT COPY_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100")));
+            Assert.Equal(-1m, Convert.ToDecimal(AccountHost.Scalar("SELECT PRINT_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100")));
 
             AccountInfoMemoryDB.DeleteAccounts(deviceId, new List<string> { "100" });
             Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(deviceId, "100"));

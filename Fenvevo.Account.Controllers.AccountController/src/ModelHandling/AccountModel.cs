@@ -7,8 +7,8 @@ using System.Xml;
 namespace Fenvevo.Account.Controllers.AccountController.ModelHandling
 {
     /// <summary>
-    /// What the account management knows of a device model, read from conf\AccountModels.xml beside
-    /// the assembly: one Model element per model name.
+    /// What the account management knows of a device model, read from conf\AccountModels.xml in
+    /// the program's folder: one Model element per model name.
     /// </summary>
     public class AccountModel
     {
@@ -53,8 +53,7 @@ namespace Fenvevo.Account.Controllers.AccountController.ModelHandling
         private static Dictionary<string, AccountModel> Load()
         {
             Dictionary<string, AccountModel> loaded = new Dictionary<string, AccountModel>();
-            FileInfo executableFile = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            FileInfo file = new FileInfo(Path.Combine(executableFile.Directory.FullName, "conf", MODEL_FILENAME));
+            FileInfo file = new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf", MODEL_FILENAME));
             if (!file.Exists)
             {
                 throw new FileNotFoundException("exc_user_file_not_found", file.FullName);

@@ -92,7 +92,8 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                 {
                     int previous;
                     if (!progress.TryGetValue(result.DeviceID, out previous) || previous == 100) return;
-                    progress[result.DeviceID] = result.Progress;
+                    // A failed poll ends there, whatever progress it had made.
+                    progress[result.DeviceID] = result.Result ? result.Progress : 100;
                     int total = 0;
                     foreach (int p in progress.Values) total += p;
                     announced = (AccountPollingResult)result.Clone();
@@ -101,7 +102,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                 GlobalEventArgs args = new GlobalEventArgs(AccountPollingResult.ACCOUNT_POLLING_RESULT);
                 args[AccountPollingResult.ACCOUNT_POLLING_RESULT] = announced;
                 EventManagerFactory.GetEventManager().FireEvent(AccountPollingResult.ACCOUNT_POLLING_RESULT, null, args);
-                if (announced.Progress == 100) finished.Signal();
+                if (announced.Progress == 100 || !announced.Result) finished.Signal();
             };
             GlobalEventHandler cancel = delegate(object sender, GlobalEventArgs e)
             {
