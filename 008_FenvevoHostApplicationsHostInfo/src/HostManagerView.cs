@@ -28,9 +28,9 @@ namespace Fenvevo.Host.Applications.HostInfo
                 // The control is built lazily on first access. In this base class
                 // CreateContentView does nothing, so control stays null unless a subclass assigns
                 // it.
-                if (control == null)
+                if (control == null && !creatingContent)
                 {
-                    CreateContentView();
+                    CreateContentOnce();
                 }
                 return control;
             }
@@ -44,6 +44,23 @@ namespace Fenvevo.Host.Applications.HostInfo
         protected virtual void CreateContentView()
         {
 
+        }
+
+        // On Mono the grid binds its table while it is created, and its selection event asks the
+        // active view for this content again: that call gets null instead of creating another grid.
+        private bool creatingContent = false;
+
+        private void CreateContentOnce()
+        {
+            creatingContent = true;
+            try
+            {
+                CreateContentView();
+            }
+            finally
+            {
+                creatingContent = false;
+            }
         }
 
         /// <summary>Whether the grid control exists yet (HostInfoManager refreshes only existing views on their thread).</summary>
@@ -124,7 +141,7 @@ namespace Fenvevo.Host.Applications.HostInfo
             // the quick view.
             if (control == null)
             {
-                CreateContentView();
+                CreateContentOnce();
             }
         }
 
