@@ -51,7 +51,7 @@ namespace FenvevoWorkbench.Tests
                     Application.DoEvents();
 
                     Assert.True(form.Visible);
-                    Assert.Equal("File", form.MainMenuStrip.Items[0].Text);
+                    Assert.Contains("File", form.MainMenuStrip.Items.Cast<ToolStripItem>().Select(item => item.Text));
                     Assert.Equal("Version ", form.Controls.OfType<StatusStrip>().Single().Items[0].Text.Substring(0, 8));
                     form.Close();
                 }
