@@ -21,6 +21,12 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
     /// <summary>A progress bar that counts steps; the None style stops and hides it.</summary>
     public class SimpleProgress : ProgressBar
     {
+        public SimpleProgress()
+        {
+            // Its callers lay it out on a transparent background.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         public void SetProgressPosition(int position)
         {
             Style = ProgressBarStyle.Continuous;
