@@ -1782,7 +1782,7 @@ namespace SELLELOR.Controller.SendFileController
 
                 foreach (MonitoringFolderValue value in mfList)
                 {
-                    if (value.FolderPath == sFilePath)
+                    if (Path.GetFullPath(value.FolderPath) == sFilePath)
                     {
                         return value.FolderID;
                     }
@@ -2052,7 +2052,8 @@ namespace SELLELOR.Controller.SendFileController
                 List<MonitoringFolderValue> ret = monitoringfolderSettings.GetMonitoringFolderList();
                 foreach (MonitoringFolderValue setting in ret)
                 {
-                    if (setting.FolderPath == sMonitoringfolderPath)
+                    // The scan's path is a full path; under Mono's MONO_IOMAP a folder typed as \tmp\in is /tmp/in there.
+                    if (Path.GetFullPath(setting.FolderPath) == sMonitoringfolderPath)
                     {
                         targetSetting = setting;
                         break;

@@ -7,6 +7,7 @@ using System.Threading;
 using RemoteTranceObject;
 using SELLELOR.Controller.SendFileController;
 using SELLELOR.Data.DistributionHistoryData.ValueObject;
+using SELLELOR.Data.EnvironmentData;
 using SELLELOR.Data.EnvironmentData.ValueObject;
 using SELLELOR.Services.Monitoring;
 using Xunit;
@@ -114,6 +115,24 @@ namespace SellelorService.Tests
                 Assert.Equal("scan1.pdf", history.FileName);
                 Assert.Equal(dest, history.Destination);
                 Assert.Equal("scan1.csv", history.InformationFileName);
+            }
+        }
+
+        [Fact]
+        public void FolderTypedWithBackslashesAsTheReadmeSaysIsPolledAndMatchedByItsID()
+        {
+            using (Stores s = new Stores(withFolders: false))
+            {
+                // On Linux the README has every folder typed as \tmp\..., which MONO_IOMAP reads.
+                string mon = s.Mon1.Replace('/', '\\');
+                Assert.True(new MonitoringFolderSettings().AddMonitoringFolder(Stores.Folder(1, mon, 60, MonitoringFolderValue.FilterType.Permit)));
+                string dest = s.Rule(1, "out", true, Stores.If(C.MonitoringFolderID, "1"));
+                File.WriteAllText(Path.Combine(s.Mon1, "a.pdf"), "a");
+
+                Call(new SELLELORService(), "SearchDirectoryFiles", mon);
+
+                Assert.Equal(new[] { "a.csv", "a.pdf" }, Stores.Names(dest));
+                Assert.Equal(1, Stores.History().Single().MonitoringFolderID);
             }
         }
 
