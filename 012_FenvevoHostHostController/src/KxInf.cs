@@ -52,9 +52,10 @@ namespace Fenvevo.Host.HostController
                 funcPtr = Win32Native.GetProcAddress(hDLL, "DllGetModel");
                 FP_INF_DLLGETMODEL pfnGetModel = (FP_INF_DLLGETMODEL)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMODEL));
                 Byte[] pData = new byte[512];
-                // The file name is passed as UTF-16 bytes, the same encoding used to decode every
+                // The file name is passed as UTF-16 bytes with a closing NUL (the bytes after a managed
+                // array are not zero on every runtime), the same encoding used to decode every
                 // string that comes back.
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 // DllStart must run before any other export is called, because the later queries
                 // read from the file it selects.
@@ -193,7 +194,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLINFVERSION pfnGetINFVersion = (FP_INF_DLLINFVERSION)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLINFVERSION));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -248,7 +249,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETDISPLAYVERSION pfnGetInfDisplayVersion = (FP_INF_DLLGETDISPLAYVERSION)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETDISPLAYVERSION));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -302,7 +303,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETINFDRIVERTYPE pfnInfGetDrvType = (FP_INF_DLLGETINFDRIVERTYPE)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETINFDRIVERTYPE));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 

@@ -58,5 +58,43 @@ namespace FenvevoHost.Tests
                 System.IO.File.Delete(inf);
             }
         }
+
+        [Fact]
+        public void InfQueriesAnswerFromTheInfThroughTheNativeLibrary()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fenvevo-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            string x64 = System.IO.Path.Combine(dir, "x64.inf"), dual = System.IO.Path.Combine(dir, "dual.inf");
+            string x86 = System.IO.Path.Combine(dir, "x86.inf"), other = System.IO.Path.Combine(dir, "other.inf");
+            System.IO.File.WriteAllText(x64, "; comment\r\n[Version]\r\nSignature=\"$Windows NT$\"\r\nClass=Printer\r\nDriverVer = 03/04/2024, 5.2 ; two parts\r\n" +
+                "[Manufacturer]\r\n%MAKER%=Models,NTamd64\r\n[Models.NTamd64]\r\n%P9% = P9_Install\r\n\"Fenvevo P10\" = P10_Install, hwid\r\n" +
+                "[Strings]\r\nMAKER=\"Fenvevo\"\r\nP9=\"Fenvevo P9\"\r\n", System.Text.Encoding.Unicode);
+            System.IO.File.WriteAllText(dual, "[Version]\r\nClass=Printer\r\nDriverVer=01/02/2024,4.5.6.7\r\n[Manufacturer]\r\nFenvevo=M,NTx86,NTamd64\r\n" +
+                "[M.NTx86]\r\n\"Fenvevo P1\"=I\r\n[M.NTamd64]\r\n\"Fenvevo P1\"=I\r\n\"Fenvevo P2\"=I\r\n");
+            System.IO.File.WriteAllText(x86, "[Version]\r\nClass=Printer\r\nDriverVer=01/02/2024,4.5.6.7\r\n[Manufacturer]\r\nFenvevo=M\r\n[M]\r\n\"Fenvevo P1\"=I\r\n");
+            System.IO.File.WriteAllText(other, "[Version]\r\nClass=Net\r\nDriverVer=01/02/2024,4.5.6.7\r\n[Manufacturer]\r\nFenvevo=M\r\n[M]\r\n\"Fenvevo N1\"=I\r\n");
+            HostController controller = HostController.Instance;
+            try
+            {
+                System.Collections.ArrayList models = new System.Collections.ArrayList { "left from before" };
+                controller.GetInfModels(x64, ref models);
+                System.Collections.ArrayList dualModels = new System.Collections.ArrayList();
+                controller.GetInfModels(dual, ref dualModels);
+
+                Assert.Equal(new object[] { "Fenvevo P9", "Fenvevo P10" }, models.ToArray());
+                Assert.Equal("5.2.0.0", controller.GetInfVersion(x64));
+                Assert.Equal("5.2", controller.GetInfDisplayVersion(x64));
+                Assert.Equal(HostController.EEnvironment.x64, controller.GetInfDriverType(x64));
+                Assert.Equal(new object[] { "Fenvevo P1", "Fenvevo P2" }, dualModels.ToArray());
+                Assert.Equal(HostController.EEnvironment.none, controller.GetInfDriverType(dual));
+                Assert.Equal(HostController.EEnvironment.x86, controller.GetInfDriverType(x86));
+                Assert.Equal(HostController.EEnvironment.none, controller.GetInfDriverType(other));
+                Assert.Equal("", controller.GetInfVersion(System.IO.Path.Combine(dir, "missing.inf")));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }

@@ -8,6 +8,8 @@ using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI;
 using PrinterUpgradeController = Fenvevo.Host.Applications.PrinterUpgradeWizard.PrinterUpgradeController;
+using PrinterUpgradeParam = Fenvevo.Host.Applications.PrinterUpgradeWizard.PrinterUpgradeParam;
+using PrinterDriverParam = Fenvevo.Host.Applications.PrinterUpgradeWizard.PrinterDriverParam;
 using Fenvevo.Host.HostController;
 using Xunit;
 using UnStrings = Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources.StringResources;
@@ -197,6 +199,48 @@ namespace FenvevoHost.Tests
             Assert.Equal("Only64", additionalTo32[0].DriverName);
             Assert.NotNull(controller.IsDriverInstalled("localhost", "Only32", true));
             Assert.Null(controller.IsDriverInstalled("localhost", "Only32", false));
+        }
+
+        [Fact]
+        public void UpgradeTakesAnInfNamingTheDriverWithAHigherVersionOnlyAndInstallsItsVersion()
+        {
+            string bits = Environment.Is64BitOperatingSystem ? UpStrings.x_sixtyfour_bit : UpStrings.x_thirtytwo_bit;
+            string dir = Path.Combine(Path.GetTempPath(), "fenvevo-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Func<string, string, string, string> inf = (file, version, model) =>
+            {
+                string path = Path.Combine(dir, file);
+                File.WriteAllText(path, "[Version]\r\nClass=Printer\r\nDriverVer=05/06/2024," + version + "\r\n[Manufacturer]\r\nFenvevo=M," +
+                    (Environment.Is64BitOperatingSystem ? "NTamd64" : "NTx86") + "\r\n[M." + (Environment.Is64BitOperatingSystem ? "NTamd64" : "NTx86") +
+                    "]\r\n\"" + model + "\" = Install\r\n");
+                return path;
+            };
+            string higher = inf("higher.inf", "4.2.1.0", "Fenvevo P2"), lower = inf("lower.inf", "2.0.0.0", "Fenvevo P2"), other = inf("other.inf", "4.2.1.0", "Fenvevo P7");
+            PrinterUpgradeController controller = new PrinterUpgradeController("localhost");
+            DriverObject installed = controller.DriverList("localhost", bits)[1];
+            PrinterUpgradeParam parameters = new PrinterUpgradeParam();
+            parameters.HostPropertyList.Add(new Fenvevo.Host.Applications.PrinterUpgradeWizard.HostProperties("localhost"));
+            PrinterDriverParam driver = new PrinterDriverParam();
+            driver.DriverName = installed.DriverName;
+            driver.Driver_Bit_Type = bits;
+            driver.INF_Driver_Version32bit = installed.Version;
+            parameters.HostPropertyList[0].Printer_DriverParam.Add(driver);
+            Func<string, bool> check = path => controller.checkForDriver(0, controller.checkDriverType(path), driver.DriverName,
+                controller.parseAndconvert(controller.checkVersion(path, "localhost")), parameters, path);
+            try
+            {
+                Assert.Equal("Fenvevo P2", driver.DriverName);
+                Assert.False(check(other));
+                Assert.False(driver.IsDriverSupported);
+                Assert.False(check(lower));
+                Assert.True(check(higher));
+                Assert.Equal(0, controller.DriverInstallation("localhost", driver.DriverName, higher, bits, false));
+                Assert.Equal("4.2.1.0", (string)SpoolerState().Elements("Driver").Single(d => (string)d.Attribute("name") == "Fenvevo P2").Attribute("displayVersion"));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
