@@ -411,14 +411,15 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             // The password is written as a fixed mask, never its value.
             logger.Debug("PrinterUpgradeController:checkForDriver Hostname driverInstallation" + is32Bit.ToString() + "----" + HostName + "----" + ModelName + "----" + Filepath + "--" + bforce.ToString() +
                 "---" + hostinf.UserName + "---" + "****" + "---" + hostinf.Domain);
-            // true installs with wx86, false with x64.
+            // The additional driver is of the other architecture: true (a 32-bit host) installs with
+            // x64, false with wx86.
             if (is32Bit)
             {
-                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, ModelName, Filepath, HostController.HostController.EEnvironment.Environment_wx86,bforce);
+                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, ModelName, Filepath, HostController.HostController.EEnvironment.Environment_x64,bforce);
             }
             else
             {
-                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, ModelName, Filepath, HostController.HostController.EEnvironment.Environment_x64);
+                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, ModelName, Filepath, HostController.HostController.EEnvironment.Environment_wx86);
             }
             return hostErrorCode.LastErrorCode;
         }
