@@ -242,5 +242,25 @@ namespace FenvevoHost.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void AdditionalDriverIsInstalledForTheOtherArchitectureBesideTheHostsOwn()
+        {
+            string inf = Path.Combine(Path.GetTempPath(), "fenvevo-" + Guid.NewGuid().ToString("N") + ".inf");
+            File.WriteAllText(inf, "[Version]\r\nClass=Printer\r\nDriverVer=05/06/2024,4.2.1.0\r\n[Manufacturer]\r\nFenvevo=M,NTx86,NTamd64\r\n" +
+                "[M.NTx86]\r\n\"Fenvevo P2\" = Install\r\n[M.NTamd64]\r\n\"Fenvevo P2\" = Install\r\n");
+            PrinterUpgradeController controller = new PrinterUpgradeController("localhost");
+            try
+            {
+                Assert.Equal(0, controller.driverInstallation(!Environment.Is64BitOperatingSystem, "Fenvevo P2", "localhost", inf, false));
+
+                Assert.Contains("Fenvevo P2", Names("Driver", Other));
+                Assert.Contains("Fenvevo P2", Names("Driver", Native));
+            }
+            finally
+            {
+                File.Delete(inf);
+            }
+        }
     }
 }
