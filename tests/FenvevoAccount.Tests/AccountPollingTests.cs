@@ -65,6 +65,40 @@ namespace FenvevoAccount.Tests
             }
         }
 
+        [Fact]
+        public void RefreshOfTwoNewDevicesAtOnceStoresTheirAccounts()
+        {
+            using (AccountDevice first = new AccountDevice())
+            using (AccountDevice second = new AccountDevice())
+            {
+                foreach (AccountDevice device in new[] { first, second })
+                {
+                    IAccountController controller = Controller(device);
+                    Assert.True(controller.UnlockSecurity());
+                    controller.AddAccounts(new[] { Account("300", "Sales", 500) });
+                    controller.LockSecurity();
+                }
+                List<AccountPollingResult> results = new List<AccountPollingResult>();
+                GlobalEventHandler handler = delegate(object sender, GlobalEventArgs e)
+                {
+                    lock (results) results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
+                };
+                EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                try
+                {
+                    Assert.True(System.Threading.Tasks.Task.Run(() => AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id },
+                        AccountPolling.AccountPollingProperties.ACCOUNT | AccountPolling.AccountPollingProperties.COPY | AccountPolling.AccountPollingProperties.DEVICE)).Wait(60000));
+                }
+                finally
+                {
+                    EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                }
+                Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, "300"));
+                Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, "300"));
+                lock (results) Assert.Contains(results, r => r.Result && r.TotalProgress == 100);
+            }
+        }
+
         [Theory]
         [InlineData(AccountPollingRecord.WarningLevels.Warm80, 799, (int)AccountsValue.Status.Normal)]
         [InlineData(AccountPollingRecord.WarningLevels.Warm80, 800, (int)AccountsValue.Status.WarningLevelExceeded)]
