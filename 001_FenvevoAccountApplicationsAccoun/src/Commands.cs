@@ -7,6 +7,7 @@ using Fenvevo.Account.Applications.AccountInfo.Resources;
 using Fenvevo.Account.Controllers.AccountController;
 using Fenvevo.Account.Controllers.AccountController.ModelHandling;
 using Fenvevo.Account.Data.AccountInfoData;
+using Fenvevo.Account.Services.AccountInfoPolling;
 using Fenvevo.Core.Workbench;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Device.Data.DeviceInfoData;
@@ -14,8 +15,8 @@ using Fenvevo.Device.Data.DeviceInfoData;
 namespace Fenvevo.Account.Applications.AccountInfo
 {
     /// <summary>
-    /// Registers the add-in's strings with the workbench. (Not named Activator: MainForm's
-    /// Activator.CreateInstance means System.Activator.)
+    /// Registers the add-in's strings with the workbench and starts the account polling schedules. (Not named
+    /// Activator: MainForm's Activator.CreateInstance means System.Activator.)
     /// </summary>
     public class AccountInfoActivator : Fenvevo.Core.Extension.IActivator
     {
@@ -28,8 +29,10 @@ namespace Fenvevo.Account.Applications.AccountInfo
             ResourceService.RegisterNeutralStrings(StringResource.ResourceManager);
         }
 
+        /// <summary>Schedules each device's account polling again, from its stored polling record.</summary>
         public void Start(Dictionary<string, string[]> args)
         {
+            AccountPolling.Start();
         }
 
         public void Stop(Dictionary<string, string[]> args)
@@ -79,12 +82,13 @@ namespace Fenvevo.Account.Applications.AccountInfo
             return new List<DeviceContent>(devices.Values);
         }
 
-        public static List<AccountContent> SelectedAccounts()
+        /// <summary>The selected accounts; an account operation adds the checked ones and removes the others.</summary>
+        public static List<AccountContent> SelectedAccounts(bool isChecked)
         {
             List<AccountContent> accounts = new List<AccountContent>();
             foreach (string id in SelectedIds)
             {
-                accounts.Add(new AccountContent(true, id, AccountInfo.Instance.GetPropertyById(id, "ACCOUNT_NAME"),
+                accounts.Add(new AccountContent(isChecked, id, AccountInfo.Instance.GetPropertyById(id, "ACCOUNT_NAME"),
                     AccountInfo.Instance.GetPropertyById(id, "ACCOUNT_SUBNAME")));
             }
             return accounts;
@@ -143,7 +147,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
     {
         public override void Run()
         {
-            List<AccountContent> accounts = Selection.SelectedAccounts();
+            List<AccountContent> accounts = Selection.SelectedAccounts(false);
             List<DeviceContent> devices = Selection.DevicesOfAccounts(accounts);
             if (devices.Count == 0)
             {
@@ -163,7 +167,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
         {
             if (Selection.IsAccountsView)
             {
-                List<AccountContent> accounts = Selection.SelectedAccounts();
+                List<AccountContent> accounts = Selection.SelectedAccounts(true);
                 List<DeviceContent> devices = Selection.DevicesOfAccounts(accounts);
                 if (devices.Count > 0)
                 {

@@ -116,7 +116,7 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
-        public void PollingRecordSchedulesTheDevicesJob()
+        public void PollingRecordSchedulesTheDevicesJobAgainAtStart()
         {
             AccountHost.Workbench.ToString();
             string deviceId = "sched-" + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -126,6 +126,9 @@ namespace FenvevoAccount.Tests
             AccountPollingRecord stored = PollingManager.Instance.GetAccountPollingRecord(deviceId);
             Assert.Equal(AccountPollingRecord.Weekdays.Friday, stored.Weekday);
             Assert.Equal(15, stored.Time.Minute);
+            SchedulerManagerFactory.GetSchedulerManager().DeleteJob(AccountPolling.JOB_NAME_PREFIX + deviceId);
+            new Fenvevo.Account.Applications.AccountInfo.AccountInfoActivator().Start(null);
+            Assert.Contains(AccountPolling.JOB_NAME_PREFIX + deviceId, SchedulerManagerUtility.GetJobNames("default"));
 
             record.Enable = false;
             PollingManager.Instance.SetAccountPollingRecord(record);
