@@ -94,6 +94,9 @@ namespace Fenvevo.Account.Applications.AccountInfo
             _availableColumnIds = new List<string>();
             // Smart drawing
             InitializeComponent();
+            // Mono lays the quick-search box out at its text box's preferred width, 0 px: the size from the
+            // resources is made the text box's minimum.
+            toolStripTextBoxSearch.TextBox.MinimumSize = (Size)new ComponentResourceManager(typeof(MainForm)).GetObject("toolStripTextBoxSearch.Size");
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
             UpdateStyles();
 
