@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Fenvevo.Account.Controllers.AccountController;
 using Fenvevo.Account.Controllers.AccountController.Exceptions;
 using Fenvevo.Account.Controllers.AccountController.ValueObjects;
@@ -96,6 +97,38 @@ namespace FenvevoAccount.Tests
                 Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, "300"));
                 Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, "300"));
                 lock (results) Assert.Contains(results, r => r.Result && r.TotalProgress == 100);
+            }
+        }
+
+        [Fact]
+        public void RemoveAccountsTakesTheSelectedAccountOffEveryDevice()
+        {
+            using (AccountDevice first = new AccountDevice())
+            using (AccountDevice second = new AccountDevice())
+            {
+                string accountId = new Random().Next(10000, 99999).ToString();
+                foreach (AccountDevice device in new[] { first, second })
+                {
+                    IAccountController controller = Controller(device);
+                    Assert.True(controller.UnlockSecurity());
+                    controller.AddAccounts(new[] { Account(accountId, "Leaving", 0), Account("300", "Staying", 0) });
+                    controller.LockSecurity();
+                }
+                AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id }, AccountPolling.AccountPollingProperties.ACCOUNT);
+                IAsyncResult removed = AccountHost.Workbench.BeginInvoke((Action)delegate
+                {
+                    AccountHost.SelectView("accounts");
+                    Fenvevo.Account.Applications.AccountInfo.AccountInfo.Instance.UpdateDisplay(Fenvevo.Account.Applications.AccountInfo.AccountInfo.Instance.GenerateQuickSearchCriteria(accountId), null, null, "ACCOUNT_ID", "ASC", 0);
+                    DataGridView grid = (DataGridView)AccountHost.Workbench.Controls.Find("dgvDetail", true).Single();
+                    grid.ClearSelection();
+                    grid.Rows.Cast<DataGridViewRow>().Single(row => accountId.Equals(row.Cells["ACCOUNT_ID"].Value)).Selected = true;
+                    new Fenvevo.Account.Applications.AccountInfo.DeleteAccountCommand().Run();
+                });
+                Assert.True(removed.AsyncWaitHandle.WaitOne(60000));
+                Assert.Equal(new[] { "300" }, first.Device.AccountCodes);
+                Assert.Equal(new[] { "300" }, second.Device.AccountCodes);
+                Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, accountId));
+                Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, accountId));
             }
         }
 
