@@ -20,13 +20,13 @@ namespace FenvevoAccount.Tests
     /// the account DB, its status rules and schedules.</summary>
     public class AccountPollingTests
     {
-        private static IAccountController Controller(AccountDevice device)
+        internal static IAccountController Controller(AccountDevice device)
         {
             var access = DeviceConnection.Instance.RequestAccess(device.Id, Fenvevo.Device.Services.DeviceConnection.ValueObjects.AccessMode.AccessToUseDevice);
             return AccountController.GetController(access.Params, access.ConnInfo.ModelName, device.Id);
         }
 
-        private static AccountsValue Account(string id, string name, int copyLimit)
+        internal static AccountsValue Account(string id, string name, int copyLimit)
         {
             AccountsValue account = new AccountsValue(id);
             account.AccountName = name;

@@ -110,6 +110,50 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
+        public void ReportOverAccountsOnTwoDevicesIsExportedAndMailed()
+        {
+            using (AccountDevice first = new AccountDevice())
+            using (AccountDevice second = new AccountDevice())
+            using (SmtpListener smtp = new SmtpListener())
+            {
+                string accountId = new Random().Next(10000, 99999).ToString();
+                foreach (AccountDevice device in new[] { first, second })
+                {
+                    Fenvevo.Account.Controllers.AccountController.IAccountController controller = AccountPollingTests.Controller(device);
+                    Assert.True(controller.UnlockSecurity());
+                    controller.AddAccounts(new[] { AccountPollingTests.Account(accountId, "Reported", 0) });
+                    controller.LockSecurity();
+                }
+                Fenvevo.Account.Services.AccountInfoPolling.AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id },
+                    Fenvevo.Account.Services.AccountInfoPolling.AccountPolling.AccountPollingProperties.ACCOUNT);
+                QuickView view = AccountHost.OnUi(delegate
+                {
+                    AccountHost.SelectView("accounts");
+                    AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(accountId), null, null, "ACCOUNT_ID", "ASC", 0);
+                    AccountHost.Workbench.AddQuickView(2);
+                    return AccountHost.Workbench.SelectedQuickView;
+                });
+                ReportMemoryDB.SaveReportSettings(Report(view.Id, CounterReportMode.Daily, DayOfWeek.Sunday, 1));
+                Properties mail = new Properties();
+                mail.Set("Server", "127.0.0.1");
+                mail.Set("Port", smtp.Port.ToString());
+                mail.Set("SenderAddress", "reports@example.com");
+                mail.Set("SenderName", "Reports");
+                PropertyService.Set("MAIL_SETTINGS_PROPERTY", mail);
+
+                ExportData.SendDataByReport(view.Id);
+
+                Assert.True(smtp.Wait(TimeSpan.FromSeconds(60)));
+                Assert.Contains("<a@example.com>", smtp.Recipients);
+                string data = smtp.Data.Replace("\r", string.Empty);
+                string attachment = data.Substring(data.IndexOf("attachment;", StringComparison.OrdinalIgnoreCase));
+                attachment = attachment.Substring(attachment.IndexOf("\n\n") + 2);
+                attachment = attachment.Substring(0, attachment.IndexOf("--")).Replace("\n", string.Empty);
+                Assert.Contains(">" + accountId + "</ACCOUNT_ID>", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(attachment)));
+            }
+        }
+
+        [Fact]
         public void AttachmentIsWrittenInTheReportsFileFormat()
         {
             System.Data.DataTable rows = new System.Data.DataTable("ACCOUNTS");
