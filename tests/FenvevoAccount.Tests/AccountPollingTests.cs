@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Fenvevo.Account.Controllers.AccountController;
 using Fenvevo.Account.Controllers.AccountController.Exceptions;
 using Fenvevo.Account.Controllers.AccountController.ValueObjects;
@@ -19,13 +20,13 @@ namespace FenvevoAccount.Tests
     /// the account DB, its status rules and schedules.</summary>
     public class AccountPollingTests
     {
-        private static IAccountController Controller(AccountDevice device)
+        internal static IAccountController Controller(AccountDevice device)
         {
             var access = DeviceConnection.Instance.RequestAccess(device.Id, Fenvevo.Device.Services.DeviceConnection.ValueObjects.AccessMode.AccessToUseDevice);
             return AccountController.GetController(access.Params, access.ConnInfo.ModelName, device.Id);
         }
 
-        private static AccountsValue Account(string id, string name, int copyLimit)
+        internal static AccountsValue Account(string id, string name, int copyLimit)
         {
             AccountsValue account = new AccountsValue(id);
             account.AccountName = name;
@@ -65,6 +66,72 @@ namespace FenvevoAccount.Tests
             }
         }
 
+        [Fact]
+        public void RefreshOfTwoNewDevicesAtOnceStoresTheirAccounts()
+        {
+            using (AccountDevice first = new AccountDevice())
+            using (AccountDevice second = new AccountDevice())
+            {
+                foreach (AccountDevice device in new[] { first, second })
+                {
+                    IAccountController controller = Controller(device);
+                    Assert.True(controller.UnlockSecurity());
+                    controller.AddAccounts(new[] { Account("300", "Sales", 500) });
+                    controller.LockSecurity();
+                }
+                List<AccountPollingResult> results = new List<AccountPollingResult>();
+                GlobalEventHandler handler = delegate(object sender, GlobalEventArgs e)
+                {
+                    lock (results) results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
+                };
+                EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                try
+                {
+                    Assert.True(System.Threading.Tasks.Task.Run(() => AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id },
+                        AccountPolling.AccountPollingProperties.ACCOUNT | AccountPolling.AccountPollingProperties.COPY | AccountPolling.AccountPollingProperties.DEVICE)).Wait(60000));
+                }
+                finally
+                {
+                    EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                }
+                Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, "300"));
+                Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, "300"));
+                lock (results) Assert.Contains(results, r => r.Result && r.TotalProgress == 100);
+            }
+        }
+
+        [Fact]
+        public void RemoveAccountsTakesTheSelectedAccountOffEveryDevice()
+        {
+            using (AccountDevice first = new AccountDevice())
+            using (AccountDevice second = new AccountDevice())
+            {
+                string accountId = new Random().Next(10000, 99999).ToString();
+                foreach (AccountDevice device in new[] { first, second })
+                {
+                    IAccountController controller = Controller(device);
+                    Assert.True(controller.UnlockSecurity());
+                    controller.AddAccounts(new[] { Account(accountId, "Leaving", 0), Account("300", "Staying", 0) });
+                    controller.LockSecurity();
+                }
+                AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id }, AccountPolling.AccountPollingProperties.ACCOUNT);
+                IAsyncResult removed = AccountHost.Workbench.BeginInvoke((Action)delegate
+                {
+                    AccountHost.SelectView("accounts");
+                    Fenvevo.Account.Applications.AccountInfo.AccountInfo.Instance.UpdateDisplay(Fenvevo.Account.Applications.AccountInfo.AccountInfo.Instance.GenerateQuickSearchCriteria(accountId), null, null, "ACCOUNT_ID", "ASC", 0);
+                    DataGridView grid = (DataGridView)AccountHost.Workbench.Controls.Find("dgvDetail", true).Single();
+                    grid.ClearSelection();
+                    grid.Rows.Cast<DataGridViewRow>().Single(row => accountId.Equals(row.Cells["ACCOUNT_ID"].Value)).Selected = true;
+                    new Fenvevo.Account.Applications.AccountInfo.DeleteAccountCommand().Run();
+                });
+                Assert.True(removed.AsyncWaitHandle.WaitOne(60000));
+                Assert.Equal(new[] { "300" }, first.Device.AccountCodes);
+                Assert.Equal(new[] { "300" }, second.Device.AccountCodes);
+                Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, accountId));
+                Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, accountId));
+            }
+        }
+
         [Theory]
         [InlineData(AccountPollingRecord.WarningLevels.Warm80, 799, (int)AccountsValue.Status.Normal)]
         [InlineData(AccountPollingRecord.WarningLevels.Warm80, 800, (int)AccountsValue.Status.WarningLevelExceeded)]
@@ -82,7 +149,7 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
-        public void PollingRecordSchedulesTheDevicesJob()
+        public void PollingRecordSchedulesTheDevicesJobAgainAtStart()
         {
             AccountHost.Workbench.ToString();
             string deviceId = "sched-" + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -92,6 +159,9 @@ namespace FenvevoAccount.Tests
             AccountPollingRecord stored = PollingManager.Instance.GetAccountPollingRecord(deviceId);
             Assert.Equal(AccountPollingRecord.Weekdays.Friday, stored.Weekday);
             Assert.Equal(15, stored.Time.Minute);
+            SchedulerManagerFactory.GetSchedulerManager().DeleteJob(AccountPolling.JOB_NAME_PREFIX + deviceId);
+            new Fenvevo.Account.Applications.AccountInfo.AccountInfoActivator().Start(null);
+            Assert.Contains(AccountPolling.JOB_NAME_PREFIX + deviceId, SchedulerManagerUtility.GetJobNames("default"));
 
             record.Enable = false;
             PollingManager.Instance.SetAccountPollingRecord(record);
