@@ -1,5 +1,5 @@
 // Stand-in for the device plug-ins' progress window (CommonDeviceProperties.LoadingWindow, IProgressSender):
-// ShowDialog runs ProcessDelegate on a worker thread, which reports through IProgressSender (header, progress,
+// ShowDialog runs ProcessDelegate (or starts ProcessTread with the window as "progress-sender") on a worker thread, which reports through IProgressSender (header, progress,
 // message rows) and ends the window with CloseProgress, or with ThreadFinished to leave it open for the user.
 using System;
 using System.Drawing;
@@ -97,6 +97,9 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 
         public ProgressRoutineDelegateParams ProcessParamsDelegate { get; set; }
 
+        /// <summary>A thread of the caller's: started when the window shows, with a Hashtable {"progress-sender": window}.</summary>
+        public Thread ProcessTread { get; set; }
+
         /// <summary>Whether the bar still moves after Cancel, while the work winds down.</summary>
         public bool IsProgressAfterCancel { get; set; }
 
@@ -189,6 +192,13 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             set { cancel.Enabled = value; }
         }
 
+        /// <summary>Whether the message list is shown.</summary>
+        public bool EnanleDetails
+        {
+            get { return messages.Visible; }
+            set { messages.Visible = value; }
+        }
+
         public void SetWindowCaption(string caption)
         {
             OnUiThread(delegate { Text = caption; });
@@ -251,6 +261,14 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            if (ProcessTread != null)
+            {
+                worker = ProcessTread;
+                worker.IsBackground = true;
+                worker.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
+                worker.Start(new System.Collections.Hashtable { { "progress-sender", this } });
+                return;
+            }
             if (ProcessDelegate == null && ProcessParamsDelegate == null)
                 return;
             worker = new Thread(delegate ()
