@@ -116,7 +116,7 @@ namespace Fenvevo.Account.Applications.DeviceAccounts.Gui
         {
             foreach (DataGridViewRow row in dgvAccounts.SelectedRows)
             {
-                dgvAccounts.Rows.Remove(row);
+                ((DataRowView)row.DataBoundItem).Delete();
             }
         }
 

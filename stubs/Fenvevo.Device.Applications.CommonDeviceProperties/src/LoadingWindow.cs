@@ -288,7 +288,11 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             if (IsDisposed)
                 return;
             if (InvokeRequired)
-                BeginInvoke(action);
+            {
+                // A window closed by Cancel while its work goes on takes no more reports.
+                if (IsHandleCreated)
+                    BeginInvoke(action);
+            }
             else
                 action();
         }
