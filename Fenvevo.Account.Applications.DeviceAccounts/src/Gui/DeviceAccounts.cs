@@ -23,6 +23,7 @@ namespace Fenvevo.Account.Applications.DeviceAccounts.Gui
         private readonly AccountModel model;
         private readonly AccountInfoDataSet.ACC_COUNTERSDataTable accountsTable;
         private readonly List<Account.Data.AccountInfoData.Account> accounts;
+        private readonly string deviceId = "DeviceID";
         private readonly DataGridView dgvAccounts = new DataGridView();
 
         public DeviceAccounts(UIController controller, string model, AccountInfoDataSet.ACC_COUNTERSDataTable accountsTable,
@@ -33,6 +34,8 @@ namespace Fenvevo.Account.Applications.DeviceAccounts.Gui
             this.accountsTable = accountsTable;
             this.accounts = accounts;
             accountsTable.AcceptChanges();
+            if (accountsTable.Rows.Count > 0)
+                deviceId = ((AccountInfoDataSet.ACC_COUNTERSRow)accountsTable.Rows[0]).DEVICE_ID;
 
             Text = caption;
             ClientSize = new Size(520, 360);
@@ -57,7 +60,12 @@ namespace Fenvevo.Account.Applications.DeviceAccounts.Gui
             Button btAdd = Button("add_acc", 10, delegate { AddAccount(); });
             btAdd.Enabled = this.model != null;
             Button btRemove = Button("remove_accounts", 120, delegate { RemoveAccounts(); });
-            Button btOK = Button("OK", 320, delegate { if (Validate()) DialogResult = DialogResult.OK; });
+            Button btOK = Button("OK", 320, delegate
+            {
+                dgvAccounts.EndEdit();
+                BindingContext[accountsTable].EndCurrentEdit();
+                DialogResult = DialogResult.OK;
+            });
             Button btCancel = Button("Cancel", 430, delegate { DialogResult = DialogResult.Cancel; });
             btOK.Anchor = btCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             Controls.Add(dgvAccounts);
@@ -103,7 +111,7 @@ namespace Fenvevo.Account.Applications.DeviceAccounts.Gui
                 if (row == null)
                 {
                     row = (AccountInfoDataSet.ACC_COUNTERSRow)accountsTable.NewRow();
-                    row.DEVICE_ID = accountsTable.Rows.Count > 0 ? ((AccountInfoDataSet.ACC_COUNTERSRow)accountsTable.Rows[0]).DEVICE_ID : "DeviceID";
+                    row.DEVICE_ID = deviceId;
                     row.ACCOUNT_ID = content.AccountId;
                     accountsTable.Rows.Add(row);
                 }

@@ -13,6 +13,7 @@ namespace AccountListCopy
     using Fenvevo.Account.Applications.AccountInfo;
     using Fenvevo.Account.Applications.MultiSet.Copiers;
     using Fenvevo.Account.Data.AccountInfoData;
+    using Fenvevo.Core.Extension;
     using Fenvevo.Core.Workbench;
     using Fenvevo.Device.Applications.CommonMultiSet.Copiers;
 
@@ -31,7 +32,7 @@ namespace AccountListCopy
                 return 2;
             }
             Application.EnableVisualStyles();
-            FenvevoHost.Program.Start(values[0]);
+            List<IActivator> activators = FenvevoHost.Program.Start(values[0]);
             WorkbenchForm workbench = new WorkbenchForm("Fenvevo");
             int result = 1;
             workbench.Shown += delegate
@@ -44,6 +45,8 @@ namespace AccountListCopy
                 });
             };
             Application.Run(workbench);
+            foreach (IActivator activator in activators)
+                activator.Stop(new Dictionary<string, string[]>());
             return result;
         }
 
@@ -103,7 +106,7 @@ namespace AccountListCopy
             {
                 Console.WriteLine("Device " + device + ":");
                 foreach (Account account in AccountInfoMemoryDB.GetDeviceAccountObject(device, false, false).AccountsCounters)
-                    Console.WriteLine("  " + account.AccountID + " " + account.AccountName + " print " + account.PrintTotalR + " copy " + account.CopyTotalR);
+                    Console.WriteLine("  " + account.AccountID + " " + account.AccountName + " print " + account.PrintTotalR + " colour " + account.PrintFullColorR + " copy " + account.CopyTotalR);
             }
             if (file != null)
                 Console.WriteLine("File " + file + (File.Exists(file) ? ": " + new FileInfo(file).Length + " bytes" : ": not written"));

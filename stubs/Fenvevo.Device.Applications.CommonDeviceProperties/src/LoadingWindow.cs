@@ -79,14 +79,14 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             MinimizeBox = false;
             MaximizeBox = false;
             ShowInTaskbar = false;
-            ClientSize = new Size(420, 240);
-            header.SetBounds(10, 10, 400, 30);
-            progress.SetBounds(10, 45, 400, 18);
+            ClientSize = new Size(620, 240);
+            header.SetBounds(10, 10, 600, 30);
+            progress.SetBounds(10, 45, 600, 18);
             progress.Style = ProgressBarStyle.Marquee;
-            messages.SetBounds(10, 70, 400, 130);
+            messages.SetBounds(10, 70, 600, 130);
             messages.View = View.Details;
             messages.Visible = false;
-            cancel.SetBounds(330, 208, 80, 24);
+            cancel.SetBounds(530, 208, 80, 24);
             cancel.Text = "Cancel";
             cancel.Enabled = false;
             cancel.Click += delegate { Cancel(); };
@@ -224,7 +224,7 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         {
             messages.Columns.Clear();
             foreach (string column in columns)
-                messages.Columns.Add(column, 400 / Math.Max(1, columns.Length));
+                messages.Columns.Add(column, 596 / Math.Max(1, columns.Length));
             messages.Visible = columns.Length > 0;
         }
 
