@@ -25,10 +25,11 @@ namespace FenvevoAccount.Tests
     public class AccountListCopierTests
     {
         [Fact]
-        public void DeviceListIsEditedAndCopiedToAnotherDevice()
+        public void DeviceListIsEditedAndCopiedToTwoDevices()
         {
             using (CopierDevice a = new CopierDevice())
             using (CopierDevice b = new CopierDevice())
+            using (CopierDevice c = new CopierDevice())
             using (Dialogs dialogs = new Dialogs())
             {
                 a.AddAccounts(Account("101", "Sales", 2000), Account("102", "Design", 0), Account("103", "Support", 300));
@@ -49,19 +50,22 @@ namespace FenvevoAccount.Tests
                     copier.SetSourceDevice(a.Id);
                     copier.ViewAndEdit();
                     copier.SetDestinationType(CopierDevice.Model);
-                    copier.SetDestinationDevices(new[] { b.Id });
+                    copier.SetDestinationDevices(new[] { b.Id, c.Id });
                     copier.PreCopy();
                     copier.Copy();
                 });
 
-                AccountsListValue copied = b.Accounts();
-                Assert.Equal(new[] { "101:Sales", "102:Design Team" }, copied.Accounts.Select(x => x.AccountID + ":" + x.AccountName).OrderBy(x => x));
-                AccountsValue sales = copied.Accounts.Single(x => x.AccountID == "101");
-                Assert.Equal(2000, sales.BalItemValue.BalItem_CopyTotal);
-                Assert.Equal(balanceLimits.CounterLimit, sales.BalLimitValue.BalLim_CopyTotal);
-                Assert.Contains(dialogs.Rows, r => r.Contains("dateWroteToDevice|" + LocalizeManager.GetLocalized("Success")));
-                // The refresh after the copy stored the device's new list.
-                Assert.Equal("Design Team", AccountInfoMemoryDB.GetAccountObject(b.Id, "102").AccountName);
+                foreach (CopierDevice target in new[] { b, c })
+                {
+                    AccountsListValue copied = target.Accounts();
+                    Assert.Equal(new[] { "101:Sales", "102:Design Team" }, copied.Accounts.Select(x => x.AccountID + ":" + x.AccountName).OrderBy(x => x));
+                    AccountsValue sales = copied.Accounts.Single(x => x.AccountID == "101");
+                    Assert.Equal(2000, sales.BalItemValue.BalItem_CopyTotal);
+                    Assert.Equal(balanceLimits.CounterLimit, sales.BalLimitValue.BalLim_CopyTotal);
+                    // The refresh after the copy stored the device's new list.
+                    Assert.Equal("Design Team", AccountInfoMemoryDB.GetAccountObject(target.Id, "102").AccountName);
+                }
+                Assert.Equal(2, dialogs.Rows.Count(r => r.Contains("dateWroteToDevice|" + LocalizeManager.GetLocalized("Success"))));
             }
         }
 
