@@ -15,24 +15,21 @@ namespace Fenvevo.Account.Applications.DeviceAccounts.Gui
     /// The account list of a device or file, to be copied to other devices: ID, name and sub-name of each
     /// account. The user renames accounts in the grid, adds accounts (the new-account dialog, checked for the
     /// target model) and removes them; OK keeps the changes in the table, Cancel takes them back. Limits are
-    /// not edited here: they stay with the accounts list and go with the account of the same ID.
+    /// not edited here: they stay with the accounts list and go with the account of the same ID (the controller
+    /// and that list are the caller's).
     /// </summary>
     public class DeviceAccounts : Form
     {
-        private readonly UIController controller;
         private readonly AccountModel model;
         private readonly AccountInfoDataSet.ACC_COUNTERSDataTable accountsTable;
-        private readonly List<Account.Data.AccountInfoData.Account> accounts;
         private readonly string deviceId = "DeviceID";
         private readonly DataGridView dgvAccounts = new DataGridView();
 
         public DeviceAccounts(UIController controller, string model, AccountInfoDataSet.ACC_COUNTERSDataTable accountsTable,
             string caption, List<Account.Data.AccountInfoData.Account> accounts)
         {
-            this.controller = controller;
             this.model = AccountController.GetDeviceModel(model);
             this.accountsTable = accountsTable;
-            this.accounts = accounts;
             accountsTable.AcceptChanges();
             if (accountsTable.Rows.Count > 0)
                 deviceId = ((AccountInfoDataSet.ACC_COUNTERSRow)accountsTable.Rows[0]).DEVICE_ID;
