@@ -1,5 +1,5 @@
 // Stand-in for the device plug-ins' progress window (CommonDeviceProperties.LoadingWindow, IProgressSender):
-// ShowDialog runs ProcessDelegate on a worker thread, which reports through IProgressSender (header, progress,
+// ShowDialog runs ProcessDelegate (or starts ProcessTread with the window as "progress-sender") on a worker thread, which reports through IProgressSender (header, progress,
 // message rows) and ends the window with CloseProgress, or with ThreadFinished to leave it open for the user.
 using System;
 using System.Drawing;
@@ -79,14 +79,14 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             MinimizeBox = false;
             MaximizeBox = false;
             ShowInTaskbar = false;
-            ClientSize = new Size(420, 240);
-            header.SetBounds(10, 10, 400, 30);
-            progress.SetBounds(10, 45, 400, 18);
+            ClientSize = new Size(620, 240);
+            header.SetBounds(10, 10, 600, 30);
+            progress.SetBounds(10, 45, 600, 18);
             progress.Style = ProgressBarStyle.Marquee;
-            messages.SetBounds(10, 70, 400, 130);
+            messages.SetBounds(10, 70, 600, 130);
             messages.View = View.Details;
             messages.Visible = false;
-            cancel.SetBounds(330, 208, 80, 24);
+            cancel.SetBounds(530, 208, 80, 24);
             cancel.Text = "Cancel";
             cancel.Enabled = false;
             cancel.Click += delegate { Cancel(); };
@@ -96,6 +96,9 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         public ProgressRoutineDelegate ProcessDelegate { get; set; }
 
         public ProgressRoutineDelegateParams ProcessParamsDelegate { get; set; }
+
+        /// <summary>A thread of the caller's: started when the window shows, with a Hashtable {"progress-sender": window}.</summary>
+        public Thread ProcessTread { get; set; }
 
         /// <summary>Whether the bar still moves after Cancel, while the work winds down.</summary>
         public bool IsProgressAfterCancel { get; set; }
@@ -189,6 +192,13 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             set { cancel.Enabled = value; }
         }
 
+        /// <summary>Whether the message list is shown.</summary>
+        public bool EnanleDetails
+        {
+            get { return messages.Visible; }
+            set { messages.Visible = value; }
+        }
+
         public void SetWindowCaption(string caption)
         {
             OnUiThread(delegate { Text = caption; });
@@ -214,7 +224,7 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         {
             messages.Columns.Clear();
             foreach (string column in columns)
-                messages.Columns.Add(column, 400 / Math.Max(1, columns.Length));
+                messages.Columns.Add(column, 596 / Math.Max(1, columns.Length));
             messages.Visible = columns.Length > 0;
         }
 
@@ -251,6 +261,14 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            if (ProcessTread != null)
+            {
+                worker = ProcessTread;
+                worker.IsBackground = true;
+                worker.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
+                worker.Start(new System.Collections.Hashtable { { "progress-sender", this } });
+                return;
+            }
             if (ProcessDelegate == null && ProcessParamsDelegate == null)
                 return;
             worker = new Thread(delegate ()
@@ -270,7 +288,11 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             if (IsDisposed)
                 return;
             if (InvokeRequired)
-                BeginInvoke(action);
+            {
+                // A window closed by Cancel while its work goes on takes no more reports.
+                if (IsHandleCreated)
+                    BeginInvoke(action);
+            }
             else
                 action();
         }
