@@ -65,7 +65,7 @@ namespace FenvevoAccount.Tests
                     // The refresh after the copy stored the device's new list.
                     Assert.Equal("Design Team", AccountInfoMemoryDB.GetAccountObject(target.Id, "102").AccountName);
                 }
-                Assert.Equal(2, dialogs.Rows.Count(r => r.Contains("dateWroteToDevice|" + LocalizeManager.GetLocalized("Success"))));
+                Assert.Equal(2, dialogs.Rows.Count(r => r.Contains(LocalizeManager.GetLocalized("dateWroteToDevice") + "|" + LocalizeManager.GetLocalized("Success"))));
             }
         }
 
