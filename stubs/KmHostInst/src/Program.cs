@@ -12,6 +12,7 @@ using System.IO;
 using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -28,7 +29,10 @@ namespace KmHostInst
         private const int RPC_S_SERVER_UNAVAILABLE = 1722;
 
         private static readonly string StatePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "KmHostInst.xml");
-        private static DateTime lastCommand = DateTime.Now;
+        private static Timer parentWatch;
+
+        [DllImport("libc")]
+        private static extern int getppid();
 
         private static int Main(string[] args)
         {
@@ -37,12 +41,14 @@ namespace KmHostInst
                 Console.Error.WriteLine("usage: KmHostInst64 API <window> <pipe>");
                 return 1;
             }
-            // A helper whose controller has gone away ends after ten idle minutes.
-            Timer idle = new Timer(delegate
+            // The helper lives as long as the program that started it: it ends on QUIT, or when that program has
+            // gone (this process then gets another parent).
+            int parent = getppid();
+            parentWatch = new Timer(delegate
             {
-                if (DateTime.Now - lastCommand > TimeSpan.FromMinutes(10))
+                if (getppid() != parent)
                     Environment.Exit(0);
-            }, null, 60000, 60000);
+            }, null, 1000, 1000);
 
             NamedPipeServerStream next = new NamedPipeServerStream(args[2], PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
             while (true)
@@ -60,7 +66,6 @@ namespace KmHostInst
                             break;
                         if (command == "QUIT")
                             return 0;
-                        lastCommand = DateTime.Now;
                         foreach (string reply in Handle(command))
                             WriteMessage(pipe, reply);
                     }
