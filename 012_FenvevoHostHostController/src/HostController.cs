@@ -316,6 +316,9 @@ namespace Fenvevo.Host.HostController
                 { sModuleName = "CSecurityPkg"; }
                 if (ePlug == HostController.EPLUGIN.COLOR_OPTIMIZER)
                 { sModuleName = "CApiPlugInFeatureSet"; }
+                // CA, PC, A and Capture (the export's plug-in columns) go by their own names.
+                if (ePlug >= HostController.EPLUGIN.CA)
+                { sModuleName = ePlug.ToString(); }
                 ApiKmInst.Result r;
                 if (ePlug == HostController.EPLUGIN.KMPM)
                 {
