@@ -49,6 +49,9 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
         public BaseViewControl()
         {
             InitializeComponent();
+            // Mono lays the quick-search box out at its text box's preferred width, 0 px: the size from the
+            // resources is made the text box's minimum.
+            txbSearch.TextBox.MinimumSize = (System.Drawing.Size)new ComponentResourceManager(typeof(BaseViewControl)).GetObject("txbSearch.Size");
             // Own binding context and handle: the columns are made when a view binds its table, and
             // Mono does not make them again (losing headers and hidden columns) when the control is shown.
             dgvListView.BindingContext = new BindingContext();

@@ -70,8 +70,9 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
             imgColumn.ImageLayout = DataGridViewImageCellLayout.Normal;
             imgColumn.Name = COL_STATUS_IMAGE;
             // The image column is unbound and added after binding, and its picture is supplied in
-            // dgvListView_CellFormatting.
-            dgvListView.Columns.Add(imgColumn);
+            // dgvListView_CellFormatting. It is inserted first: Mono orders columns of equal DisplayIndex
+            // by their index, so an added (last) column would never get ahead of the host name.
+            dgvListView.Columns.Insert(0, imgColumn);
             // Set after Add so the index applies within this grid. The column is pinned first at a
             // fixed 25 px.
             imgColumn.DisplayIndex = 0;
