@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Fenvevo.Core.Services.Configuration;
 using Fenvevo.Core.Services.Messaging;
 using Fenvevo.Core.Workbench;
+using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Fenvevo.Host.Applications.HostInfo;
 using Fenvevo.Host.Data.HostInfoData;
 using ICSharpCode.Core;
@@ -82,6 +83,18 @@ namespace FenvevoHost.Tests
                 TreeView tree = child as TreeView ?? FindTree(child);
                 if (tree != null)
                     return tree;
+            }
+            return null;
+        }
+
+        /// <summary>The first control of that type inside the parent.</summary>
+        public static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
             }
             return null;
         }
@@ -201,6 +214,61 @@ namespace FenvevoHost.Tests
             Assert.Equal(7, fields);
             Assert.All(lines, l => Assert.Equal(fields, l.Split(delimiter).Length));
             Assert.Contains(lines, l => l.Contains("CSV-PC"));
+        }
+
+        [Fact]
+        public void QuickSearchTypedIntoTheHostViewFiltersItsRows()
+        {
+            HostManagerView hosts = HostWorkbench.Show<HostManagerView>("HostView");
+            Store("FIND-ME");
+            HostWorkbench.WaitForRow(HostInfoManager.Instance.GetHostViewData, "HOST_NAME = 'FIND-ME'");
+            ToolStripTextBox search = OnUi(() => HostWorkbench.Find<ToolStrip>(hosts.ContentView).Items.OfType<ToolStripTextBox>().Single());
+            DataGridView grid = OnUi(() => HostWorkbench.Find<DataGridView>(hosts.ContentView));
+
+            Assert.True(OnUi(() => search.Width) >= 100);
+            HostWorkbench.Ui(() => search.Text = "FIND");
+            string[] shown = OnUi(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["HOST_NAME"].Value.ToString()).ToArray());
+            HostWorkbench.Ui(() => search.Text = "");
+
+            Assert.Equal(new[] { "FIND-ME" }, shown);
+        }
+
+        [Fact]
+        public void TheHostViewExportCarriesTheStatusThenTheDnsName()
+        {
+            HostWorkbench.Show<HostManagerView>("HostView");
+            Store("VIEW-HOST");
+            HostWorkbench.WaitForRow(HostInfoManager.Instance.GetHostViewData, "HOST_NAME = 'VIEW-HOST'");
+            string file = Path.Combine(HostWorkspace.Directory, "view.csv");
+
+            HostWorkbench.Ui(() => HostInfoManager.Instance.ExportHost.ExportViewCsv(file));
+
+            string[][] rows = File.ReadAllLines(file).Where(l => l.Length > 0).Select(l => l.Split(',')).ToArray();
+            Assert.Equal(ResourceService.GetString("host_name"), rows[0][1]);
+            Assert.Contains(rows, r => r[0] == "Connected" && r[1] == "VIEW-HOST");
+        }
+
+        [Fact]
+        public void ExportingAllHostsShowsEachQueuesPlugInsAsTheHelperHasThem()
+        {
+            HostWorkspace.SetSpooler("<Driver name='Fenvevo P1' manufacturer='Fenvevo' environment='Windows x64' version='3' />" +
+                "<Printer name='Office' driver='Fenvevo P1' port='' plugins='CA;Capture' />" +
+                "<Printer name='Lab' driver='Fenvevo P1' port='' plugins='A;PC' />");
+            string machine = Environment.MachineName.ToUpperInvariant();
+            HostWorkbench.Respond(HostWorkbench.Host(machine, "127.0.0.1"), new List<DriverValue> { Driver(machine, "Fenvevo P1") },
+                new List<QueueValue> { Queue(machine, "Office", "Fenvevo P1"), Queue(machine, "Lab", "Fenvevo P1") });
+            HostWorkbench.WaitUntil(() => HostDataManager.Instance.GetQueuesByHost(machine).Count == 2);
+            string file = Path.Combine(HostWorkspace.Directory, "all.xml");
+
+            HostInfoManager.Instance.ExportHost.StartExportHosts(file);
+
+            // The plug-in columns follow the queue's name, share, driver, host, OS and bit type: A, PC, CA, Capture.
+            System.Xml.Linq.XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+            string[][] rows = System.Xml.Linq.XDocument.Load(file).Descendants(ss + "Row")
+                .Select(r => r.Elements(ss + "Cell").Select(c => c.Value).ToArray()).ToArray();
+            string on = LocalizeManager.GetLocalized("Enabled"), off = LocalizeManager.GetLocalized("Disabled");
+            Assert.Equal(new[] { off, off, on, on }, rows.Single(r => r.Length == 10 && r[0] == "Office" && r[3] == machine).Skip(6));
+            Assert.Equal(new[] { on, on, off, off }, rows.Single(r => r.Length == 10 && r[0] == "Lab" && r[3] == machine).Skip(6));
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Fenvevo.Host.Applications.HostInfo;
+using Fenvevo.Host.Data.HostInfoData;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard;
 using Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI;
 using PrinterUpgradeController = Fenvevo.Host.Applications.PrinterUpgradeWizard.PrinterUpgradeController;
@@ -47,6 +48,13 @@ namespace FenvevoHost.Tests
             HostInfoManager.Instance.SetHostLoginInfo("localhost", new HostLoginInfo());
         }
 
+        private static T OnUi<T>(Func<T> read)
+        {
+            T value = default(T);
+            HostWorkbench.Ui(() => value = read());
+            return value;
+        }
+
         private static XElement SpoolerState()
         {
             string dir = Path.GetDirectoryName(typeof(HostWorkspace).Assembly.Location);
@@ -87,6 +95,42 @@ namespace FenvevoHost.Tests
             System.Threading.Thread worker = new System.Threading.Thread(() => workItem(null));
             worker.Start();
             Assert.True(worker.Join(60000));
+        }
+
+        [Fact]
+        public void HostViewUpgradeListsTheSelectedHostsDriversAndGoesOnToTheInfStep()
+        {
+            string machine = Environment.MachineName.ToUpperInvariant();
+            HostInfoManager.Instance.SetHostLoginInfo(machine, new HostLoginInfo());
+            HostManagerView hosts = HostWorkbench.Show<HostManagerView>("HostView");
+            HostWorkbench.Respond(HostWorkbench.Host(machine, "127.0.0.1"), new List<DriverValue>(), new List<QueueValue>());
+            HostWorkbench.WaitForRow(HostInfoManager.Instance.GetHostViewData, "HOST_NAME = '" + machine + "'");
+            HostWorkbench.Ui(() => hosts.SetSelectedItems(new List<string> { machine }));
+            Form wizard = null;
+            TreeView drivers = null;
+            Control infStep = null;
+
+            // The menu command, on the window's thread; its dialog runs there. The first step has settled
+            // when its drivers are listed and its loading label is hidden.
+            HostWorkbench.Form.BeginInvoke(new Action(() => new Fenvevo.Host.Applications.PrinterUpgradeWizard.HostUpgradePrinterCommand().Run()));
+            HostWorkbench.WaitUntil(() => OnUi(() => (wizard = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "BaseHostUpgradeDlg")) != null
+                && (drivers = HostWorkbench.Find<TreeView>(wizard)) != null && drivers.Nodes.Count > 0 && !wizard.Controls.Find("lbMsg", true)[0].Visible));
+            string[] listed = OnUi(() => drivers.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            HostWorkbench.Ui(delegate
+            {
+                // The user checks the driver of Store (Space on the selected node) and presses Next.
+                drivers.SelectedNode = drivers.Nodes[0].Nodes[2];
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(drivers, new object[] { new KeyEventArgs(Keys.Space) });
+                ((Button)wizard.Controls["buttonNext"]).PerformClick();
+            });
+            HostWorkbench.WaitUntil(() => OnUi(() => (infStep = wizard.Controls.Cast<Control>().FirstOrDefault(c => c.GetType().Name == "HVSelectDriverINF")) != null
+                && HostWorkbench.Find<TreeView>(infStep).Nodes.Count > 0));
+            string[] inf = OnUi(() => HostWorkbench.Find<TreeView>(infStep).Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            HostWorkbench.Ui(() => wizard.Close());
+
+            Assert.Equal(new[] { "Fenvevo P1", "Fenvevo P1", "Fenvevo P2" }, listed);
+            Assert.Equal(new[] { "Fenvevo P2[1.0.0.0]" }, inf);
         }
 
         [Fact]
