@@ -34,6 +34,9 @@ namespace Fenvevo.Core.Workbench
 
         private bool quickViewChanged;
 
+        /// <summary>The views' contents shown so far; they are disposed with the window.</summary>
+        private readonly System.Collections.Generic.List<Control> shownContents = new System.Collections.Generic.List<Control>();
+
         public WorkbenchForm(string title)
         {
             Instance = this;
@@ -198,6 +201,14 @@ namespace Fenvevo.Core.Workbench
             Help.ShowHelp(this, HelpFilePath);
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // On this thread, not later by the finalizer (Mono lays a tool strip out again when its text box goes).
+            foreach (Control content in shownContents)
+                content.Dispose();
+            base.OnFormClosed(e);
+        }
+
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData == Keys.F1)
@@ -224,6 +235,8 @@ namespace Fenvevo.Core.Workbench
             {
                 content.Dock = DockStyle.Fill;
                 contentPanel.Controls.Add(content);
+                if (!shownContents.Contains(content))
+                    shownContents.Add(content);
             }
             ToolbarService.UpdateToolbar(toolStrip);
         }
