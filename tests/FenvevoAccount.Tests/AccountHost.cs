@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Fenvevo.Core.Extension;
 using Fenvevo.Core.Services.DbController;
 using Fenvevo.Core.Workbench;
 
@@ -21,6 +22,8 @@ namespace FenvevoAccount.Tests
         private static readonly object sync = new object();
         private static WorkbenchForm workbench;
         private static TreeView viewTree;
+        private static List<IActivator> activators;
+        private static readonly Dictionary<string, string[]> noArgs = new Dictionary<string, string[]>();
 
         public static string Workspace { get; private set; }
 
@@ -53,7 +56,7 @@ namespace FenvevoAccount.Tests
             {
                 try
                 {
-                    FenvevoHost.Program.Start(Workspace);
+                    activators = FenvevoHost.Program.Start(Workspace);
                     workbench = new WorkbenchForm("Fenvevo");
                     workbench.Show();
                 }
@@ -64,7 +67,7 @@ namespace FenvevoAccount.Tests
                 ready.Set();
                 if (error == null)
                 {
-                    Application.Run(workbench);
+                    Application.Run();
                 }
             });
             ui.IsBackground = true;
@@ -75,6 +78,28 @@ namespace FenvevoAccount.Tests
             {
                 throw new InvalidOperationException("The host example did not start", error);
             }
+        }
+
+        /// <summary>The host example closed and started again on the same workspace: activators stopped, a new
+        /// workbench window, activators started.</summary>
+        public static void Restart()
+        {
+            OnUi(delegate
+            {
+                foreach (IActivator activator in activators)
+                {
+                    activator.Stop(noArgs);
+                }
+                WorkbenchForm old = workbench;
+                workbench = new WorkbenchForm("Fenvevo");
+                workbench.Show();
+                old.Close();
+                viewTree = null;
+                foreach (IActivator activator in activators)
+                {
+                    activator.Start(noArgs);
+                }
+            });
         }
 
         /// <summary>Selects the manager view with the id in the view tree (on the UI thread).</summary>

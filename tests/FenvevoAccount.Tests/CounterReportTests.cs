@@ -70,6 +70,53 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
+        public void ReportIsMailedWithItsAttachmentThroughTheMailSettingsOfThePropertiesFile()
+        {
+            QuickView view = AddAccountsQuickView();
+            string file = Path.GetTempFileName();
+            using (SmtpListener smtp = new SmtpListener())
+            {
+                File.WriteAllText(file, "<Properties><Properties name=\"MAIL_SETTINGS_PROPERTY\">"
+                    + "<Property key=\"Server\" value=\"127.0.0.1\" /><Property key=\"Port\" value=\"" + smtp.Port + "\" />"
+                    + "<Property key=\"SenderAddress\" value=\"fenvevo@example.com\" /><Property key=\"SenderName\" value=\"Fenvevo\" />"
+                    + "</Properties></Properties>");
+                PropertyService.Load(file);
+                ReportSettingsValue report = ReportMemoryDB.GetReportSettings(view.Id);
+                report.EmailAddresses = "admin@example.com";
+                ReportMemoryDB.SaveReportSettings(report);
+
+                ExportData.SendDataByReport(view.Id);
+
+                Assert.True(smtp.Wait(TimeSpan.FromMinutes(2)), "no mail");
+                Assert.Equal(new[] { "<admin@example.com>" }, smtp.Recipients);
+                Assert.Matches("(?i)content-disposition: attachment; filename=\".*\\.csv\"", smtp.Data);
+            }
+            File.Delete(file);
+            AccountHost.OnUi(delegate { AccountHost.Workbench.DeleteQuickView(); });
+        }
+
+        [Fact]
+        public void QuickViewAndItsWeeklyReportComeBackAfterARestart()
+        {
+            QuickView view = AddAccountsQuickView();
+            ReportSettingsValue report = ReportMemoryDB.GetReportSettings(view.Id);
+            report.ReportMode = CounterReportMode.Weekly;
+            report.WeekDay = DayOfWeek.Tuesday;
+            ReportMemoryDB.SaveReportSettings(report);
+
+            AccountHost.Restart();
+
+            QuickView again = AccountHost.OnUi(delegate
+            {
+                AccountHost.SelectView("accounts");
+                return AccountHost.Workbench.FindQvById(view.Id);
+            });
+            Assert.Equal(view.ViewName, again.ViewName);
+            Assert.Equal(view.Properties["Type"], again.Properties["Type"]);
+            Assert.EndsWith(" ? * 3", CronOf(JobNames(view.Id).Single()));
+        }
+
+        [Fact]
         public void SavedSettingsAreStoredInTheWorkspaceTable()
         {
             WorkbenchForm workbench = AccountHost.Workbench;

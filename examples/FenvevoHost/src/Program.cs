@@ -1,6 +1,8 @@
 // Host example: does the workbench's part and no more. It reads the add-in files, opens or creates the
 // workspace (each plug-in's IWSMigration builds its tables in a new one), initializes and starts each
-// plug-in's activator, shows the workbench window and stops the activators when it closes.
+// plug-in's activator, shows the workbench window and stops the activators when it closes. The
+// workbench's settings are read from Fenvevo/FenvevoProperties.xml in the user's application data
+// folder at start and saved there at exit.
 // Start: FenvevoHost.exe [workspace folder]
 namespace FenvevoHost
 {
@@ -30,11 +32,19 @@ namespace FenvevoHost
             Application.Run(new WorkbenchForm("Fenvevo"));
             foreach (IActivator activator in activators)
                 activator.Stop(noArgs);
+            PropertyService.Save();
+        }
+
+        /// <summary>The workbench's properties file.</summary>
+        public static string PropertiesFile
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Fenvevo", "FenvevoProperties.xml"); }
         }
 
         /// <summary>Everything before the window: add-in files, workspace, activators.</summary>
         public static List<IActivator> Start(string workspaceDirectory)
         {
+            PropertyService.Load(PropertiesFile);
             ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Core.Workbench.Resources.StringResources", typeof(WorkbenchForm).Assembly));
             AddInTree.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIns"));
             foreach (Codon feature in AddInTree.GetTreeNode("/Fenvevo/Features").Codons)

@@ -1,11 +1,13 @@
 // Stand-in for the workbench window (Fenvevo.Core.Workbench.WorkbenchForm): one window with the main
 // menu and toolbar of the add-in files, the manager views they name, the
-// active view's content, a status bar with the version text, and F1 help.
+// active view's content, a status bar with the version text, and F1 help. The quick views of the open
+// workspace are kept in QuickViews.xml in the workspace folder.
 namespace Fenvevo.Core.Workbench
 {
     using System;
     using System.IO;
     using System.Windows.Forms;
+    using System.Xml;
     using Fenvevo.Core.Services.Messaging;
     using Fenvevo.Versioning;
     using ICSharpCode.Core;
@@ -72,8 +74,62 @@ namespace Fenvevo.Core.Workbench
                 view.ViewName = ResourceService.GetString(codon.Properties["label"]);
                 viewTree.Nodes.Add(view.ViewName).Tag = view;
             }
+            LoadQuickViews();
             if (viewTree.Nodes.Count > 0)
                 viewTree.SelectedNode = viewTree.Nodes[0];
+        }
+
+        private static string QuickViewsFile
+        {
+            get
+            {
+                string workspace = Fenvevo.Core.Services.Configuration.Configuration.WorkspaceDirectory;
+                return workspace == null ? null : Path.Combine(workspace, "QuickViews.xml");
+            }
+        }
+
+        /// <summary>The workspace's quick views, each under the view with its "view" id.</summary>
+        private void LoadQuickViews()
+        {
+            if (QuickViewsFile == null || !File.Exists(QuickViewsFile))
+                return;
+            XmlDocument document = new XmlDocument();
+            document.XmlResolver = null;
+            document.Load(QuickViewsFile);
+            foreach (XmlElement element in document.DocumentElement.SelectNodes("QuickView"))
+            {
+                foreach (TreeNode viewNode in viewTree.Nodes)
+                {
+                    IManagerView view = (IManagerView)viewNode.Tag;
+                    if (view.ViewId == element.GetAttribute("view"))
+                        viewNode.Nodes.Add(element.GetAttribute("name")).Tag = new QuickView(element.GetAttribute("name"), Properties.ReadXml(element), view);
+                }
+            }
+        }
+
+        private void SaveQuickViews()
+        {
+            if (QuickViewsFile == null)
+                return;
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+            using (XmlWriter writer = XmlWriter.Create(QuickViewsFile, settings))
+            {
+                writer.WriteStartElement("QuickViews");
+                foreach (TreeNode viewNode in viewTree.Nodes)
+                {
+                    foreach (TreeNode node in viewNode.Nodes)
+                    {
+                        QuickView quickView = (QuickView)node.Tag;
+                        writer.WriteStartElement("QuickView");
+                        writer.WriteAttributeString("view", quickView.ManagerView.ViewId);
+                        writer.WriteAttributeString("name", quickView.ViewName);
+                        quickView.Properties.WriteXml(writer);
+                        writer.WriteEndElement();
+                    }
+                }
+                writer.WriteEndElement();
+            }
         }
 
         /// <summary>The view shown now; null before one is selected.</summary>
@@ -118,6 +174,7 @@ namespace Fenvevo.Core.Workbench
             TreeNode node = viewNode.Nodes.Add(quickView.ViewName);
             node.Tag = quickView;
             viewTree.SelectedNode = node;
+            SaveQuickViews();
             FireQuickViewEvent(EVENT_QUICK_VIEW_ADDED, quickView);
         }
 
@@ -129,6 +186,7 @@ namespace Fenvevo.Core.Workbench
             if (quickView == null || view == null || !view.DeleteQuickView(quickView.Properties))
                 return;
             viewTree.SelectedNode.Remove();
+            SaveQuickViews();
             FireQuickViewEvent(EVENT_QUICK_VIEW_DELETED, quickView);
         }
 
@@ -184,6 +242,7 @@ namespace Fenvevo.Core.Workbench
                 properties.Set("Id", quickView.Id);
                 viewTree.SelectedNode.Tag = new QuickView(quickView.ViewName, properties, view);
                 quickViewChanged = false;
+                SaveQuickViews();
             }
         }
 
@@ -209,6 +268,13 @@ namespace Fenvevo.Core.Workbench
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>Quick views are also changed by their views in place (items added or removed).</summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            SaveQuickViews();
+            base.OnFormClosed(e);
         }
 
         private void viewTree_AfterSelect(object sender, TreeViewEventArgs e)

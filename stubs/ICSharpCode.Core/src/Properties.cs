@@ -1,9 +1,13 @@
 // Stand-in for ICSharpCode.Core.Properties: named values (strings, numbers, nested Properties) of a
-// codon, a quick view or a setting.
+// codon, a quick view or a setting. Saved as plain XML: <Properties> holding a <Property key= value=/>
+// per value and a <Properties name=> per nested set.
 namespace ICSharpCode.Core
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
+    using System.Xml;
 
     public class Properties
     {
@@ -41,6 +45,63 @@ namespace ICSharpCode.Core
         public void Set<T>(string key, T value)
         {
             lock (values) values[key] = value;
+        }
+    
+        /// <summary>The values saved in the file; null when there is no such file.</summary>
+        public static Properties Load(string fileName)
+        {
+            if (!File.Exists(fileName))
+                return null;
+            XmlDocument document = new XmlDocument();
+            document.XmlResolver = null;
+            document.Load(fileName);
+            return ReadXml(document.DocumentElement);
+        }
+
+        public void Save(string fileName)
+        {
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+            using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+            {
+                writer.WriteStartElement("Properties");
+                WriteXml(writer);
+                writer.WriteEndElement();
+            }
+        }
+
+        /// <summary>The values of the element's Property and nested Properties children (all values as text).</summary>
+        public static Properties ReadXml(XmlElement element)
+        {
+            Properties properties = new Properties();
+            foreach (XmlNode node in element.ChildNodes)
+            {
+                XmlElement child = node as XmlElement;
+                if (child != null && child.Name == "Property")
+                    properties[child.GetAttribute("key")] = child.GetAttribute("value");
+                else if (child != null && child.Name == "Properties")
+                    properties.Set(child.GetAttribute("name"), ReadXml(child));
+            }
+            return properties;
+        }
+
+        /// <summary>Writes the values as children of the writer's current element.</summary>
+        public void WriteXml(XmlWriter writer)
+        {
+            lock (values)
+            {
+                foreach (KeyValuePair<string, object> pair in values)
+                {
+                    Properties nested = pair.Value as Properties;
+                    writer.WriteStartElement(nested != null ? "Properties" : "Property");
+                    writer.WriteAttributeString(nested != null ? "name" : "key", pair.Key);
+                    if (nested != null)
+                        nested.WriteXml(writer);
+                    else
+                        writer.WriteAttributeString("value", Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
+                    writer.WriteEndElement();
+                }
+            }
         }
     }
 }
