@@ -53,7 +53,12 @@ namespace FenvevoAccountDevice
                 print_counter_modeSpecified = true,
                 limit_sheet_over_cancel = LIMIT_SHEET_OVER_CANCEL_TYPE.ON_JOB_CANCEL,
                 unknown_code_print_permission = ON_OFF_TYPE.ON,
-                media_counter_setting = new ACCOUNT_MEDIA_COUNTER_SETTING_ENTRY[0],
+                media_counter_setting = new[]
+                {
+                    new ACCOUNT_MEDIA_COUNTER_SETTING_ENTRY { kind = COUNTER_KIND_TYPE.PRINT_MEDIA1, paper_size = ACCOUNT_PAPER_SIZE_TYPE.A4, paper_type = ACCOUNT_MEDIA_TYPE.Plain, paper_typeSpecified = true },
+                    new ACCOUNT_MEDIA_COUNTER_SETTING_ENTRY { kind = COUNTER_KIND_TYPE.PRINT_MEDIA2, paper_size = ACCOUNT_PAPER_SIZE_TYPE.A3, paper_type = ACCOUNT_MEDIA_TYPE.Recycled, paper_typeSpecified = true },
+                    new ACCOUNT_MEDIA_COUNTER_SETTING_ENTRY { kind = COUNTER_KIND_TYPE.PRINT_MEDIA3, paper_size = ACCOUNT_PAPER_SIZE_TYPE.Letter, paper_type = ACCOUNT_MEDIA_TYPE.CUSTOM1, paper_typeSpecified = true },
+                },
             };
             listener.Prefixes.Add(Address.ToString());
             listener.Start();

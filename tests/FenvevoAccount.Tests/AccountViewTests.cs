@@ -6,6 +6,7 @@ using Fenvevo.Account.Applications.AccountInfo;
 using Fenvevo.Account.Applications.AccountProperties;
 using Fenvevo.Account.Applications.DeviceAccountingSettings.Gui;
 using Fenvevo.Account.Data.AccountInfoData;
+using Fenvevo.Account.Services.AccountInfoPolling;
 using Fenvevo.Device.Applications.CommonDeviceProperties;
 using Xunit;
 
@@ -44,31 +45,36 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
-        public void MediaTypeSectionShowsTheMediaListsAndReportsChanges()
+        public void MediaTypeSectionShowsTheDevicesMediaCountersAndReportsChanges()
         {
+            using (AccountDevice device = new AccountDevice())
             using (SectionsDialog dialog = new SectionsDialog())
             using (MediaTypeSection section = new MediaTypeSection())
             {
+                AccountPolling.RefreshDevice(device.Id);
+                section.DeviceId = device.Id;
                 section.Owner = dialog;
                 dialog.Controls.Add(section);
-                ListPropertyEntity types = (ListPropertyEntity)section.Section.Properties.Single(p => p.PropertyID == AccountProperty.ID_MEDIA_TYPES_LIST);
-                types.Values = Enumerable.Range(1, 20).Select(i => "TYPE" + i).ToList();
-                types.Value = new List<string> { "TYPE1", "TYPE2", "TYPE3", "TYPE4", "TYPE5" };
+                AccountDevices.Program.Fill(section, device.Id);
+                dialog.Show();
 
-                section.Render(types);
+                // The model has three of the five media counters.
+                MediaTypePanel[] shown = section.Controls.Find("pnlMediaType", true).Single().Controls.Cast<MediaTypePanel>()
+                    .Where(p => p.Visible).OrderBy(p => p.ConterIndex).ToArray();
+                Assert.Equal(new[] { 1, 2, 3 }, shown.Select(p => p.ConterIndex));
+                Func<int, string, ComboBox> box = (i, name) => (ComboBox)shown[i].Controls.Find(name, true).Single();
+                Assert.Equal("A4", box(0, MediaTypePanel.PaperSizeControlName).SelectedValue);
+                Assert.Equal("Plain", box(0, MediaTypePanel.MediaTypeControlName).SelectedValue);
+                Assert.Equal("CUSTOM1", box(2, MediaTypePanel.MediaTypeControlName).SelectedValue);
+                // The device's last eight media types are its custom ones.
+                Assert.Equal(new[] { "Plain", "Recycled", "Thick", "Color", "CUSTOM1" },
+                    ((IEnumerable<LocalizedString>)box(0, MediaTypePanel.MediaTypeControlName).DataSource).Take(5).Select(t => t.Original));
 
-                ComboBox first = (ComboBox)section.Controls.Find(MediaTypePanel.MediaTypeControlName, true)
-                    .Single(c => ((MediaTypePanel)c.Parent.Parent).ConterIndex == 1);
-                List<LocalizedString> items = ((IEnumerable<LocalizedString>)first.DataSource).ToList();
-                // The device's last eight media types are its custom ones, shown with the device's labels.
-                Assert.Equal("CUSTOM1", items[12].Original);
-                Assert.Equal("TYPE13", items[12].Localized);
-                Assert.Equal("TYPE1", first.SelectedValue);
+                box(0, MediaTypePanel.MediaTypeControlName).SelectedIndex = 2;
 
-                first.SelectedIndex = 1;
-
+                PropertyEntity types = section.GetPropertyById(AccountProperty.ID_MEDIA_TYPES_LIST);
                 Assert.Contains(types, dialog.ChangedProperties);
-                Assert.Equal("TYPE2", ((List<string>)section.GetValue(types))[0]);
+                Assert.Equal("Thick", ((List<string>)section.GetValue(types))[0]);
             }
         }
 

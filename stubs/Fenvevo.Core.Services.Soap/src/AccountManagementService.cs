@@ -20,7 +20,7 @@ namespace Fenvevo.Core.Services.Soap.DeviceSettingManagement.AccountingManagemen
     public enum ON_OFF_TYPE { OFF, ON }
     public enum PRINT_COUNTER_MODE_TYPE { TOTAL, SPLIT }
     public enum ACCOUNT_PAPER_SIZE_TYPE { None, A4, A3, Letter, Legal, B4 }
-    public enum ACCOUNT_MEDIA_TYPE { None, Plain, Recycled, Thick, Color, ROUGH }
+    public enum ACCOUNT_MEDIA_TYPE { None, Plain, Recycled, Thick, Color, ROUGH, CUSTOM1, CUSTOM2, CUSTOM3, CUSTOM4, CUSTOM5, CUSTOM6, CUSTOM7, CUSTOM8 }
 
     public class ACCOUNT_GROUP_ENTRY
     {

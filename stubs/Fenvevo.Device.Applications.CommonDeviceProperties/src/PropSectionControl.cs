@@ -133,12 +133,12 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             property.IsPropertyRendered = true;
         }
 
-        /// <summary>Fits the section's height to its panel.</summary>
+        /// <summary>Fits the section's height to what its panel shows.</summary>
         public void NormalizeSize()
         {
             if (SectionPanel != null)
             {
-                Height = SectionPanel.Height;
+                Height = SectionPanel.GetPreferredSize(Size.Empty).Height;
             }
         }
 
@@ -173,7 +173,8 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
         }
     }
 
-    /// <summary>A panel with a title bar that collapses and expands its contents.</summary>
+    /// <summary>A panel with a title bar that collapses and expands its contents; its preferred height is
+    /// the title's and, when expanded, its contents'.</summary>
     public class AutoSizeCollapsible : Panel
     {
         private readonly Label title = new Label();
@@ -189,6 +190,26 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             title.Height = 20;
             title.Click += delegate { Collapsed = !Collapsed; };
             Controls.Add(title);
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            // Docked last, so that the title keeps the top and the contents fill what is below it.
+            title.SendToBack();
+        }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            int height = title.Height;
+            foreach (Control child in Controls)
+            {
+                if (child != title && !collapsed)
+                {
+                    height += child.GetPreferredSize(new Size(Width, 0)).Height;
+                }
+            }
+            return new Size(Width, height);
         }
 
         public Color TitleBackColor
