@@ -1,6 +1,6 @@
 // Stand-in for the workbench's workspace manager (Fenvevo.Core.Workspace.WorkspaceManager): opens the
-// workspace folder and its database; a new workspace's database is created and each plug-in's migration
-// builds its tables in it.
+// workspace folder and its database (held attached while it is open); a new workspace's database is created
+// and each plug-in's migration builds its tables in it.
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -38,6 +38,7 @@ namespace Fenvevo.Core.Workspace
             FbDbController controller = (FbDbController)DbControllerFactory.GetDbController();
             if (File.Exists(controller.DatabasePath))
             {
+                controller.HoldAttachment();
                 return false;
             }
 
@@ -57,6 +58,7 @@ namespace Fenvevo.Core.Workspace
                 FbConnection.DropDatabase(controller.ConnectionString);
                 throw;
             }
+            controller.HoldAttachment();
             return true;
         }
     }

@@ -40,6 +40,12 @@ namespace Fenvevo.Core.Services.DbController
         /// <summary>Name of the database file in the workspace directory.</summary>
         internal const string DatabaseFileName = "fenvevo.gdb";
 
+        /// <summary>
+        /// An attachment held while the workspace is open. Each call opens and closes its own embedded attachment;
+        /// where one thread detaches the database's last attachment while another attaches, the engine locks up.
+        /// </summary>
+        private FbConnection workspaceAttachment;
+
         internal string DatabasePath
         {
             get { return Path.Combine(Configuration.Configuration.WorkspaceDirectory, DatabaseFileName); }
@@ -59,6 +65,17 @@ namespace Fenvevo.Core.Services.DbController
                 builder.Pooling = false;
                 return builder.ToString();
             }
+        }
+
+        /// <summary>Holds an attachment to the database of the workspace just opened, instead of the one before.</summary>
+        internal void HoldAttachment()
+        {
+            if (workspaceAttachment != null)
+            {
+                workspaceAttachment.Close();
+            }
+            workspaceAttachment = new FbConnection(ConnectionString);
+            workspaceAttachment.Open();
         }
 
         public DbConnection CreateConnection()
