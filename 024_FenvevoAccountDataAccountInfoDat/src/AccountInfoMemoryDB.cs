@@ -124,19 +124,23 @@ namespace Fenvevo.Account.Data.AccountInfoData
             return rows;
         }
 
-        /// <summary>The device's accounting settings, or null when the device is not in the account DB.
-        /// Its accounts are left out when onlyDevice is set; its media are read when withMedias is set.</summary>
+        /// <summary>The device's accounting settings; with onlyDevice set (its accounts left out), null when the
+        /// device is not in the account DB, else a device not in it yet has no stored accounts.
+        /// Its media are read when withMedias is set.</summary>
         public static AccountingDevice GetDeviceAccountObject(string deviceId, bool onlyDevice, bool withMedias)
         {
             lock (sync)
             {
                 DataRow row = FindDevice(deviceId);
-                if (row == null) return null;
+                if (row == null && onlyDevice) return null;
                 AccountingDevice device = new AccountingDevice();
                 device.DeviceId = deviceId;
-                device.Manage = row.IsNull("MANAGE") ? 0 : (int)row["MANAGE"];
-                device.NumberAccounts = row["NUMBER_ACCOUNTS"] as string;
-                device.CopyCounter = row["COPY_COUNTER"] as string;
+                if (row != null)
+                {
+                    device.Manage = row.IsNull("MANAGE") ? 0 : (int)row["MANAGE"];
+                    device.NumberAccounts = row["NUMBER_ACCOUNTS"] as string;
+                    device.CopyCounter = row["COPY_COUNTER"] as string;
+                }
                 device.AccountsCounters = new List<Account>();
                 if (!onlyDevice)
                 {
