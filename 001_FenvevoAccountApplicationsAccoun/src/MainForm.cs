@@ -763,6 +763,8 @@ namespace Fenvevo.Account.Applications.AccountInfo
                     if (e.Value is DBNull)
                     {
                         e.CellStyle.NullValue = null;
+                        // Mono's image cell paints a DBNull value as an image (InvalidCastException).
+                        e.Value = null;
                         AccountInfo.logger.Error("AccountInfo.MainForm.dgvDetail_CellFormatting() DeviceInfoDBConstant.DEV_STATUS is null in dataset");
                     }
                     else if (e.Value == (object)"Total")

@@ -258,20 +258,25 @@ namespace Fenvevo.Account.Data.AccountInfoData
             return result;
         }
 
-        /// <summary>ACC_VIEW: each accounting device joined to its counters and restrictions.</summary>
+        /// <summary>ACC_VIEW: each accounting device that DEV_DEVICE_INFO holds, with its columns there, joined to
+        /// its counters and restrictions.</summary>
         public static AccountInfoDataSet.ACC_VIEWDataTable GetView()
         {
+            DataTable deviceInfo = ReadDeviceInfo();
             lock (sync)
             {
                 AccountInfoDataSet.ACC_VIEWDataTable view = new AccountInfoDataSet.ACC_VIEWDataTable();
                 foreach (DataRow device in Data.ACC_DEVICE.Rows)
                 {
                     string deviceId = (string)device["DEVICE_ID"];
+                    DataRow info = deviceInfo.Rows.Find(deviceId);
+                    if (info == null) continue;
                     List<DataRow> counters = Select(Data.ACC_COUNTERS, "DEVICE_ID", deviceId);
                     if (counters.Count == 0) counters.Add(null);
                     foreach (DataRow counter in counters)
                     {
                         DataRow row = view.NewRow();
+                        Copy(info, row);
                         Copy(device, row);
                         if (counter != null)
                         {
@@ -285,6 +290,23 @@ namespace Fenvevo.Account.Data.AccountInfoData
                 view.AcceptChanges();
                 return view;
             }
+        }
+
+        /// <summary>The workspace's DEV_DEVICE_INFO rows, keyed by DEVICE_ID.</summary>
+        private static DataTable ReadDeviceInfo()
+        {
+            IDbController controller = DbControllerFactory.GetDbController();
+            DataTable table = new DataTable();
+            using (DbConnection connection = controller.CreateConnection())
+            {
+                DbDataAdapter adapter = controller.CreateDataApdaper();
+                adapter.SelectCommand = controller.CreateCommand();
+                adapter.SelectCommand.Connection = connection;
+                adapter.SelectCommand.CommandText = "SELECT * FROM DEV_DEVICE_INFO";
+                adapter.Fill(table);
+            }
+            table.PrimaryKey = new[] { table.Columns["DEVICE_ID"] };
+            return table;
         }
 
         private static DataRow FindRestriction(string deviceId, string accountId)

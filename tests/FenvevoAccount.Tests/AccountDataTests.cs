@@ -68,6 +68,8 @@ namespace FenvevoAccount.Tests
             string account = "9" + new Random().Next(1000, 9999);
             string first = "sum-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string second = "sum-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            foreach (string deviceId in new[] { first, second })
+                AccountHost.Execute("INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DEVICE_STATUS, DISPLAY_NAME) VALUES (?, ?, ?)", deviceId, "READY", "Device " + deviceId);
             AccountInfoMemoryDB.InsertUpdateAccountingEntry(first, DeviceEntry(first, account, 5, "0(9999999)"), true);
             AccountInfoMemoryDB.InsertUpdateAccountingEntry(second, DeviceEntry(second, account, 7, "0(9999999)"), true);
             DataRow row = AccountInfoMemoryDB.GetAccounts().Rows.Cast<DataRow>().Single(r => (string)r["ACCOUNT_ID"] == account);
@@ -75,6 +77,7 @@ namespace FenvevoAccount.Tests
             Assert.Equal(-1m, row["PRINT_TOTAL"]);
             Assert.Equal(int.Parse(account), row["ACCOUNT_ID_INT"]);
             Assert.Equal(2, AccountInfoMemoryDB.GetDataByAccountID(account).Rows.Count);
+            Assert.Equal("Device " + first, AccountInfoMemoryDB.GetAccountingDevices().Rows.Cast<DataRow>().Single(r => (string)r["DEVICE_ID"] == first)["DISPLAY_NAME"]);
         }
 
         [Fact]
