@@ -13,6 +13,8 @@ namespace Fenvevo.Account.Applications.AccountInfo.Resources {
             get {
                 if (resourceMan == null) {
                     resourceMan = new ResourceManager("Fenvevo.Account.Applications.AccountInfo.Resources.StringResource", typeof(StringResource).Assembly);
+                    // Column names are asked for as they are (column menu) and lower-cased (column headers).
+                    resourceMan.IgnoreCase = true;
                 }
                 return resourceMan;
             }
