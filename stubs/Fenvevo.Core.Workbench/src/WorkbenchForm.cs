@@ -36,6 +36,9 @@ namespace Fenvevo.Core.Workbench
 
         private bool quickViewChanged;
 
+        /// <summary>The views' contents shown so far; they are disposed with the window.</summary>
+        private readonly System.Collections.Generic.List<Control> shownContents = new System.Collections.Generic.List<Control>();
+
         public WorkbenchForm(string title)
         {
             Instance = this;
@@ -257,6 +260,16 @@ namespace Fenvevo.Core.Workbench
             Help.ShowHelp(this, HelpFilePath);
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // Quick views are also changed by their views in place (items added or removed).
+            SaveQuickViews();
+            // On this thread, not later by the finalizer (Mono lays a tool strip out again when its text box goes).
+            foreach (Control content in shownContents)
+                content.Dispose();
+            base.OnFormClosed(e);
+        }
+
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData == Keys.F1)
@@ -268,13 +281,6 @@ namespace Fenvevo.Core.Workbench
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
-        }
-
-        /// <summary>Quick views are also changed by their views in place (items added or removed).</summary>
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            SaveQuickViews();
-            base.OnFormClosed(e);
         }
 
         private void viewTree_AfterSelect(object sender, TreeViewEventArgs e)
@@ -290,6 +296,8 @@ namespace Fenvevo.Core.Workbench
             {
                 content.Dock = DockStyle.Fill;
                 contentPanel.Controls.Add(content);
+                if (!shownContents.Contains(content))
+                    shownContents.Add(content);
             }
             ToolbarService.UpdateToolbar(toolStrip);
         }
