@@ -11,6 +11,9 @@ using Fenvevo.Core.Extension;
 using Fenvevo.Core.Services.DbController;
 using Fenvevo.Core.Workbench;
 
+// The test classes share one host example and its workspace.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FenvevoAccount.Tests
 {
     /// <summary>
@@ -67,7 +70,7 @@ namespace FenvevoAccount.Tests
                 ready.Set();
                 if (error == null)
                 {
-                    Application.Run();
+                    Application.Run(workbench);
                 }
             });
             ui.IsBackground = true;
@@ -81,7 +84,7 @@ namespace FenvevoAccount.Tests
         }
 
         /// <summary>The host example closed and started again on the same workspace: activators stopped, a new
-        /// workbench window, activators started.</summary>
+        /// workbench window (the old one hidden: the account views' grid is one for the process), activators started.</summary>
         public static void Restart()
         {
             OnUi(delegate
@@ -90,10 +93,9 @@ namespace FenvevoAccount.Tests
                 {
                     activator.Stop(noArgs);
                 }
-                WorkbenchForm old = workbench;
+                workbench.Hide();
                 workbench = new WorkbenchForm("Fenvevo");
                 workbench.Show();
-                old.Close();
                 viewTree = null;
                 foreach (IActivator activator in activators)
                 {
