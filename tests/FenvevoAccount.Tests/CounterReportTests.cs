@@ -70,32 +70,6 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
-        public void ReportIsMailedWithItsAttachmentThroughTheMailSettingsOfThePropertiesFile()
-        {
-            QuickView view = AddAccountsQuickView();
-            string file = Path.GetTempFileName();
-            using (SmtpListener smtp = new SmtpListener())
-            {
-                File.WriteAllText(file, "<Properties><Properties name=\"MAIL_SETTINGS_PROPERTY\">"
-                    + "<Property key=\"Server\" value=\"127.0.0.1\" /><Property key=\"Port\" value=\"" + smtp.Port + "\" />"
-                    + "<Property key=\"SenderAddress\" value=\"fenvevo@example.com\" /><Property key=\"SenderName\" value=\"Fenvevo\" />"
-                    + "</Properties></Properties>");
-                PropertyService.Load(file);
-                ReportSettingsValue report = ReportMemoryDB.GetReportSettings(view.Id);
-                report.EmailAddresses = "admin@example.com";
-                ReportMemoryDB.SaveReportSettings(report);
-
-                ExportData.SendDataByReport(view.Id);
-
-                Assert.True(smtp.Wait(TimeSpan.FromMinutes(2)), "no mail");
-                Assert.Equal(new[] { "<admin@example.com>" }, smtp.Recipients);
-                Assert.Matches("(?i)content-disposition: attachment; filename=\".*\\.csv\"", smtp.Data);
-            }
-            File.Delete(file);
-            AccountHost.OnUi(delegate { AccountHost.Workbench.DeleteQuickView(); });
-        }
-
-        [Fact]
         public void QuickViewAndItsWeeklyReportComeBackAfterARestart()
         {
             QuickView view = AddAccountsQuickView();
@@ -181,12 +155,14 @@ namespace FenvevoAccount.Tests
                     return AccountHost.Workbench.SelectedQuickView;
                 });
                 ReportMemoryDB.SaveReportSettings(Report(view.Id, CounterReportMode.Daily, DayOfWeek.Sunday, 1));
-                Properties mail = new Properties();
-                mail.Set("Server", "127.0.0.1");
-                mail.Set("Port", smtp.Port.ToString());
-                mail.Set("SenderAddress", "reports@example.com");
-                mail.Set("SenderName", "Reports");
-                PropertyService.Set("MAIL_SETTINGS_PROPERTY", mail);
+                // The mail settings as the workbench reads them from its properties file.
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "<Properties><Properties name=\"MAIL_SETTINGS_PROPERTY\">"
+                    + "<Property key=\"Server\" value=\"127.0.0.1\" /><Property key=\"Port\" value=\"" + smtp.Port + "\" />"
+                    + "<Property key=\"SenderAddress\" value=\"reports@example.com\" /><Property key=\"SenderName\" value=\"Reports\" />"
+                    + "</Properties></Properties>");
+                PropertyService.Load(file);
+                File.Delete(file);
 
                 ExportData.SendDataByReport(view.Id);
 
