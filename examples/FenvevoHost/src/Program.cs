@@ -13,6 +13,7 @@ namespace FenvevoHost
     using System.Windows.Forms;
     using Fenvevo.Core.Extension;
     using Fenvevo.Core.Services.Configuration;
+    using Fenvevo.Core.Services.Scheduler;
     using Fenvevo.Core.Workbench;
     using Fenvevo.Core.Workspace;
     using Fenvevo.Core.Workspace.ExtensionPoints;
@@ -32,6 +33,8 @@ namespace FenvevoHost
             Application.Run(new WorkbenchForm("Fenvevo"));
             foreach (IActivator activator in activators)
                 activator.Stop(noArgs);
+            // The workbench's scheduler ends with it (under Mono its running Quartz loop would keep the process alive).
+            SchedulerManagerFactory.GetSchedulerManager().GetDefaultScheduler().Shutdown().Wait();
             PropertyService.Save();
         }
 
