@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Fenvevo.Account.Controllers.AccountController.ValueObjects;
 using Fenvevo.Core.Extension;
 using Fenvevo.Core.Services.DbController;
 using Fenvevo.Core.Workbench;
@@ -23,6 +24,16 @@ namespace FenvevoAccount.Tests
     internal static class AccountHost
     {
         private static readonly object sync = new object();
+
+        /// <summary>An account with a copy limit, or none for 0.</summary>
+        internal static AccountsValue Account(string id, string name, int copyLimit)
+        {
+            AccountsValue account = new AccountsValue(id);
+            account.AccountName = name;
+            account.BalItemValue = new AccountsBalanceItemValue(0) { BalItem_CopyTotal = copyLimit };
+            account.BalLimitValue = new AccountsBalanceLimitValue(0) { BalLim_CopyTotal = copyLimit > 0 ? balanceLimits.CounterLimit : balanceLimits.OFF };
+            return account;
+        }
         private static WorkbenchForm workbench;
         private static TreeView viewTree;
         private static List<IActivator> activators;

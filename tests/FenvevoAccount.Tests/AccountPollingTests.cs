@@ -26,15 +26,6 @@ namespace FenvevoAccount.Tests
             return AccountController.GetController(access.Params, access.ConnInfo.ModelName, device.Id);
         }
 
-        internal static AccountsValue Account(string id, string name, int copyLimit)
-        {
-            AccountsValue account = new AccountsValue(id);
-            account.AccountName = name;
-            account.BalItemValue = new AccountsBalanceItemValue(0) { BalItem_CopyTotal = copyLimit };
-            account.BalLimitValue = new AccountsBalanceLimitValue(0) { BalLim_CopyTotal = copyLimit > 0 ? balanceLimits.CounterLimit : balanceLimits.OFF };
-            return account;
-        }
-
         [Fact]
         public void ControllerAddsListsAndRemovesAccountsOnTheDevice()
         {
@@ -42,7 +33,7 @@ namespace FenvevoAccount.Tests
             {
                 IAccountController controller = Controller(device);
                 Assert.True(controller.UnlockSecurity());
-                controller.AddAccounts(new[] { Account("100", "Sales", 500), Account("200", "Design", 0) });
+                controller.AddAccounts(new[] { AccountHost.Account("100", "Sales", 500), AccountHost.Account("200", "Design", 0) });
                 device.Device.CountPages("100", COUNTER_KIND_TYPE.COPY, 42);
                 AccountsListValue list = controller.GetAccountList();
                 Assert.Equal(new[] { "100", "200" }, list.Accounts.Select(a => a.AccountID).OrderBy(a => a));
@@ -76,7 +67,7 @@ namespace FenvevoAccount.Tests
                 {
                     IAccountController controller = Controller(device);
                     Assert.True(controller.UnlockSecurity());
-                    controller.AddAccounts(new[] { Account("300", "Sales", 500) });
+                    controller.AddAccounts(new[] { AccountHost.Account("300", "Sales", 500) });
                     controller.LockSecurity();
                 }
                 List<AccountPollingResult> results = new List<AccountPollingResult>();
@@ -111,7 +102,7 @@ namespace FenvevoAccount.Tests
                 {
                     IAccountController controller = Controller(device);
                     Assert.True(controller.UnlockSecurity());
-                    controller.AddAccounts(new[] { Account(accountId, "Leaving", 0), Account("300", "Staying", 0) });
+                    controller.AddAccounts(new[] { AccountHost.Account(accountId, "Leaving", 0), AccountHost.Account("300", "Staying", 0) });
                     controller.LockSecurity();
                 }
                 AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id }, AccountPolling.AccountPollingProperties.ACCOUNT);
@@ -141,7 +132,7 @@ namespace FenvevoAccount.Tests
         {
             AccountHost.Workbench.ToString();
             PollingManager.Instance.SetDefaulAccountPollingRecord(new AccountPollingRecord { WarningLevel = level });
-            AccountsValue account = Account("100", "Sales", 1000);
+            AccountsValue account = AccountHost.Account("100", "Sales", 1000);
             account.Count_CopyTotal = copies;
             Assert.Equal(status, PollingManager.Instance.GetAccountStatus("dev", account));
             Assert.Equal(status == (int)AccountsValue.Status.CounterLimitExceeded ? AccountInfoDBConstant.ACCOUNT_STATUS_EXCEEDED : status == (int)AccountsValue.Status.Normal ? AccountInfoDBConstant.ACCOUNT_STATUS_NORMAL : AccountInfoDBConstant.ACCOUNT_STATUS_WARNING,

@@ -142,7 +142,7 @@ namespace FenvevoAccount.Tests
                 {
                     Fenvevo.Account.Controllers.AccountController.IAccountController controller = AccountPollingTests.Controller(device);
                     Assert.True(controller.UnlockSecurity());
-                    controller.AddAccounts(new[] { AccountPollingTests.Account(accountId, "Reported", 0) });
+                    controller.AddAccounts(new[] { AccountHost.Account(accountId, "Reported", 0) });
                     controller.LockSecurity();
                 }
                 Fenvevo.Account.Services.AccountInfoPolling.AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id },

@@ -32,7 +32,7 @@ namespace FenvevoAccount.Tests
             using (CopierDevice c = new CopierDevice())
             using (Dialogs dialogs = new Dialogs())
             {
-                a.AddAccounts(Account("101", "Sales", 2000), Account("102", "Design", 0), Account("103", "Support", 300));
+                a.AddAccounts(AccountHost.Account("101", "Sales", 2000), AccountHost.Account("102", "Design", 0), AccountHost.Account("103", "Support", 300));
                 dialogs.Edit = delegate (DeviceAccounts form)
                 {
                     DataGridView grid = form.Controls.OfType<DataGridView>().Single();
@@ -81,7 +81,7 @@ namespace FenvevoAccount.Tests
             using (CopierDevice c = new CopierDevice())
             using (Dialogs dialogs = new Dialogs())
             {
-                a.AddAccounts(Account("201", "North", 500), Account("202", "South", 0));
+                a.AddAccounts(AccountHost.Account("201", "North", 500), AccountHost.Account("202", "South", 0));
                 foreach (string file in new[] { xml, csv })
                 {
                     AccountListCopier toFile = new AccountListCopier();
@@ -148,15 +148,6 @@ namespace FenvevoAccount.Tests
             });
             if (refused != null)
                 throw refused;
-        }
-
-        private static AccountsValue Account(string id, string name, int copyLimit)
-        {
-            AccountsValue account = new AccountsValue(id);
-            account.AccountName = name;
-            account.BalItemValue = new AccountsBalanceItemValue(0) { BalItem_CopyTotal = copyLimit };
-            account.BalLimitValue = new AccountsBalanceLimitValue(0) { BalLim_CopyTotal = copyLimit > 0 ? balanceLimits.CounterLimit : balanceLimits.OFF };
-            return account;
         }
     }
 
