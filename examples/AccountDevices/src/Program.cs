@@ -2,9 +2,11 @@
 //   AccountDevices.exe <workspace folder> add <device id> <SOAP address> <user> <password>
 //     puts a stand-in accounting device in the workspace's device list (DEV_DEVICE_INFO) and refreshes it
 //     as 001 does (AccountPolling.RefreshDevices); the host's account views then show it and its accounts.
+//     A failed refresh is printed with its reason.
 //   AccountDevices.exe <workspace folder> settings <device id>
 //     shows the device's accounting-settings dialog (SectionsDialog) with 002's media-type section, filled
-//     from the account data, and prints each change the section reports.
+//     from the account data, and prints each change the section reports; a device the account data lacks is
+//     reported as unknown.
 namespace AccountDevices
 {
     using System;
@@ -15,8 +17,10 @@ namespace AccountDevices
     using Fenvevo.Account.Applications.DeviceAccountingSettings.Gui;
     using Fenvevo.Account.Data.AccountInfoData;
     using Fenvevo.Account.Services.AccountInfoPolling;
+    using Fenvevo.Account.Services.AccountInfoPolling.Api;
     using Fenvevo.Core.Extension;
     using Fenvevo.Core.Services.DbController;
+    using Fenvevo.Core.Services.Messaging;
     using Fenvevo.Device.Applications.CommonDeviceProperties;
 
     public static class Program
@@ -39,8 +43,8 @@ namespace AccountDevices
             {
                 connection.Open();
                 DbCommand command = connection.CreateCommand();
-                command.CommandText = "UPDATE OR INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DISPLAY_NAME, MODEL_NAME, SOAP_URI, LOGIN_NAME, LOGIN_PASSWORD) VALUES (?, ?, ?, ?, ?, ?) MATCHING (DEVICE_ID)";
-                foreach (object value in new object[] { deviceId, deviceId, "Stand-in Account MFP", address, user, password })
+                command.CommandText = "UPDATE OR INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DISPLAY_NAME, IP_ADDRESS, MODEL_NAME, SOAP_URI, LOGIN_NAME, LOGIN_PASSWORD) VALUES (?, ?, ?, ?, ?, ?, ?) MATCHING (DEVICE_ID)";
+                foreach (object value in new object[] { deviceId, deviceId, new Uri(address).Host, "Stand-in Account MFP", address, user, password })
                 {
                     DbParameter parameter = command.CreateParameter();
                     parameter.Value = value;
@@ -48,8 +52,20 @@ namespace AccountDevices
                 }
                 command.ExecuteNonQuery();
             }
+            AccountPollingResult failed = null;
+            GlobalEventHandler onResult = delegate(object sender, GlobalEventArgs e)
+            {
+                AccountPollingResult result = (AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT];
+                if (!result.Result)
+                    failed = result;
+            };
+            EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, onResult);
             AccountPolling.RefreshDevices(new List<string> { deviceId }, AccountPolling.AccountPollingProperties.All);
-            Console.WriteLine("{0}: {1} accounts", deviceId, AccountInfoMemoryDB.GetAccountsCount(deviceId));
+            EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, onResult);
+            if (failed != null)
+                Console.WriteLine("{0}: refresh failed: {1}", deviceId, failed.Reason);
+            else
+                Console.WriteLine("{0}: {1} accounts", deviceId, AccountInfoMemoryDB.GetAccountsCount(deviceId));
         }
 
         /// <summary>The device's media lists and its media counters' paper sizes and types in the section.</summary>
@@ -71,6 +87,11 @@ namespace AccountDevices
 
         private static void ShowSettings(string deviceId)
         {
+            if (AccountInfoMemoryDB.GetDeviceAccountObject(deviceId, true, true) == null)
+            {
+                Console.WriteLine("{0}: unknown device", deviceId);
+                return;
+            }
             using (SectionsDialog dialog = new SectionsDialog())
             using (MediaTypeSection section = new MediaTypeSection())
             {

@@ -111,7 +111,8 @@ namespace Fenvevo.Core.Workbench
         }
     }
 
-    /// <summary>Holds when a manual quick view is selected and the active view has a selection.</summary>
+    /// <summary>Holds when a manual quick view is selected and the active view has a selection; a view's selection
+    /// is not read before its content exists.</summary>
     public class RemoveFromViewConditionEvaluator : IConditionEvaluator
     {
         public bool IsValid(object caller, Condition condition)
@@ -119,7 +120,7 @@ namespace Fenvevo.Core.Workbench
             WorkbenchForm workbench = WorkbenchForm.Instance;
             DefaultManagerView view = workbench == null ? null : workbench.ActiveManagerView as DefaultManagerView;
             return view != null && workbench.SelectedQuickView != null && workbench.SelectedQuickView.ViewType == 2
-                && view.SelectedItemCount > 0;
+                && workbench.ActiveContent != null && view.SelectedItemCount > 0;
         }
     }
 

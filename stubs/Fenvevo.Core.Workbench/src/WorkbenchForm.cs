@@ -138,6 +138,9 @@ namespace Fenvevo.Core.Workbench
         /// <summary>The view shown now; null before one is selected.</summary>
         public IManagerView ActiveManagerView { get; private set; }
 
+        /// <summary>The active view's content once the view has made it; null while the view is being selected.</summary>
+        public Control ActiveContent { get; private set; }
+
         public IManagerView SelectedManagerView
         {
             get { return ActiveManagerView; }
@@ -288,10 +291,12 @@ namespace Fenvevo.Core.Workbench
             QuickView quickView = e.Node.Tag as QuickView;
             IManagerView view = quickView != null ? quickView.ManagerView : (IManagerView)e.Node.Tag;
             ActiveManagerView = view;
+            ActiveContent = null;
             quickViewChanged = false;
             view.Select(quickView != null ? quickView.Properties : null);
             contentPanel.Controls.Clear();
             Control content = view.ContentView;
+            ActiveContent = content;
             if (content != null)
             {
                 content.Dock = DockStyle.Fill;
