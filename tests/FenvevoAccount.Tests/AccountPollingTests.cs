@@ -58,6 +58,31 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
+        public void RefreshOfADeviceThatRefusesTheLoginEndsWithItsReason()
+        {
+            using (AccountDevice device = new AccountDevice("wrong"))
+            {
+                List<AccountPollingResult> results = new List<AccountPollingResult>();
+                GlobalEventHandler handler = delegate(object sender, GlobalEventArgs e)
+                {
+                    lock (results) results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
+                };
+                EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                try
+                {
+                    Assert.True(System.Threading.Tasks.Task.Run(() => AccountPolling.RefreshDevices(new List<string> { device.Id },
+                        AccountPolling.AccountPollingProperties.All)).Wait(60000));
+                }
+                finally
+                {
+                    EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+                }
+                lock (results) Assert.Equal("The device refused the login.", results.Single(r => r.DeviceID == device.Id && !r.Result).Reason);
+                Assert.Null(AccountInfoMemoryDB.GetDeviceAccountObject(device.Id, true, false));
+            }
+        }
+
+        [Fact]
         public void RefreshOfTwoNewDevicesAtOnceStoresTheirAccounts()
         {
             using (AccountDevice first = new AccountDevice())
