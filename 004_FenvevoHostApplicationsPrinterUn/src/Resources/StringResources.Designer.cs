@@ -60,11 +60,38 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Access is denied to some of the selected hosts..
+        /// </summary>
+        internal static string acess_denied {
+            get {
+                return ResourceManager.GetString("acess_denied", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Additional drivers.
         /// </summary>
         internal static string addl_driver {
             get {
                 return ResourceManager.GetString("addl_driver", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Authorization.
+        /// </summary>
+        internal static string authorization {
+            get {
+                return ResourceManager.GetString("authorization", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Printer busy.
+        /// </summary>
+        internal static string busystatus {
+            get {
+                return ResourceManager.GetString("busystatus", resourceCulture);
             }
         }
 
@@ -92,6 +119,15 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources {
         internal static string driver_in_use {
             get {
                 return ResourceManager.GetString("driver_in_use", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to A selected host or driver could not be checked..
+        /// </summary>
+        internal static string error_case_check {
+            get {
+                return ResourceManager.GetString("error_case_check", resourceCulture);
             }
         }
 
@@ -128,6 +164,24 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.Resources {
         internal static string no_printers {
             get {
                 return ResourceManager.GetString("no_printers", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Some of the selected hosts have no printers or drivers to work on and are left out..
+        /// </summary>
+        internal static string no_printers_for_some_host {
+            get {
+                return ResourceManager.GetString("no_printers_for_some_host", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to None of the selected hosts has printers or drivers to work on..
+        /// </summary>
+        internal static string no_printers_for_some_host1 {
+            get {
+                return ResourceManager.GetString("no_printers_for_some_host1", resourceCulture);
             }
         }
 

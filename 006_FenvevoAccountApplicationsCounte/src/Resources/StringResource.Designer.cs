@@ -177,6 +177,15 @@ namespace Fenvevo.Account.Applications.CounterReport.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Last day of the month.
+        /// </summary>
+        internal static string last_day_of_the_month {
+            get {
+                return ResourceManager.GetString("last_day_of_the_month", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Maximum number of e-mail addresses allowed is 3.
         /// </summary>
         internal static string maxEmails {

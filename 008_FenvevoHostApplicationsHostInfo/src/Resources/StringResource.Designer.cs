@@ -114,6 +114,15 @@ namespace Fenvevo.Host.Applications.HostInfo.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Disabled.
+        /// </summary>
+        internal static string Disabled {
+            get {
+                return ResourceManager.GetString("Disabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Disconnected.
         /// </summary>
         internal static string disconnected {
@@ -173,6 +182,15 @@ namespace Fenvevo.Host.Applications.HostInfo.Resources {
         internal static string driver_version_msg {
             get {
                 return ResourceManager.GetString("driver_version_msg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enabled.
+        /// </summary>
+        internal static string Enabled {
+            get {
+                return ResourceManager.GetString("Enabled", resourceCulture);
             }
         }
         

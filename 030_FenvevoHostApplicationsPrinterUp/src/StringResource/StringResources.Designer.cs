@@ -60,6 +60,15 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Access is denied to some of the selected hosts..
+        /// </summary>
+        internal static string acess_denied {
+            get {
+                return ResourceManager.GetString("acess_denied", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Add additional driver.
         /// </summary>
         internal static string add_driver_install_msg_title {
@@ -87,6 +96,15 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Authorization.
+        /// </summary>
+        internal static string authorization {
+            get {
+                return ResourceManager.GetString("authorization", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Bit type.
         /// </summary>
         internal static string bittype {
@@ -96,11 +114,29 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Printer busy.
+        /// </summary>
+        internal static string busystatus {
+            get {
+                return ResourceManager.GetString("busystatus", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Driver upgrade failed.
         /// </summary>
         internal static string driver_upgrade_failed {
             get {
                 return ResourceManager.GetString("driver_upgrade_failed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Driver installation failed.
+        /// </summary>
+        internal static string driver_upgrade_failed1 {
+            get {
+                return ResourceManager.GetString("driver_upgrade_failed1", resourceCulture);
             }
         }
 
@@ -128,6 +164,15 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
         internal static string drivername {
             get {
                 return ResourceManager.GetString("drivername", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to A selected host or driver could not be checked..
+        /// </summary>
+        internal static string error_case_check {
+            get {
+                return ResourceManager.GetString("error_case_check", resourceCulture);
             }
         }
 
@@ -222,11 +267,38 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Driver not signed.
+        /// </summary>
+        internal static string new_string_for_unsigned {
+            get {
+                return ResourceManager.GetString("new_string_for_unsigned", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Next &gt;.
         /// </summary>
         internal static string next {
             get {
                 return ResourceManager.GetString("next", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Some of the selected hosts have no printers or drivers to work on and are left out..
+        /// </summary>
+        internal static string no_printers_for_some_host {
+            get {
+                return ResourceManager.GetString("no_printers_for_some_host", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to None of the selected hosts has printers or drivers to work on..
+        /// </summary>
+        internal static string no_printers_for_some_host1 {
+            get {
+                return ResourceManager.GetString("no_printers_for_some_host1", resourceCulture);
             }
         }
 
