@@ -117,6 +117,7 @@ namespace FenvevoAccount.Tests
                 dialogs.Rows.Clear();
                 Assert.Throws<SourceCommunicationException>(() => CopyFile(tampered, b));
                 Assert.Contains(failed + LocalizeManager.GetLocalized("wrongChecksum"), string.Join("\n", dialogs.Rows));
+                Assert.DoesNotContain(dialogs.Rows, r => r.Contains("wrongChecksum") || r.Contains("fileHasWrongFormate"));
                 dialogs.Rows.Clear();
                 Assert.Throws<SourceCommunicationException>(() => CopyFile(unknown, b));
                 Assert.Contains("Colour", dialogs.Rows.Single(r => r.Contains(failed)));

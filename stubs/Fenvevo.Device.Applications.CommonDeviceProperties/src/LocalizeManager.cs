@@ -1,5 +1,7 @@
 // Stand-in for the device plug-ins' localisation helper (CommonDeviceProperties.LocalizeManager): a key is
 // looked up in the strings the plug-ins registered with the ResourceService; an unknown key is shown as is.
+// The device plug-ins' own strings (Resources/StringResources.resx: their message texts that the parts ask
+// for) are registered with the ResourceService once, before the first look-up.
 using System.Collections.Generic;
 using System.Resources;
 using ICSharpCode.Core;
@@ -9,6 +11,11 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
     public class LocalizeManager
     {
         private static readonly LocalizeManager instance = new LocalizeManager();
+
+        static LocalizeManager()
+        {
+            ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Device.Applications.CommonDeviceProperties.Resources.StringResources", typeof(LocalizeManager).Assembly));
+        }
 
         public static LocalizeManager Instance
         {
