@@ -194,7 +194,7 @@ namespace Fenvevo.Device.Applications.CommonMultiSet.Copiers
 
         /// <summary>
         /// Logs in to the device at the level with its stored credentials. On failure sender.Result holds
-        /// the reason: a string key, or the exception.
+        /// the reason: its text (001 shows a string as it is), or the exception.
         /// </summary>
         public static bool Login(IProgressSender sender, string deviceId, LoginLevel level)
         {
@@ -203,7 +203,7 @@ namespace Fenvevo.Device.Applications.CommonMultiSet.Copiers
                 ConnectionInfo connection = DeviceConnection.Instance.GetPrimaryConnection(deviceId);
                 if (connection == null)
                 {
-                    sender.Result = "deviceStatusErrorConnectionFailed";
+                    sender.Result = LocalizeManager.GetLocalized("deviceStatusErrorConnectionFailed");
                     return false;
                 }
                 LoginController.LoginLevel deviceLevel = level == LoginLevel.Admin ? LoginController.LoginLevel.Admin : LoginController.LoginLevel.nvram;
@@ -212,7 +212,7 @@ namespace Fenvevo.Device.Applications.CommonMultiSet.Copiers
                 {
                     return true;
                 }
-                sender.Result = "auth_fail";
+                sender.Result = LocalizeManager.GetLocalized("auth_fail");
                 return false;
             }
             catch (Exception e)
