@@ -2,7 +2,8 @@
 // (part 012) starts as "API <window> <pipe>" and drives over a named pipe with UTF-16 text commands.
 // It serves the print spooler of this machine (localhost, 127.0.0.1, ::1 or its host name) from the state file
 // KmHostInst.xml beside it: drivers, ports and printers are listed, looked up and removed there, and a driver
-// named in an INF file is added (maker and version read from the INF). Other hosts
+// named in an INF file is added (maker and version read from the INF). A printer marked busy="1" is not removed
+// (9999, which the wizards report as busy). Other hosts
 // do not answer (1722, RPC server unavailable). On Mono the pipe carries one length-prefixed message per
 // command or reply, as the host controller's Win32Native sends them there.
 // Replies: "<nResult> <nErrorCode> <info>", then for lists one record per message and "EOF".
@@ -26,6 +27,7 @@ namespace KmHostInst
         private const int ERROR_INVALID_PRINTER_NAME = 1801;
         private const int ERROR_UNKNOWN_PRINTER_DRIVER = 1797;
         private const int ERROR_PRINTER_DRIVER_IN_USE = 3001;
+        private const int PRINTER_BUSY = 9999;
         private const int RPC_S_SERVER_UNAVAILABLE = 1722;
 
         private static readonly string StatePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "KmHostInst.xml");
@@ -204,6 +206,8 @@ namespace KmHostInst
                         XElement printer = Find(spooler, "Printer", sw.TryGetValue("-p", out name) ? name : "");
                         if (printer == null)
                             return new[] { "0 " + ERROR_INVALID_PRINTER_NAME + " " };
+                        if (A(printer, "busy") == "1")
+                            return new[] { "0 " + PRINTER_BUSY + " " };
                         if (!sw.ContainsKey("-sim"))
                         {
                             printer.Remove();
