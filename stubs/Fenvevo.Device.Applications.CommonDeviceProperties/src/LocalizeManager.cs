@@ -14,7 +14,10 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 
         static LocalizeManager()
         {
-            ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Device.Applications.CommonDeviceProperties.Resources.StringResources", typeof(LocalizeManager).Assembly));
+            // Read ignoring case: the parts ask for both UnknownError and unknownError, which one resource can't hold.
+            ResourceManager strings = new ResourceManager("Fenvevo.Device.Applications.CommonDeviceProperties.Resources.StringResources", typeof(LocalizeManager).Assembly);
+            strings.IgnoreCase = true;
+            ResourceService.RegisterNeutralStrings(strings);
         }
 
         public static LocalizeManager Instance
