@@ -1,7 +1,8 @@
 // Stand-in for the device plug-ins' localisation helper (CommonDeviceProperties.LocalizeManager): a key is
 // looked up in the strings the plug-ins registered with the ResourceService; an unknown key is shown as is.
 // The device plug-ins' own strings (Resources/StringResources.resx: their message texts that the parts ask
-// for) are registered with the ResourceService once, before the first look-up.
+// for) are registered with the ResourceService once: at the device plug-in's start (DeviceStringsActivator), or
+// else before the first look-up.
 using System.Collections.Generic;
 using System.Resources;
 using ICSharpCode.Core;
@@ -12,12 +13,28 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
     {
         private static readonly LocalizeManager instance = new LocalizeManager();
 
+        private static bool stringsRegistered;
+
         static LocalizeManager()
         {
-            // Read ignoring case: the parts ask for both UnknownError and unknownError, which one resource can't hold.
-            ResourceManager strings = new ResourceManager("Fenvevo.Device.Applications.CommonDeviceProperties.Resources.StringResources", typeof(LocalizeManager).Assembly);
-            strings.IgnoreCase = true;
-            ResourceService.RegisterNeutralStrings(strings);
+            RegisterStrings();
+        }
+
+        /// <summary>Registers the device plug-ins' strings with the ResourceService, once.</summary>
+        public static void RegisterStrings()
+        {
+            lock (instance)
+            {
+                if (stringsRegistered)
+                {
+                    return;
+                }
+                stringsRegistered = true;
+                // Read ignoring case: the parts ask for both UnknownError and unknownError, which one resource can't hold.
+                ResourceManager strings = new ResourceManager("Fenvevo.Device.Applications.CommonDeviceProperties.Resources.StringResources", typeof(LocalizeManager).Assembly);
+                strings.IgnoreCase = true;
+                ResourceService.RegisterNeutralStrings(strings);
+            }
         }
 
         public static LocalizeManager Instance

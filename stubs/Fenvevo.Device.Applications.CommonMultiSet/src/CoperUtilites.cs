@@ -149,10 +149,12 @@ namespace Fenvevo.Device.Applications.CommonMultiSet.Copiers
             });
         }
 
-        /// <summary>A row for a step on the device (or, with isFile, on the file of that name).</summary>
+        /// <summary>A row for a step on the device (or, with isFile, on the file of that name). The callers give
+        /// the status and reason as keys ("Failed", "UnknownError") or as texts: each is looked up, and a text is
+        /// kept as it is.</summary>
         public static void AddExtendedMessage(IProgressSender sender, string id, string message, string status, string reason, ProgressSenderIconList icon, bool isFile)
         {
-            sender.SendMessage(new string[] { isFile ? id : GetShortDeviceInformation(id), message, status, reason }, icon);
+            sender.SendMessage(new string[] { isFile ? id : GetShortDeviceInformation(id), message, LocalizeManager.GetLocalized(status), LocalizeManager.GetLocalized(reason) }, icon);
         }
 
         public static void AddExtendedMessage(IProgressSender sender, string id, string message, string status, string reason, ProgressSenderIconList icon)
@@ -160,10 +162,11 @@ namespace Fenvevo.Device.Applications.CommonMultiSet.Copiers
             AddExtendedMessage(sender, id, message, status, reason, icon, false);
         }
 
-        /// <summary>A row for a step on the device, the device named with its address and host name.</summary>
+        /// <summary>A row for a step on the device, the device named with its address and host name; the status and
+        /// reason looked up as in AddExtendedMessage.</summary>
         public static void AddExtendedDeviceMessage(IProgressSender sender, string deviceId, string message, string status, string reason, ProgressSenderIconList icon)
         {
-            sender.SendMessage(new string[] { GetDeviceInformation(deviceId), message, status, reason }, icon);
+            sender.SendMessage(new string[] { GetDeviceInformation(deviceId), message, LocalizeManager.GetLocalized(status), LocalizeManager.GetLocalized(reason) }, icon);
         }
 
         /// <summary>"display name (IP address)"; the id when the device is unknown.</summary>
