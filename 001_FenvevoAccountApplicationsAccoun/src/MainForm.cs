@@ -97,6 +97,8 @@ namespace Fenvevo.Account.Applications.AccountInfo
             // Mono lays the quick-search box out at its text box's preferred width, 0 px: the size from the
             // resources is made the text box's minimum.
             toolStripTextBoxSearch.TextBox.MinimumSize = (Size)new ComponentResourceManager(typeof(MainForm)).GetObject("toolStripTextBoxSearch.Size");
+            // Mono opens a cell editor on a click on the current cell whatever the EditMode; nothing edits this grid.
+            dgvDetail.ReadOnly = true;
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
             UpdateStyles();
 
@@ -865,6 +867,10 @@ namespace Fenvevo.Account.Applications.AccountInfo
             {
                 if (e.ColumnIndex < 0)
                     return;
+                // Mono raises no CellMouseClick for a header and shows no header cell's menu: the column menu
+                // opens here, at the cursor, unless it is open already (on Windows the grid opens it).
+                if (e.Button == MouseButtons.Right && !cmenuDVHeader.Visible)
+                    cmenuDVHeader.Show(Cursor.Position);
                 DataGridViewColumn columnCur = dgvDetail.Columns[e.ColumnIndex];
                 
                 string sColumnName = columnCur.Name;
@@ -891,6 +897,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 _flowController.PrevColumn = columnCur.Name;
 
                 _flowController.Sort();
+                SetSortingGlyphForColumn(columnCur.Name, _flowController.SortAscending);
                 if (_flowController.HideUnmanagedDevices)
                 {
                     HideUnmanagedDevices();
@@ -1220,13 +1227,15 @@ namespace Fenvevo.Account.Applications.AccountInfo
                     tmp.Insert(nInsertIdx, menuItem.Name);
                     _flowController.DisplayColumns = tmp.ToArray();
                     _flowController.UpdateDisplayAccounts(AccountInfo.TypeListView);
+                    BindAgainOnMono();
                     string localizedColumnName = LocalizeManager.GetLocalized(menuItem.Name);
                     // The new column fills the remaining width only when it lands at the end of
                     // the grid.
                     DataGridViewAutoSizeColumnMode autoSizeMode = dgvDetail.Columns.Count == (nInsertIdx + 1) ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.None;
                     DataGridViewColumn col = GenerateLVTextColumn(dgvDetail.Columns[menuItem.Name], menuItem.Name, localizedColumnName, nInsertIdx + 1, false, false, autoSizeMode);
                     col.DataPropertyName = menuItem.Name;
-                    if (menuItem.Name.Equals("DEVICE_STATUS"))
+                    // Mono's Columns.Insert takes a column the grid holds already (Windows throws): it showed twice.
+                    if (menuItem.Name.Equals("DEVICE_STATUS") && col.DataGridView == null)
                         dgvDetail.Columns.Insert(nInsertIdx + 1, col);
                 }
                 else
@@ -1235,6 +1244,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                     dgvDetail.Columns.Remove(menuItem.Name);
                     _flowController.DisplayColumns = tmp.ToArray();
                     _flowController.UpdateDisplayAccounts(AccountInfo.TypeListView);
+                    BindAgainOnMono();
                 }
                 // ResetListViewColumn runs after the column set changes so that hidden columns,
                 // widths and localized headers are applied again.
@@ -1263,6 +1273,22 @@ namespace Fenvevo.Account.Applications.AccountInfo
                     AccountInfo.logger.Debug("AccountInfo.MainForm.cmenuDVHeaderColumnItem_Click()", exc);
                 }
             }
+        }
+
+        /// <summary>
+        /// Mono's grid makes no columns for a new table on the same binding and keeps its columns bound to the
+        /// old table's column positions (a value from the wrong column; after a removal the paint failed, which
+        /// ended Application.Run): on Mono the grid is bound again, as at a view change. The status icon column
+        /// goes first (see AccountInfo.RemoveStatusIconColumns); ResetListViewColumn adds it again.
+        /// </summary>
+        private void BindAgainOnMono()
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            if (dgvDetail.Columns.Contains(_flowController.StatusConst + "_ICON"))
+                dgvDetail.Columns.Remove(_flowController.StatusConst + "_ICON");
+            dgvDetail.DataSource = null;
+            dgvDetail.DataSource = _flowController.ViewingAccounts;
         }
 
         private void cmenuDVHeader_Opening(object sender, CancelEventArgs e)
@@ -1986,6 +2012,9 @@ namespace Fenvevo.Account.Applications.AccountInfo
             col.Name = sColId;
             col.HeaderText = sHeaderText;
             col.Frozen = bFrozen;
+            // Mono's grid sorts an Automatic column itself on a click of any button (the total row went first);
+            // the left click sorts through dgvDetail_ColumnHeaderMouseClick, as it did after the grid on Windows.
+            col.SortMode = DataGridViewColumnSortMode.Programmatic;
             if (bHidden)
             {
                 col.Width = 20;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Fenvevo.Account.Applications.AccountInfo;
 using Fenvevo.Account.Applications.AccountProperties;
@@ -42,6 +44,59 @@ namespace FenvevoAccount.Tests
             // Sorted by the print total; the total row stays last.
             Assert.Equal(new[] { "9102:5", "9101:10", "Total:15" }, shown);
             Assert.Equal(2, AccountHost.OnUi(() => AccountHost.Workbench.ActiveManagerView.DisplayItemTotalCount));
+        }
+
+        /// <summary>Raises the grid's own mouse handling (OnMouseDown, OnMouseUp, OnMouseClick) at the point.</summary>
+        private static void Click(DataGridView grid, MouseButtons button, Point at)
+        {
+            MouseEventArgs e = new MouseEventArgs(button, 1, at.X, at.Y, 0);
+            foreach (string method in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { e });
+            }
+        }
+
+        [Fact]
+        public void HeaderRightClickOpensTheColumnMenuAndSortsNothingAndASecondClickOpensNoEditor()
+        {
+            AccountHost.Workbench.ToString();
+            string device = "dev-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "Crew" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            AccountHost.Execute("INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DEVICE_STATUS, DISPLAY_NAME) VALUES (?, ?, ?)", device, "READY", "Printer");
+            AccountHost.Execute("INSERT INTO ACC_DEVICE (DEVICE_ID, MANAGE) VALUES (?, ?)", device, 1);
+            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9201", name + " A", "Normal", 0, 10);
+            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9202", name + " B", "Normal", 0, 5);
+            AccountInfoMemoryDB.Reload();
+
+            AccountHost.OnUi(delegate
+            {
+                AccountHost.SelectView("accounts");
+                AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(name), null, null, "PRINT_TOTAL", "ASC", 0);
+                DataGridView grid = Grid();
+                Func<string> rows = () => string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["ACCOUNT_ID"].Value + ":" + row.Cells["PRINT_TOTAL"].Value));
+                object form = typeof(AccountInfo).GetProperty("MainForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AccountInfo.Instance);
+                ContextMenuStrip menu = (ContextMenuStrip)form.GetType().GetField("cmenuDVHeader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Click(grid, MouseButtons.Right, grid.GetCellDisplayRectangle(grid.Columns["ACCOUNT_NAME"].Index, -1, false).Location + new Size(5, 5));
+
+                // The column menu is open; the rows keep the print total order, the total row last.
+                Assert.True(menu.Visible);
+                menu.Close();
+                Assert.Equal("9202:5 9201:10 Total:15", rows());
+                // A column added from the menu and taken away again; each row keeps its values.
+                ToolStripMenuItem subName = (ToolStripMenuItem)menu.Items["ACCOUNT_SUBNAME"];
+                subName.PerformClick();
+                Assert.True(grid.Columns["ACCOUNT_SUBNAME"].Visible);
+                Assert.Equal("9202:5 9201:10 Total:15", rows());
+                subName.PerformClick();
+                Assert.False(grid.Columns.Contains("ACCOUNT_SUBNAME"));
+                Assert.Equal("9202:5 9201:10 Total:15", rows());
+
+                // A second click on the selected row opens no cell editor.
+                Point cell = grid.GetCellDisplayRectangle(grid.Columns["ACCOUNT_NAME"].Index, 0, false).Location + new Size(5, 5);
+                Click(grid, MouseButtons.Left, cell);
+                Click(grid, MouseButtons.Left, cell);
+                Assert.False(grid.IsCurrentCellInEditMode);
+            });
         }
 
         [Fact]
