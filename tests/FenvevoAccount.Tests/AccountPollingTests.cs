@@ -26,6 +26,27 @@ namespace FenvevoAccount.Tests
             return AccountController.GetController(access.Params, access.ConnInfo.ModelName, device.Id);
         }
 
+        /// <summary>Refreshes the devices as 001 does (blocking, at most a minute) and returns every
+        /// ACCOUNT_POLLING_RESULT it announced.</summary>
+        private static List<AccountPollingResult> Refresh(List<string> deviceIds, AccountPolling.AccountPollingProperties properties)
+        {
+            List<AccountPollingResult> results = new List<AccountPollingResult>();
+            GlobalEventHandler handler = delegate(object sender, GlobalEventArgs e)
+            {
+                lock (results) results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
+            };
+            EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+            try
+            {
+                Assert.True(System.Threading.Tasks.Task.Run(() => AccountPolling.RefreshDevices(deviceIds, properties)).Wait(60000));
+            }
+            finally
+            {
+                EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
+            }
+            lock (results) return new List<AccountPollingResult>(results);
+        }
+
         [Fact]
         public void ControllerAddsListsAndRemovesAccountsOnTheDevice()
         {
@@ -62,22 +83,8 @@ namespace FenvevoAccount.Tests
         {
             using (AccountDevice device = new AccountDevice("wrong"))
             {
-                List<AccountPollingResult> results = new List<AccountPollingResult>();
-                GlobalEventHandler handler = delegate(object sender, GlobalEventArgs e)
-                {
-                    lock (results) results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
-                };
-                EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
-                try
-                {
-                    Assert.True(System.Threading.Tasks.Task.Run(() => AccountPolling.RefreshDevices(new List<string> { device.Id },
-                        AccountPolling.AccountPollingProperties.All)).Wait(60000));
-                }
-                finally
-                {
-                    EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
-                }
-                lock (results) Assert.Equal("The device refused the login.", results.Single(r => r.DeviceID == device.Id && !r.Result).Reason);
+                List<AccountPollingResult> results = Refresh(new List<string> { device.Id }, AccountPolling.AccountPollingProperties.All);
+                Assert.Equal("The device refused the login.", results.Single(r => r.DeviceID == device.Id && !r.Result).Reason);
                 Assert.Null(AccountInfoMemoryDB.GetDeviceAccountObject(device.Id, true, false));
             }
         }
@@ -95,24 +102,11 @@ namespace FenvevoAccount.Tests
                     controller.AddAccounts(new[] { AccountHost.Account("300", "Sales", 500) });
                     controller.LockSecurity();
                 }
-                List<AccountPollingResult> results = new List<AccountPollingResult>();
-                GlobalEventHandler handler = delegate(object sender, GlobalEventArgs e)
-                {
-                    lock (results) results.Add((AccountPollingResult)e[AccountPollingResult.ACCOUNT_POLLING_RESULT]);
-                };
-                EventManagerFactory.GetEventManager().AddHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
-                try
-                {
-                    Assert.True(System.Threading.Tasks.Task.Run(() => AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id },
-                        AccountPolling.AccountPollingProperties.ACCOUNT | AccountPolling.AccountPollingProperties.COPY | AccountPolling.AccountPollingProperties.DEVICE)).Wait(60000));
-                }
-                finally
-                {
-                    EventManagerFactory.GetEventManager().RemoveHandler(AccountPollingResult.ACCOUNT_POLLING_RESULT, handler);
-                }
+                List<AccountPollingResult> results = Refresh(new List<string> { first.Id, second.Id },
+                    AccountPolling.AccountPollingProperties.ACCOUNT | AccountPolling.AccountPollingProperties.COPY | AccountPolling.AccountPollingProperties.DEVICE);
                 Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, "300"));
                 Assert.True(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, "300"));
-                lock (results) Assert.Contains(results, r => r.Result && r.TotalProgress == 100);
+                Assert.Contains(results, r => r.Result && r.TotalProgress == 100);
             }
         }
 

@@ -22,24 +22,41 @@ namespace FenvevoAccount.Tests
             return (DataGridView)AccountHost.Workbench.Controls.Find("dgvDetail", true).Single();
         }
 
-        [Fact]
-        public void AccountsViewListsTheAccountsWithATotalRowAndQuickSearchFiltersThem()
+        /// <summary>A device with two accounts named "name A" (print total 10) and "name B" (5), ids first and
+        /// first + 1, in the account DB; a new name each call.</summary>
+        private static string AddTwoAccounts(string prefix, int first)
         {
             AccountHost.Workbench.ToString();
             string device = "dev-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string name = "Team" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 6);
             AccountHost.Execute("INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DEVICE_STATUS, DISPLAY_NAME) VALUES (?, ?, ?)", device, "READY", "Printer");
             AccountHost.Execute("INSERT INTO ACC_DEVICE (DEVICE_ID, MANAGE) VALUES (?, ?)", device, 1);
-            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9101", name + " A", "Normal", 0, 10);
-            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9102", name + " B", "Normal", 0, 5);
+            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, first.ToString(), name + " A", "Normal", 0, 10);
+            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, (first + 1).ToString(), name + " B", "Normal", 0, 5);
             AccountInfoMemoryDB.Reload();
+            return name;
+        }
 
-            string[] shown = AccountHost.OnUi(delegate
-            {
-                AccountHost.SelectView("accounts");
-                AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(name), null, null, "PRINT_TOTAL", "ASC", 0);
-                return Grid().Rows.Cast<DataGridViewRow>().Select(row => row.Cells["ACCOUNT_ID"].Value + ":" + row.Cells["PRINT_TOTAL"].Value).ToArray();
-            });
+        /// <summary>The "Accounts" view, quick-searched for the name and sorted by the print total (on the UI thread).</summary>
+        private static DataGridView ShowAccounts(string name)
+        {
+            AccountHost.SelectView("accounts");
+            AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(name), null, null, "PRINT_TOTAL", "ASC", 0);
+            return Grid();
+        }
+
+        /// <summary>"account id:print total" of each row.</summary>
+        private static string[] Rows(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["ACCOUNT_ID"].Value + ":" + row.Cells["PRINT_TOTAL"].Value).ToArray();
+        }
+
+        [Fact]
+        public void AccountsViewListsTheAccountsWithATotalRowAndQuickSearchFiltersThem()
+        {
+            string name = AddTwoAccounts("Team", 9101);
+
+            string[] shown = AccountHost.OnUi(() => Rows(ShowAccounts(name)));
 
             // Sorted by the print total; the total row stays last.
             Assert.Equal(new[] { "9102:5", "9101:10", "Total:15" }, shown);
@@ -59,21 +76,12 @@ namespace FenvevoAccount.Tests
         [Fact]
         public void HeaderRightClickOpensTheColumnMenuAndSortsNothingAndASecondClickOpensNoEditor()
         {
-            AccountHost.Workbench.ToString();
-            string device = "dev-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string name = "Crew" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            AccountHost.Execute("INSERT INTO DEV_DEVICE_INFO (DEVICE_ID, DEVICE_STATUS, DISPLAY_NAME) VALUES (?, ?, ?)", device, "READY", "Printer");
-            AccountHost.Execute("INSERT INTO ACC_DEVICE (DEVICE_ID, MANAGE) VALUES (?, ?)", device, 1);
-            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9201", name + " A", "Normal", 0, 10);
-            AccountHost.Execute("INSERT INTO ACC_COUNTERS (DEVICE_ID, ACCOUNT_ID, ACCOUNT_NAME, ACCOUNT_STATUS, ACCOUNT_STATUS_INT, PRINT_TOTAL) VALUES (?, ?, ?, ?, ?, ?)", device, "9202", name + " B", "Normal", 0, 5);
-            AccountInfoMemoryDB.Reload();
+            string name = AddTwoAccounts("Crew", 9201);
 
             AccountHost.OnUi(delegate
             {
-                AccountHost.SelectView("accounts");
-                AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(name), null, null, "PRINT_TOTAL", "ASC", 0);
-                DataGridView grid = Grid();
-                Func<string> rows = () => string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells["ACCOUNT_ID"].Value + ":" + row.Cells["PRINT_TOTAL"].Value));
+                DataGridView grid = ShowAccounts(name);
+                Func<string> rows = () => string.Join(" ", Rows(grid));
                 object form = typeof(AccountInfo).GetProperty("MainForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AccountInfo.Instance);
                 ContextMenuStrip menu = (ContextMenuStrip)form.GetType().GetField("cmenuDVHeader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Click(grid, MouseButtons.Right, grid.GetCellDisplayRectangle(grid.Columns["ACCOUNT_NAME"].Index, -1, false).Location + new Size(5, 5));
