@@ -1933,7 +1933,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
         /// <summary>
         /// Makes sure the frozen 24-px status icon column exists at position 0. The icon column is
         /// inserted only when the grid already has columns. Headers are localized, then the
-        /// internal columns (id, status, manage, sort, account id when not chosen) are hidden. All
+        /// internal columns (id, manage, sort, and status or account id when not chosen) are hidden. All
         /// other columns get the standard text layout.
         /// </summary>
         private void ResetListViewColumn()
@@ -1972,7 +1972,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 //Setting the Specific Property on each Header Column
                 if (!column.Name.Equals(sStatusConst + "_ICON"))
                     if (column.Name.Equals("DEVICE_ID") ||
-                     column.Name == _flowController.StatusConst ||
+                     (column.Name == _flowController.StatusConst && !displayColumns.Contains(sStatusConst)) ||
                      column.Name.Equals("MANAGE") ||
                      column.Name.Equals("SORT_TOTAL_ROW") ||
                      column.Name.Equals("ACCOUNT_ID_INT") ||

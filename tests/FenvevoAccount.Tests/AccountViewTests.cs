@@ -98,6 +98,17 @@ namespace FenvevoAccount.Tests
                 subName.PerformClick();
                 Assert.False(grid.Columns.Contains("ACCOUNT_SUBNAME"));
                 Assert.Equal("9202:5 9201:10 Total:15", rows());
+                // The view's own status column, ticked: it shows, the other columns keep their headers and
+                // the internal ones stay hidden; unticked, it is no longer shown.
+                ToolStripMenuItem status = (ToolStripMenuItem)menu.Items["ACCOUNT_STATUS"];
+                status.PerformClick();
+                Assert.True(grid.Columns["ACCOUNT_STATUS"].Visible);
+                Assert.Equal(new[] { "Account Status", "Account Name" }, new[] { grid.Columns["ACCOUNT_STATUS"].HeaderText, grid.Columns["ACCOUNT_NAME"].HeaderText });
+                Assert.False(grid.Columns["SORT_TOTAL_ROW"].Visible);
+                Assert.Equal("Normal", grid.Rows[0].Cells["ACCOUNT_STATUS"].FormattedValue);
+                Assert.Equal("9202:5 9201:10 Total:15", rows());
+                status.PerformClick();
+                Assert.DoesNotContain(grid.Columns.Cast<DataGridViewColumn>(), c => c.Name == "ACCOUNT_STATUS" && c.Visible);
 
                 // A second click on the selected row opens no cell editor.
                 Point cell = grid.GetCellDisplayRectangle(grid.Columns["ACCOUNT_NAME"].Index, 0, false).Location + new Size(5, 5);
