@@ -409,7 +409,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             loadingdlg.EnanleCancel = false;
                             loadingdlg.ProcessDelegate = new ProgressRoutineDelegate(HostAuthorizationProcess);
                             loadingdlg.SetProgressType(System.Windows.Forms.ProgressBarStyle.Marquee);
-                            // The string has no ';', so Split gives a single column name.
+                            // The progress window looks the key up; its text names the columns, separated by ';'.
                             string columns = "MsProgressColumns";
                             loadingdlg.SetColumns(columns.Split(';'));
                             BaseDVUpgradeDlg x = (BaseDVUpgradeDlg)this.ParentForm;

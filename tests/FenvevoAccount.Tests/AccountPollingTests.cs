@@ -111,7 +111,7 @@ namespace FenvevoAccount.Tests
         }
 
         [Fact]
-        public void RemoveAccountsTakesTheSelectedAccountOffEveryDevice()
+        public void RemoveAccountsTakesTheSelectedAccountOffEveryDeviceAndGivesTheReasonOfADeviceThatLacksIt()
         {
             using (AccountDevice first = new AccountDevice())
             using (AccountDevice second = new AccountDevice())
@@ -125,7 +125,12 @@ namespace FenvevoAccount.Tests
                     controller.LockSecurity();
                 }
                 AccountPolling.RefreshDevices(new List<string> { first.Id, second.Id }, AccountPolling.AccountPollingProperties.ACCOUNT);
-                IAsyncResult removed = AccountHost.Workbench.BeginInvoke((Action)delegate
+                // Removed from the second device behind the account data's back.
+                IAccountController secondController = Controller(second);
+                Assert.True(secondController.UnlockSecurity());
+                secondController.RemoveAccounts(new[] { AccountHost.Account(accountId, "Leaving", 0) });
+                secondController.LockSecurity();
+                AccountHost.Workbench.BeginInvoke((Action)delegate
                 {
                     AccountHost.SelectView("accounts");
                     Fenvevo.Account.Applications.AccountInfo.AccountInfo.Instance.UpdateDisplay(Fenvevo.Account.Applications.AccountInfo.AccountInfo.Instance.GenerateQuickSearchCriteria(accountId), null, null, "ACCOUNT_ID", "ASC", 0);
@@ -134,11 +139,26 @@ namespace FenvevoAccount.Tests
                     grid.Rows.Cast<DataGridViewRow>().Single(row => accountId.Equals(row.Cells["ACCOUNT_ID"].Value)).Selected = true;
                     new Fenvevo.Account.Applications.AccountInfo.DeleteAccountCommand().Run();
                 });
-                Assert.True(removed.AsyncWaitHandle.WaitOne(60000));
+                // The progress window stays open for the failed device's row.
+                string[] failed = null;
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (failed == null && DateTime.Now < end)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    failed = AccountHost.OnUi(delegate
+                    {
+                        Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LoadingWindow");
+                        ListViewItem row = window == null ? null : window.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().FirstOrDefault(i => i.SubItems[2].Text == "Failed");
+                        if (row == null || window.Controls.OfType<Button>().Single().Text != "OK")
+                            return null;
+                        window.Close();
+                        return new[] { row.SubItems[2].Text, row.SubItems[3].Text };
+                    });
+                }
+                Assert.Equal(new[] { "Failed", "The account does not exist on the device." }, failed);
                 Assert.Equal(new[] { "300" }, first.Device.AccountCodes);
                 Assert.Equal(new[] { "300" }, second.Device.AccountCodes);
                 Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, accountId));
-                Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, accountId));
             }
         }
 

@@ -213,6 +213,36 @@ namespace FenvevoHost.Tests
         }
 
         [Fact]
+        public void DeleteQueuesRemovesAFreeQueueAndListsABusyOnesHostQueueAndReasonUnderHeadedColumns()
+        {
+            HostWorkspace.SetSpooler(Spooler.Replace("name='Lobby'", "busy='1' name='Lobby'"));
+            QueueManagerView queues = HostWorkbench.Show<QueueManagerView>("HostQueueView");
+            HostWorkbench.Respond(HostWorkbench.Host("localhost", "127.0.0.1"), new List<DriverValue> { new DriverValue { HostName = "localhost", DriverName = "Fenvevo P1", DriverVersion = "1.0" } }, new[] { "Lobby", "Store" }
+                .Select(name => new QueueValue { HostName = "localhost", QueueName = name, DriverName = "Fenvevo P1" }).ToList());
+            HostWorkbench.Ui(() => HostInfoManager.Instance.HandleUpdateQueue(null, new Fenvevo.Core.Services.Messaging.GlobalEventArgs("HOST_UPDATE_QUEUE")));
+            HostWorkbench.Ui(() => queues.SetSelectedItems(new List<string> { "Lobby,localhost", "Store,localhost" }));
+            Form window = null;
+            ListView rows = null;
+
+            // The menu command on the window's thread, Yes to its question; the progress window waits for OK.
+            HostWorkbench.Form.BeginInvoke(new Action(() => new DeleteQueueCommand().Run()));
+            HostWorkbench.WaitUntil(() => OnUi(delegate
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToList().Where(f => f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null))
+                    open.DialogResult = DialogResult.Yes;
+                window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LoadingWindow");
+                return window != null && (rows = HostWorkbench.Find<ListView>(window)).Items.Count > 0 && HostWorkbench.Find<Button>(window).Text == "OK";
+            }));
+            string[] headers = OnUi(() => rows.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray());
+            string[] failed = OnUi(() => rows.Items.Cast<ListViewItem>().Single().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray());
+            HostWorkbench.Ui(() => window.Close());
+
+            Assert.Equal(new[] { "Host", "Queue", "Driver", "Port", "Result", "Details" }, headers);
+            Assert.Equal(new[] { "localhost", "Lobby", "", "", UnStrings.un_Installed_printerfailed, "" }, failed);
+            Assert.Equal(new[] { "Office", "Lobby" }, Names("Printer"));
+        }
+
+        [Fact]
         public void DriverRemovalReportsTheHelpersCodes()
         {
             PrinterUnInstallController controller = new PrinterUnInstallController("localhost");

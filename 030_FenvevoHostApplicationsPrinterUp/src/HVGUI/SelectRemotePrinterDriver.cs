@@ -718,7 +718,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 						StaticProgress.ProcessDelegate = new Fenvevo.Device.Applications.CommonDeviceProperties.ProgressRoutineDelegate(HostAuthorizationProcess);
 						StaticProgress.SetProgressType(ProgressBarStyle.Marquee);
 						string columns = "MsProgressColumns";
-						// The literal has no ';', so this yields a single column name.
+						// The progress window looks the key up; its text names the columns, separated by ';'.
 						StaticProgress.SetColumns(columns.Split(';'));
 						BaseHostUpgradeDlg baseHostForm = (BaseHostUpgradeDlg)ParentForm;
 						// The parent is disabled while the modal authorization dialog runs

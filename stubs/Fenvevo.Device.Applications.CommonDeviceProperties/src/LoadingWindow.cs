@@ -219,16 +219,21 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
             OnUiThread(delegate { progress.Style = ProgressBarStyle.Continuous; progress.Maximum = maximum; });
         }
 
-        /// <summary>Column headers of the message list; the list is shown once it has columns.</summary>
+        /// <summary>
+        /// Column headers of the message list; the list is shown once it has columns. A single name is looked up
+        /// (LocalizeManager): the callers pass the key MsProgressColumns, whose text lists the columns, separated by ';'.
+        /// </summary>
         public void SetColumns(string[] columns)
         {
+            if (columns.Length == 1)
+                columns = LocalizeManager.GetLocalized(columns[0]).Split(';');
             messages.Columns.Clear();
             foreach (string column in columns)
                 messages.Columns.Add(column, 596 / Math.Max(1, columns.Length));
             messages.Visible = columns.Length > 0;
         }
 
-        /// <summary>Adds a row to the message list and advances the progress bar by one.</summary>
+        /// <summary>Adds a row to the message list (a column widens to its text) and advances the progress bar by one.</summary>
         public void SendMessage(string[] columns, ProgressSenderIconList icon)
         {
             OnUiThread(delegate
@@ -236,6 +241,8 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
                 ListViewItem item = new ListViewItem(columns);
                 item.Tag = icon;
                 messages.Items.Add(item);
+                for (int i = 0; i < columns.Length && i < messages.Columns.Count; i++)
+                    messages.Columns[i].Width = Math.Max(messages.Columns[i].Width, TextRenderer.MeasureText(columns[i] ?? "", messages.Font).Width + 12);
                 if (progress.Style != ProgressBarStyle.Marquee && progress.Value < progress.Maximum)
                     progress.Value++;
             });
