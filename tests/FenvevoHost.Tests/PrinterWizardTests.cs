@@ -217,7 +217,7 @@ namespace FenvevoHost.Tests
         {
             HostWorkspace.SetSpooler(Spooler.Replace("name='Lobby'", "busy='1' name='Lobby'"));
             QueueManagerView queues = HostWorkbench.Show<QueueManagerView>("HostQueueView");
-            HostWorkbench.Respond(HostWorkbench.Host("localhost", "127.0.0.1"), new List<DriverValue> { new DriverValue { HostName = "localhost", DriverName = "Fenvevo P1", DriverVersion = "1.0" } }, new[] { "Lobby", "Store" }
+            HostWorkbench.Respond(HostWorkbench.Host("localhost", "10.9.9.9"), new List<DriverValue> { new DriverValue { HostName = "localhost", DriverName = "Fenvevo P1", DriverVersion = "1.0" } }, new[] { "Lobby", "Store" }
                 .Select(name => new QueueValue { HostName = "localhost", QueueName = name, DriverName = "Fenvevo P1" }).ToList());
             HostWorkbench.Ui(() => HostInfoManager.Instance.HandleUpdateQueue(null, new Fenvevo.Core.Services.Messaging.GlobalEventArgs("HOST_UPDATE_QUEUE")));
             HostWorkbench.Ui(() => queues.SetSelectedItems(new List<string> { "Lobby,localhost", "Store,localhost" }));
