@@ -140,25 +140,26 @@ namespace FenvevoAccount.Tests
                     new Fenvevo.Account.Applications.AccountInfo.DeleteAccountCommand().Run();
                 });
                 // The progress window stays open for the failed device's row.
-                string[] failed = null;
+                string reason = null;
                 DateTime end = DateTime.Now.AddSeconds(60);
-                while (failed == null && DateTime.Now < end)
+                while (reason == null && DateTime.Now < end)
                 {
                     System.Threading.Thread.Sleep(50);
-                    failed = AccountHost.OnUi(delegate
+                    reason = AccountHost.OnUi(delegate
                     {
                         Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LoadingWindow");
                         ListViewItem row = window == null ? null : window.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().FirstOrDefault(i => i.SubItems[2].Text == "Failed");
                         if (row == null || window.Controls.OfType<Button>().Single().Text != "OK")
                             return null;
                         window.Close();
-                        return new[] { row.SubItems[2].Text, row.SubItems[3].Text };
+                        return row.SubItems[3].Text;
                     });
                 }
-                Assert.Equal(new[] { "Failed", "The account does not exist on the device." }, failed);
+                Assert.Equal("The account does not exist on the device.", reason);
                 Assert.Equal(new[] { "300" }, first.Device.AccountCodes);
                 Assert.Equal(new[] { "300" }, second.Device.AccountCodes);
                 Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(first.Id, accountId));
+                Assert.False(AccountInfoMemoryDB.IsAccountExistOnDevice(second.Id, accountId));
             }
         }
 
