@@ -2000,7 +2000,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
 
         /// <summary>
         /// Configures an existing column, or a new text column when colCur is null. Visible columns
-        /// use the stored width, defaulting to 120 px, with a 100 px minimum.
+        /// use the stored width (a hidden column's stored 20 px raised to the minimum), defaulting to 120 px, with a 100 px minimum.
         /// </summary>
         private DataGridViewColumn GenerateLVTextColumn(DataGridViewColumn colCur, string sColId,
                                                         string sHeaderText, int nDisplayIdx, 
@@ -2026,7 +2026,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
             {
                 col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
                 col.MinimumWidth = 100;
-                col.Width = _columnWidthDictionary.ContainsKey(sColId) ? _columnWidthDictionary[sColId] : 120;
+                col.Width = _columnWidthDictionary.ContainsKey(sColId) ? Math.Max(col.MinimumWidth, _columnWidthDictionary[sColId]) : 120;
                 col.AutoSizeMode = autoSizeMode;
                 col.Resizable = DataGridViewTriState.True;
                 col.Visible = true;

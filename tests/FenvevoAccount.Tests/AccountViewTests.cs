@@ -98,8 +98,10 @@ namespace FenvevoAccount.Tests
                 subName.PerformClick();
                 Assert.False(grid.Columns.Contains("ACCOUNT_SUBNAME"));
                 Assert.Equal("9202:5 9201:10 Total:15", rows());
-                // The view's own status column, ticked: it shows, the other columns keep their headers and
-                // the internal ones stay hidden; unticked, it is no longer shown.
+                // The view's own status column, ticked (the widths as a saved quick view holds them, the hidden
+                // status column's 20 px among them): it shows, the other columns keep their headers and the
+                // internal ones stay hidden; unticked, it is no longer shown.
+                AccountInfo.Instance.UpdateDisplay(AccountInfo.Instance.GenerateQuickSearchCriteria(name), null, new[] { "ACCOUNT_STATUS:20" }, "PRINT_TOTAL", "ASC", 0);
                 ToolStripMenuItem status = (ToolStripMenuItem)menu.Items["ACCOUNT_STATUS"];
                 status.PerformClick();
                 Assert.True(grid.Columns["ACCOUNT_STATUS"].Visible);
