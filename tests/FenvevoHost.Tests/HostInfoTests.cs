@@ -318,6 +318,45 @@ namespace FenvevoHost.Tests
         }
 
         [Fact]
+        public void RefreshingAViewWithTwoRowsSelectedShowsTheChangeAndKeepsTheSelection()
+        {
+            HostWorkbench.Respond(HostWorkbench.Host("SELB-PC", "10.1.0.91"), new List<DriverValue>(), new List<QueueValue>());
+            List<DriverValue> drivers = new List<DriverValue> { Driver("SELA-PC", "Fenvevo P1"), Driver("SELA-PC", "Fenvevo P2") };
+            List<QueueValue> queues = new List<QueueValue> { Queue("SELA-PC", "Office", "Fenvevo P1"), Queue("SELA-PC", "Lobby", "Fenvevo P1") };
+            HostWorkbench.Respond(HostWorkbench.Host("SELA-PC", "10.1.0.90"), drivers, queues);
+            var views = new[]
+            {
+                Tuple.Create("HostView", new[] { "SELA-PC", "SELB-PC" }, "SELC-PC", (Action)(() => HostInfoManager.Instance.HandleUpdateHost(null, new GlobalEventArgs("HOST_UPDATE_HOST")))),
+                Tuple.Create("HostDriverView", new[] { "Fenvevo P1,SELA-PC", "Fenvevo P2,SELA-PC" }, "Fenvevo P3,SELA-PC", (Action)(() => HostInfoManager.Instance.HandleUpdateDriver(null, new GlobalEventArgs("HOST_UPDATE_DRIVER")))),
+                Tuple.Create("HostQueueView", new[] { "Office,SELA-PC", "Lobby,SELA-PC" }, "Store,SELA-PC", (Action)(() => HostInfoManager.Instance.HandleUpdateQueue(null, new GlobalEventArgs("HOST_UPDATE_QUEUE")))),
+            };
+            foreach (var view in views)
+            {
+                DefaultHostManagerView shown = HostWorkbench.Show<DefaultHostManagerView>(view.Item1);
+                HostWorkbench.Ui(view.Item4);
+                HostWorkbench.Ui(() => shown.SetSelectedItems(view.Item2.ToList()));
+
+                // The spooler changed: a new host is stored, or the host has a new driver and queue.
+                if (view.Item1 == "HostView")
+                    HostWorkbench.Respond(HostWorkbench.Host("SELC-PC", "10.1.0.92"), new List<DriverValue>(), new List<QueueValue>());
+                else
+                    HostWorkbench.Respond(HostWorkbench.Host("SELA-PC", "10.1.0.90"), drivers.Concat(new[] { Driver("SELA-PC", "Fenvevo P3") }).ToList(),
+                        queues.Concat(new[] { Queue("SELA-PC", "Store", "Fenvevo P3") }).ToList());
+                HostWorkbench.Ui(view.Item4);
+                List<string> afterRefresh = OnUi(() => shown.SelectedItemIds);
+                // The quick search keeps the selection the same way.
+                ToolStripTextBox search = OnUi(() => HostWorkbench.Find<ToolStrip>(shown.ContentView).Items.OfType<ToolStripTextBox>().Single());
+                HostWorkbench.Ui(() => search.Text = "SEL");
+                HostWorkbench.Ui(() => search.Text = "");
+
+                List<string> all = OnUi(() => ((Fenvevo.Host.Applications.HostInfo.Gui.BaseViewControl)shown.ContentView).GetAllItemIds());
+                Assert.Contains(view.Item3, all);
+                Assert.Equal(view.Item2.OrderBy(id => id), afterRefresh.OrderBy(id => id));
+                Assert.Equal(view.Item2.OrderBy(id => id), OnUi(() => shown.SelectedItemIds).OrderBy(id => id));
+            }
+        }
+
+        [Fact]
         public void RefreshingAHostPollsItAndStoresTheResult()
         {
             HostWorkspace.SetSpooler("<Driver name='Fenvevo P1' manufacturer='Fenvevo' environment='Windows x64' version='3' displayVersion='2.1.0.0' />");

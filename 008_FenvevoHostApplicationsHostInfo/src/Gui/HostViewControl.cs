@@ -191,6 +191,11 @@ namespace Fenvevo.Host.Applications.HostInfo.Gui
             List<String> selectedIds = new List<String>();
             foreach (DataGridViewRow row in dgvListView.SelectedRows)
             {
+                // Passed over: a row whose values are gone (Mono deselects them one by one while the table is cleared or filtered).
+                if (row.Cells[DataField.HOST_NAME].Value == null)
+                {
+                    continue;
+                }
                 selectedIds.Add(row.Cells[DataField.HOST_NAME].Value.ToString());
             }
             return selectedIds;
