@@ -176,6 +176,7 @@ namespace Fenvevo.Account.Applications.AccountInfo.AddRemove
         {
             InitializeComponent();
             this.isMultiSet = isMultiSet;
+            AccountInfo.RefreshFromDevice = true;  // by default counters will be refreshed from device
 
             lblHeader.Text = LocalizeManager.GetLocalized("add_new_account");
 
