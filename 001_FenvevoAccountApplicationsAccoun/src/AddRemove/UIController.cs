@@ -243,10 +243,9 @@ namespace Fenvevo.Account.Applications.AccountInfo.AddRemove
         /// <param name="obj">Call operation</param>
         private void ResetCounters(object obj)
         {
-            // The method returns early only when a list is null and the argument is also not an
-            // AccountOperations. Any AccountOperations value goes on to the loop and the cast
-            // below.
-            if ((accContL == null || devContL == null) && !(obj is AccountOperations))
+            // The method returns early when the device list is null or the argument is not an
+            // AccountOperations. A null shared account list is treated as empty below.
+            if (devContL == null || !(obj is AccountOperations))
             {
                 return;
             }
@@ -294,7 +293,12 @@ namespace Fenvevo.Account.Applications.AccountInfo.AddRemove
                             {
                                 // A failure on one account is logged and does not stop the reset
                                 // of the remaining accounts on this device.
-                                foreach (AccountContent accCont in accContL)
+                                IEnumerable<AccountContent> accsCont = devCont.Accounts;
+                                if (accsCont == null)
+                                {
+                                    accsCont = accContL ?? new List<AccountContent>();
+                                }
+                                foreach (AccountContent accCont in accsCont)
                                 {
                                     try
                                     {
@@ -318,7 +322,7 @@ namespace Fenvevo.Account.Applications.AccountInfo.AddRemove
                                 {
                                 }
                                 List<string> accIds = new List<string>();
-                                foreach (AccountContent accCont in accContL)
+                                foreach (AccountContent accCont in accsCont)
                                 {
                                     accIds.Add(accCont.AccountId);
                                 }
