@@ -158,7 +158,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 {
                     // Visibility only goes from shown to hidden here, never the reverse. A
                     // previously hidden row stays hidden even if MANAGE is now non-zero.
-                    row.Visible = row.Visible ? Convert.ToInt32(cell.Value) != 0 : true;
+                    row.Visible = row.Visible ? Convert.ToInt32(cell.Value) != 0 : false;
                     unmanagedDevicesFound = !row.Visible ? true : unmanagedDevicesFound;
                 }
             } 
@@ -415,6 +415,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
          /// </summary>
          private void OnAccountInfoDataChagned ( Object sender, GlobalEventArgs e)
         {
+            bool isRepeatPass = false;
             _uiFlags.IsUpdateUIRequired = true;
             if ( Monitor.TryEnter ( _syncObject ) )
             {
@@ -425,7 +426,13 @@ namespace Fenvevo.Account.Applications.AccountInfo
                         // The flag is cleared before the routine runs, so an event that lands
                         // during the routine or the pause is still seen by the loop condition.
                         _uiFlags.IsUpdateUIRequired = false;
-                        OnAccountInfoDataChagnedRoutine ( sender, e );
+                        // Events that arrived after the first pass are not known here, so a
+                        // repeat pass refreshes without filtering on the first event.
+                        if (isRepeatPass)
+                            RefreshDisplayList(sender, e);
+                        else
+                            OnAccountInfoDataChagnedRoutine ( sender, e );
+                        isRepeatPass = true;
                         // Each pass is followed by a five-second pause held under the lock. A
                         // burst of events within that window collapses into a single extra
                         // refresh.
@@ -494,6 +501,21 @@ namespace Fenvevo.Account.Applications.AccountInfo
            }
         }
 
+        private void RefreshDisplayList(Object sender, GlobalEventArgs e)
+        {
+            try
+            {
+                if (!WorkbenchForm.Instance.IsDisposed)
+                {
+                    WorkbenchForm.Instance.Invoke(new GlobalEventHandler(dgvDetail_UpdateDisplayList), new object[] { sender, e });
+                }
+            }
+            catch (Exception exc)
+            {
+                AccountInfo.logger.Debug("AccountInfo.MainForm.OnAccountInfoDataChagned()", exc);
+            }
+        }
+
         /// <summary>
         /// Same coalescing scheme as OnAccountInfoDataChagned, sharing the same lock and flag.
         /// Events for either handler merge into one refresh loop, run by whichever handler holds
@@ -501,6 +523,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
         /// </summary>
         private void OnAccountInfoDataChagned_DeviceUpdated(Object sender, GlobalEventArgs e)
        {
+            bool isRepeatPass = false;
             _uiFlags.IsUpdateUIRequired = true;
             if (Monitor.TryEnter(_syncObject))
             {
@@ -509,7 +532,13 @@ namespace Fenvevo.Account.Applications.AccountInfo
                     do
                     {
                         _uiFlags.IsUpdateUIRequired = false;
-                        OnAccountInfoDataChagned_DeviceUpdatedRoutine(sender, e);
+                        // As in OnAccountInfoDataChagned, a repeat pass refreshes without
+                        // filtering on the first event.
+                        if (isRepeatPass)
+                            RefreshDisplayList(sender, e);
+                        else
+                            OnAccountInfoDataChagned_DeviceUpdatedRoutine(sender, e);
+                        isRepeatPass = true;
                         Thread.Sleep(TimeSpan.FromSeconds(5));
                     }
                     while (_uiFlags.IsUpdateUIRequired);
@@ -567,7 +596,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                         string deviceid = (string)dgvDetail.Rows[i].Cells["DEVICE_ID"].Value;
                         if (deviceid.Equals(Id))
                         {
-                            dgvDetail.InvalidateCell(1, i);
+                            dgvDetail.InvalidateCell(0, i);
                             break;
                         }
                     }
@@ -772,7 +801,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                         e.Value = null;
                         AccountInfo.logger.Error("AccountInfo.MainForm.dgvDetail_CellFormatting() DeviceInfoDBConstant.DEV_STATUS is null in dataset");
                     }
-                    else if (e.Value == (object)"Total")
+                    else if ("Total".Equals(e.Value))
                         {
                             e.Value = null;
                             e.CellStyle.NullValue = null;
@@ -1768,10 +1797,10 @@ namespace Fenvevo.Account.Applications.AccountInfo
                     if (Int64.TryParse(sValue, out seconds))
                     {
                         TimeSpan tsTransmission = TimeSpan.FromSeconds(seconds);
-                        // Hours are taken from TimeSpan.Hours, which wraps at 24; whole days are
-                        // not included. Example: 3725 seconds gives 1 h 2 m 5 s, which the default
+                        // Hours are the whole total hours, so whole days are counted in them.
+                        // Example: 3725 seconds gives 1 h 2 m 5 s, which the default
                         // format renders as "001h02m05s".
-                        return string.Format(_faxTransmissionTimeColumnValueFormatString, tsTransmission.Hours, tsTransmission.Minutes, tsTransmission.Seconds);
+                        return string.Format(_faxTransmissionTimeColumnValueFormatString, (int)tsTransmission.TotalHours, tsTransmission.Minutes, tsTransmission.Seconds);
                     }
                     else
                     {
@@ -1866,7 +1895,7 @@ namespace Fenvevo.Account.Applications.AccountInfo
                 DataGridViewCell cell = row.Cells["MANAGE"];
                 if (!Convert.IsDBNull(cell.Value))
                 {
-                    row.Visible = row.Visible ? Convert.ToInt32(cell.Value) != 0 : true;
+                    row.Visible = row.Visible ? Convert.ToInt32(cell.Value) != 0 : false;
                     showStatusMessage = !row.Visible ? true : showStatusMessage;
                 }
             }

@@ -63,6 +63,20 @@ namespace FenvevoAccount.Tests
             Assert.Equal(2, AccountHost.OnUi(() => AccountHost.Workbench.ActiveManagerView.DisplayItemTotalCount));
         }
 
+        [Fact]
+        public void FaxTransmissionTimeCountsWholeDaysInItsHours()
+        {
+            AccountHost.Workbench.ToString();
+
+            string shown = AccountHost.OnUi(() =>
+            {
+                object form = typeof(AccountInfo).GetProperty("MainForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AccountInfo.Instance);
+                return (string)form.GetType().GetMethod("GetFormatedDataString", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "FAX_TRANSMISSION_TIME", null, "90065" });
+            });
+
+            Assert.Equal("025h01m05s", shown);
+        }
+
         /// <summary>Raises the grid's own mouse handling (OnMouseDown, OnMouseUp, OnMouseClick) at the point.</summary>
         private static void Click(DataGridView grid, MouseButtons button, Point at)
         {
