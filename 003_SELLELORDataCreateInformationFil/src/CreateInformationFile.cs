@@ -175,8 +175,8 @@ namespace SELLELOR.Data.CreateInformationFile
                                     // Several selections are packed into one quoted field,
                                     // separated by commas. Each item is escaped on its own, so an
                                     // item that already has a comma or quote adds its own quotes
-                                    // inside the outer ones. With zero selections, ElementAt(0)
-                                    // throws; the catch then returns null.
+                                    // inside the outer ones. With zero selections, an empty
+                                    // field is written.
                                     if (tmpUserData.itemSelections.Count > 1)
                                     {
                                         sData = string.Format("{0},\"", sData);
@@ -194,7 +194,7 @@ namespace SELLELOR.Data.CreateInformationFile
                                     }
                                     else
                                     {
-                                        sData = string.Format("{0},{1}", sData, StringCheckForCSV(tmpUserData.itemSelections.ElementAt(0)));
+                                        sData = string.Format("{0},{1}", sData, StringCheckForCSV(tmpUserData.itemSelections.FirstOrDefault()));
                                     }
                                 }
                             }

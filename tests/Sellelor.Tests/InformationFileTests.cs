@@ -27,6 +27,12 @@ namespace Sellelor.Tests
             Assert.Equal("\"a,1.pdf\",2,b.pdf,127.0.0.1,\"say \"\"hi\"\"\",\"s1,s2\"", File.ReadAllText(path));
             Assert.True(new CreateInformationFile().DeleteData(path));
             Assert.False(File.Exists(path));
+
+            MetaDataValue noSelection = Meta();
+            noSelection.InputValue.userInputData[1] = new MetaDataValue.UserData { itemSelections = new List<string>(), dateTime = new DateTime(2026, 1, 1) };
+            path = new CreateInformationFile().CreateFile(noSelection, "info-test.csv", CreateInformationFile.FileType.csv);
+            Assert.Equal("\"a,1.pdf\",2,b.pdf,127.0.0.1,\"say \"\"hi\"\"\",", File.ReadAllText(path));
+            new CreateInformationFile().DeleteData(path);
         }
 
         [Fact]
