@@ -110,7 +110,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
         /// Progress routine for the authorization window. It builds one HostProperties per selected
         /// driver row, so a host selected for two drivers gets two entries.
         /// DVUnInstallConfirmSetting_Load reads these result codes: 0 done, 1 a host query threw
-        /// NullReferenceException, 2 some hosts unauthorized, 3 every host added so far
+        /// NullReferenceException, 2 some hosts unauthorized, 3 every selected host
         /// unauthorized, 4 a selected driver missing from the host's driver list. Every exit calls
         /// CloseProgress so the modal window returns.
         /// </summary>
@@ -125,8 +125,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
             
             for (int k = 0; k < driverlist.Count; k++)
             {
-                // The entry is added before the authorization check, so the comparison below
-                // counts the current host too.
+                // The entry is added before the authorization check.
                 parameters.HostPropertyList.Add(new HostProperties(driverlist[k].HostName));
                 
                 try
@@ -153,8 +152,16 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
                     {
                          value = value + " " + authcount[z];
                     }                   
+                    List<String> selectedhosts = new List<String>();
+                    foreach (DriverValue dv in driverlist)
+                    {
+                        if (!selectedhosts.Contains(dv.HostName))
+                        {
+                            selectedhosts.Add(dv.HostName);
+                        }
+                    }
                     //is the number of hosts which are not authorized aquals to the number of hosts slected
-                    if (authcount.Count == parameters.HostPropertyList.Count)
+                    if (authcount.Count == selectedhosts.Count)
                     {
                         progress.CloseProgress();
                         progress.Result = 3;              
