@@ -38,7 +38,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
 		/// Worker entry point; state is not read. For each top-level node whose text matches one of
 		/// this host's driver names, and each child node whose text matches the host name, it
 		/// uninstalls every printer of that driver and then the driver. It writes one log record,
-		/// raises CheckThread, and always returns null.
+		/// raises CheckThread, and returns null, or the exception that ended the walk.
 		/// </summary>
 		public object PrinterUnInstall(object state)
 		{
@@ -46,6 +46,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
 			// printer P1 and driver D1 with success, this is tab, then H1\<bit
 			// label>\P1\D1\<driver uninstalled text>.
 			string data="";
+			Exception failure = null;
 			try
 			{
 				for (int k = 0; k < nodes.Count; k++)//each driver node
@@ -194,18 +195,23 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard.DVGUI
 						}//end of check of driver
 					}//end of for loop(driver)
 				}//end of for loop(driver node)
-				// The log is written once, after all drivers. Any exception ends the walk and
-				// discards the collected text, and the exception is swallowed.
+				// The log is written once, after all drivers. Any exception ends the walk; the
+				// collected text is then logged with the exception message, and the exception is returned.
 				LogWriter.WriteLog(file,data);
-			} catch (Exception)
+			} catch (Exception ex)
 			{
+				failure = ex;
+				try {
+					LogWriter.WriteLog(file, data + "\t" + ex.Message);
+				} catch (Exception) {
+				}
 			}
 			// Raised on the worker thread, whether or not an exception occurred.
 			if(CheckThread!=null){
 				CheckThread(this, System.EventArgs.Empty);
 			}
 
-			return null;
+			return failure;
 		}//PrinterUnInstall closed
 		private delegate void AddToTreeNode(TreeNode tnode,int nc,int temp);
 		/// <summary>
