@@ -214,18 +214,24 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                     }
                 }
 
-                // The whole host's log is written once, after all of its nodes are processed.
-                // Nothing reaches the file if the loop is left early.
+                // The whole host's log is written once, after all of its nodes are processed; a
+                // loop left early writes what it collected.
                 DVGUI.LogWriter.WriteLog(file, logstring);
-
-                // Raised only after this host's log has been written.
-                if (CheckThread != null)
-                {
-                    CheckThread(this, EventArgs.Empty);
-                }
             }
             catch (Exception)
             {
+                try
+                {
+                    DVGUI.LogWriter.WriteLog(file, logstring);
+                }
+                catch (Exception)
+                {
+                }
+            }
+            // Raised once per host, after its log has been written.
+            if (CheckThread != null)
+            {
+                CheckThread(this, EventArgs.Empty);
             }
             // The return value always comes back null, and the pool result is not used.
             return null;
@@ -496,7 +502,8 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
         {
             try
             {
-                smartThreadPool.Shutdown();
+                if (threadcount >= parameters.HostPropertyList.Count)
+                    smartThreadPool.Shutdown();
             }
             catch (Exception)
             {
