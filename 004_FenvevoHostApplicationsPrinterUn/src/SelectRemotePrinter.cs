@@ -255,7 +255,6 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                 if (dontAccess.Count == parameters.HostPropertyList.Count)
                 {
                     this.BeginInvoke((Delegate)new ShowLabel(HideLoading));
-                    lbMsg.Visible = false;
                     int hostno = 0;
                     // hostno is decremented and incremented together, so it stays 0, and every
                     // pass removes the first entry until the list is empty. With three hosts,
@@ -268,7 +267,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                     progress.CloseProgress();
                     return;              
                 }
-                lbMsg.Visible = false;
+                this.BeginInvoke((Delegate)new ShowLabel(HideLoading));
                 progress.Result = DialogResult.Cancel;
                 progress.CloseProgress();
                 return;
@@ -398,6 +397,8 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
 }
             catch (Exception ex)
             {
+                logger.Debug("HM Printeruninstallation host view tree load exception" + ex.Message);
+                MessageBox.Show(ex.Message, WorkbenchForm.Instance.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -544,6 +545,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
             try
             {
                 Invoke((Delegate)new InvokeProgressDelegate(DisplayTree));
+                Invoke((MethodInvoker)delegate {
            
                 for (int j = 0; j < parameters.HostPropertyList.Count; j++)
                 {
@@ -657,6 +659,7 @@ namespace Fenvevo.Host.Applications.PrinterUnInstallationWizard
                     }
                     treeViewPrinterDriver.ExpandAll();
                 }
+                });
             }
             catch (Exception ex)
             {
