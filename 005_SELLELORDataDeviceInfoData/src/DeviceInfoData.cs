@@ -74,12 +74,17 @@ namespace SELLELOR.Data.DeviceInfoData
                 logger.Debug("DeviceInfoData AddDeviceInfo(): lock object");
                 try
                 {
-                    // A failed decrypt is only logged here. The method goes on and, if there is no
-                    // plain file, creates an empty one, so the first device can be added before
-                    // any encrypted file exists.
+                    // A failed decrypt stops here only if an encrypted file exists. Otherwise the
+                    // method goes on and, if there is no plain file, creates an empty one, so the
+                    // first device can be added before any encrypted file exists.
+                    bool bCreated = false;
                     if (!encryptFile.DecryptDataFile(sEncFileName, sFileName))
                     {
                         logger.Debug("DeviceInfoData AddDeviceInfo(): failed DecryptDataFile():");
+                        if (CheckFileExist(sEncFileName))
+                        {
+                            return false;
+                        }
                     }
                     //if the file is not existing, created DeviceInfoData.xml 
                     if (!CheckFileExist(sFileName))
@@ -89,6 +94,7 @@ namespace SELLELOR.Data.DeviceInfoData
                         // null, which is replaced by an empty list below.
                         System.IO.FileStream fs = System.IO.File.Create(sFileName);
                         fs.Close();
+                        bCreated = true;
                     }
                     //get DeviceInfoList from file
                     System.Collections.Generic.List<DeviceSettingsValue> dataList =
@@ -96,6 +102,11 @@ namespace SELLELOR.Data.DeviceInfoData
                     //create List<DeviceInfoValue> if dataList is null
                     if (dataList == null)
                     {
+                        if (!bCreated)
+                        {
+                            logger.Debug("DeviceInfoData AddDeviceInfo(): failed GetDeviceInfoListFromFile():");
+                            return false;
+                        }
                         dataList = new System.Collections.Generic.List<DeviceSettingsValue>();
                     }
                     //if same deviceinfo is existing, not addition and retrun false. 
@@ -147,25 +158,28 @@ namespace SELLELOR.Data.DeviceInfoData
         public System.Collections.Generic.List<DeviceSettingsValue> GetDeviceInfoList()
         {
             logger.Debug("DeviceInfoData GetDeviceInfoList(): starting GetDeviceInfoList");
-            if (!encryptFile.DecryptDataFile(sEncFileName, sFileName))
+            lock (lockObject)
             {
-                logger.Debug("DeviceInfoData AddDeviceInfo(): failed DecryptDataFile():");
-                return null;
+                if (!encryptFile.DecryptDataFile(sEncFileName, sFileName))
+                {
+                    logger.Debug("DeviceInfoData AddDeviceInfo(): failed DecryptDataFile():");
+                    return null;
+                }
+                //if the file is not existing, return null
+                if (!CheckFileExist(sFileName))
+                {
+                    logger.Debug("DeviceInfoData GetDeviceInfoList(): file is not existing:" + sFileName);
+                    return null;
+                }
+                System.Collections.Generic.List<DeviceSettingsValue> list = GetDeviceInfoListFromFile(sFileName);
+                // Re-encrypts the unchanged data and deletes the plain copy, the same as the writing
+                // calls do.
+                if (CheckFileExist(sFileName) && encryptFile.EncryptDataFile(sFileName, sEncFileName))
+                {
+                    System.IO.File.Delete(sFileName);
+                }
+                return list;
             }
-            //if the file is not existing, return null
-            if (!CheckFileExist(sFileName))
-            {
-                logger.Debug("DeviceInfoData GetDeviceInfoList(): file is not existing:" + sFileName);
-                return null;
-            }
-            System.Collections.Generic.List<DeviceSettingsValue> list = GetDeviceInfoListFromFile(sFileName);
-            // Re-encrypts the unchanged data and deletes the plain copy, the same as the writing
-            // calls do.
-            if (CheckFileExist(sFileName) && encryptFile.EncryptDataFile(sFileName, sEncFileName))
-            {
-                System.IO.File.Delete(sFileName);
-            }
-            return list;
         }
         /// <summary>
         /// UpdateDeviceInfoData.
