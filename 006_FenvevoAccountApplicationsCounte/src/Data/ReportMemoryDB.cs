@@ -16,24 +16,32 @@ namespace Fenvevo.Account.Applications.CounterReport.Data
         #region Members
 
         static ReportDataSet reportDataSet = null;
+        private static volatile bool reportDataSetLoaded = false;
         private static log4net.ILog logger = log4net.LogManager.GetLogger("fenvevo.log");
         #endregion
 
         #region Properties
 
         /// <summary>
-        /// Filled lazily on first access, and this check is outside datasetLock.
+        /// Filled lazily on first access; the load runs under datasetLock.
         /// </summary>
         public static DataSet ReportDataSet
         {
             get
             {
-                if (null == reportDataSet)
+                if (!reportDataSetLoaded)
                 {
-                    reportDataSet = new ReportDataSet();
-                    // The field is set before the fill, so a fill that throws leaves an empty
-                    // table that is not loaded again.
-                    FillDataSetFromDB();
+                    lock (datasetLock)
+                    {
+                        if (!reportDataSetLoaded)
+                        {
+                            reportDataSet = new ReportDataSet();
+                            // The loaded flag is set only after the fill, so a fill that throws
+                            // is tried again on the next access.
+                            FillDataSetFromDB();
+                            reportDataSetLoaded = true;
+                        }
+                    }
                 }
                 return reportDataSet;
             }
