@@ -174,8 +174,8 @@ namespace Fenvevo.Account.Applications.CounterReport.Data
             this.EmailSubject = otherValue.EmailSubject;
         }
         /// <summary>
-        /// Fields read before a failing column keep their values and later ones keep defaults,
-        /// because the catch swallows the error. A null row leaves every default.
+        /// A null column keeps its default; the other columns are still read. A null row leaves
+        /// every default.
         /// </summary>
         public ReportSettingsValue(ReportDataSet.ACC_REPORT_SETTINGSRow value)
         {
@@ -185,18 +185,18 @@ namespace Fenvevo.Account.Applications.CounterReport.Data
                 {
                     ReportId = value.REPORT_ID;
                     ReportName = value.REPORT_NAME;
-                    LastReport = value.LAST_REPORT;
-                    ReportMode = (CounterReportMode)value.REPORT_MODE;
-                    WeekDay = (DayOfWeek)value.WEEK_DAY;
-                    MonthDay = value.MONTH_DAY;
-                    Time = value.TIME;
+                    if (!value.IsNull("LAST_REPORT")) LastReport = value.LAST_REPORT;
+                    if (!value.IsNull(ReportDBConstant.COL_REPORT_MODE)) ReportMode = (CounterReportMode)value.REPORT_MODE;
+                    if (!value.IsNull(ReportDBConstant.COL_WEEK_DAY)) WeekDay = (DayOfWeek)value.WEEK_DAY;
+                    if (!value.IsNull(ReportDBConstant.COL_MONTH_DAY)) MonthDay = value.MONTH_DAY;
+                    if (!value.IsNull(ReportDBConstant.COL_TIME)) Time = value.TIME;
                     EmailAddresses = value.EMAIL_ADDRESSES;
                     // Sets the field directly, unlike the other members, though the result is the
                     // same.
-                    fileFormat = (FileFormat)value.FILE_FORMAT;
+                    if (!value.IsNull(ReportDBConstant.COL_FILE_FORMAT)) fileFormat = (FileFormat)value.FILE_FORMAT;
                     EmailSubject = value.EMAIL_SUBJECT;
-                    // The column holds 1 for true; any other value reads as false.
-                    AutomaticReset = value.AUTOMATIC_RESET == 1;
+                    // The column holds 1 for true; any other value, or none, reads as false.
+                    AutomaticReset = !value.IsNull(ReportDBConstant.COL_AUTOMATIC_RESET) && value.AUTOMATIC_RESET == 1;
                 }
                 catch (Exception)
                 {
