@@ -581,7 +581,10 @@ namespace Fenvevo.Account.Applications.CounterReport
                 ResultMessage.AppendLine(LocalizeManager.GetLocalized("Success"));
             }
 
-            ResultMessage.AppendLine(myView.ViewName.TrimEnd());
+            if (myView != null)
+            {
+                ResultMessage.AppendLine(myView.ViewName.TrimEnd());
+            }
 
             EventLog.WriteEntry(EVENT_LOG_SOURCE, ResultMessage.ToString(), EventLogEntryType.Information, 1);
         }
