@@ -548,9 +548,17 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
                                 {
                                     lstExtusernames.Add(cond.sUserName);
                                 }
+                                else
+                                {
+                                    lstExtusernames.Add(string.Empty);
+                                }
                                 if (cond.sPassword != null)
                                 {
                                     lstExtpassword.Add(cond.sPassword);
+                                }
+                                else
+                                {
+                                    lstExtpassword.Add(string.Empty);
                                 }
                                 // Only the first surviving destination goes into the output grid
                                 // here. The full lists go into the hashtables and are shown once
@@ -590,10 +598,8 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
                             if (!distsettings.UpdateDistributionSettings(distsettingValue))
                             {
                                 logger.Error("DistributionSettings : DistributionSettingsDlg_Load : UpdateDistributionSettings ERROR = " + distsettingValue.DistributionID.ToString());
-                                // Returning here leaves the remaining rules unloaded. It also
-                                // skips the grid selection and the input-dialog setup that follow,
-                                // and firstLoad stays set.
-                                return;
+                                // The rule is still listed below, so the remaining rules, the
+                                // grid selection and the input-dialog setup all proceed.
                             }
 
                             // Hashtable.Add throws on an existing key, so each DistributionID in
