@@ -1398,7 +1398,7 @@ namespace Fenvevo.Host.HostController
                 ArrayList alList = new ArrayList();
                 ApiKmInst.Result r = km.EnumPrinters(sRemote, "", ref alList);
                 result.LastErrorCode = r.nErrorCode;
-                if (r.nErrorCode != 0)
+                if (r.nErrorCode == 0)
                 {
                     result.Status = true;
                 }
@@ -1628,8 +1628,7 @@ namespace Fenvevo.Host.HostController
                     // The import's own error code replaces the one from the lookup. Success here
                     // needs nErrorCode 0.
                     ApiKmInst.Result r = km.ImportProfile(IntPtr.Zero, false, sRemote, sPrinter, sKxpFile);
-                    if (r.nResult > 0 && r.nErrorCode == 0)
-                        result.Status = true;
+                    result.Status = (r.nResult > 0 && r.nErrorCode == 0);
                     result.LastErrorCode = r.nErrorCode;
                     
                 }
@@ -1686,6 +1685,7 @@ namespace Fenvevo.Host.HostController
                     GetModelFromKxpFile(sUser, sPassword, sDomain, sKxpFile, ref sModelName);
 
                     ApiKmInst.Result r = km.SetDefaultProfile(IntPtr.Zero, false, sRemote, sPrinter, sKxpFile, sProfileName, true);
+                    result.Status = false;
                     // LastErrorCode is taken from this call only when nResult is above 0.
                     // Otherwise the code from the printer lookup remains.
                     if (r.nResult > 0)
