@@ -70,11 +70,12 @@ namespace Fenvevo.Host.HostController
                         string sOneProfile = System.Text.Encoding.Unicode.GetString(lpList, i * 32, 32);
                         alList.Add(sOneProfile);
                     }
+                    RETURN = true;
                 }
                 CloseKxpApi(IntPtr.Zero, sModel);
                 Win32Native.FreeLibrary(pDll);
             }
-            // The result stays false on every path, so callers must check the list instead.
+            // The result is true only when profiles were found and loaded into the list.
             return RETURN;
         }
         #endregion
