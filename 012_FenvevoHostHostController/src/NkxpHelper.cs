@@ -603,10 +603,8 @@ namespace Fenvevo.Host.HostController
                                             }
                                         }
                                     }
-                                    // Device option (3004) items need confliction and requirement
-                                    // attributes as integers. CreateNKXP never writes those two
-                                    // attributes, so a file it produced with any device option
-                                    // throws here on read-back.
+                                    // Device option (3004) items take confliction and requirement
+                                    // attributes as integers; an item without one reads it as 0.
                                     if (sName == KCPD_FID_PS_DEVICE_INFOTABLE)
                                     {
                                         XmlNodeList items = feature.ChildNodes;
@@ -626,8 +624,8 @@ namespace Fenvevo.Host.HostController
                                                     string id = item.Attributes[ATTR_ID].Value;
                                                     string name = item.Attributes[ATTR_NAME].Value;
                                                     string value = item.Attributes[ATTR_VALUE].Value;
-                                                    string confliction = item.Attributes[ATTR_CONFLICTION].Value;
-                                                    string requirement = item.Attributes[ATTR_REQUIREMENT].Value;
+                                                    XmlAttribute confliction = item.Attributes[ATTR_CONFLICTION];
+                                                    XmlAttribute requirement = item.Attributes[ATTR_REQUIREMENT];
 
                                                     DeviceOption objItem = new DeviceOption();
                                                     objItem.ID = id;
@@ -636,8 +634,8 @@ namespace Fenvevo.Host.HostController
                                                     // Convert.ToInt32 throws a FormatException on a
                                                     // non-numeric or empty confliction or requirement
                                                     // value.
-                                                    objItem.Confliction = System.Convert.ToInt32(confliction);
-                                                    objItem.Requirement = System.Convert.ToInt32(requirement);
+                                                    objItem.Confliction = confliction == null ? 0 : System.Convert.ToInt32(confliction.Value);
+                                                    objItem.Requirement = requirement == null ? 0 : System.Convert.ToInt32(requirement.Value);
                                                     feat.alList.Add(objItem);
                                                 }
                                             }
@@ -1440,9 +1438,8 @@ namespace Fenvevo.Host.HostController
             writer.WriteStartElement(NODE_FEATURE);
             writer.WriteAttributeString(NkxpHelper.ATTR_NAME, System.Convert.ToString(NkxpHelper.KCPD_FID_PS_DEVICE_INFOTABLE));
             writer.WriteAttributeString(NkxpHelper.ATTR_VALUE, "");
-            // Only id, name and value are written for each device option. Load's device-table
-            // parser also requires confliction and requirement, so a reload with any device option
-            // fails.
+            // Only id, name and value are written for each device option; Load's device-table
+            // parser reads a missing confliction and requirement as 0.
             foreach (DeviceOption DO in deviceObject.DeviceOptions)
             {
                 writer.WriteStartElement("item");
