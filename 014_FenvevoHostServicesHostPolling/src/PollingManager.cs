@@ -67,8 +67,7 @@ namespace Fenvevo.Host.Services.HostPolling
 
         /// <summary>
         /// Fires HOST_POLLING_FINISHED each time the count falls below 1. A work item is counted
-        /// only once it starts running, not while it waits in the pool, so the count can reach 0
-        /// while polls for the session are still queued.
+        /// when it is queued, so the count reaches 0 only after every queued poll has ended.
         /// </summary>
         private void DecreasePollingCount(PollingParam param)
         {
@@ -144,6 +143,13 @@ namespace Fenvevo.Host.Services.HostPolling
 
         public void StartPolling(PollingParam param)
         {
+            if (param != null &&
+                (param.PollingType == PollingParam.POLLING_TYPE_DISCOVERY ||
+                param.PollingType == PollingParam.POLLING_TYPE_REFRESH_EXPORT ||
+                param.PollingType == PollingParam.POLLING_TYPE_REFRESH))
+            {
+                IncreasePollingCount(param);
+            }
             smartThreadPool.QueueWorkItem(new WorkItemCallback(HandleThreadPoolCallback), param);
         }
 
@@ -171,16 +177,6 @@ namespace Fenvevo.Host.Services.HostPolling
                     return "-1";
                 }
 
-                // Only discovery, refresh and refresh-export polls count toward the session.
-                // Refresh-extra, or any other type, removes the whole session once this one poll
-                // ends, so its other queued items are dropped.
-                if (param.PollingType == PollingParam.POLLING_TYPE_DISCOVERY ||
-                    param.PollingType == PollingParam.POLLING_TYPE_REFRESH_EXPORT || 
-                    param.PollingType == PollingParam.POLLING_TYPE_REFRESH)
-                {
-                    IncreasePollingCount(param);
-                }
-
                 PollingResponse response = null;
 
                 // An exception from PollHost is logged and handled like a null response, so the
@@ -193,6 +189,9 @@ namespace Fenvevo.Host.Services.HostPolling
                 {
                     logger.Warn("HostPolling fails to poll host... ", ex);
                 }
+                // Only discovery, refresh and refresh-export polls count toward the session.
+                // Refresh-extra, or any other type, removes the whole session once this one poll
+                // ends, so its other queued items are dropped.
                 if (param.PollingType == PollingParam.POLLING_TYPE_DISCOVERY ||
                     param.PollingType == PollingParam.POLLING_TYPE_REFRESH_EXPORT || 
                     param.PollingType == PollingParam.POLLING_TYPE_REFRESH)
@@ -506,7 +505,7 @@ namespace Fenvevo.Host.Services.HostPolling
                             }
                             else
                             {
-                                response.HostValue.HostName = param.HostNameOrIP;
+                                hostEntry.HostName = param.HostNameOrIP;
                             }
                         }
 
