@@ -156,11 +156,12 @@ namespace SELLELOR.Data.DistributionHistoryData
 
         /// <summary>
         /// Returns the stored entries, oldest first. Returns null if decryption fails, if the file
-        /// is missing, or if it cannot be parsed. This method does not take lockObject.
+        /// is missing, or if it cannot be parsed. This method takes lockObject.
         /// </summary>
         public List<DistributionHistoryDataValue> GetDistributionHistoryList()
         {
             logger.Debug("DistributionHistoryData GetDistributionHistoryList(): starting GetDistributionHistoryList");
+            lock (lockObject)
             try
             {
                 // Decryption failure means no list is returned.
