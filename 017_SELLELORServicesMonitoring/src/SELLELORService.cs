@@ -789,6 +789,9 @@ namespace SELLELOR.Services.Monitoring
             // Target list for transfer processing
             List<string> targetTransferSeq = new List<string>();
 
+            // Target list of @SET@ profile base names for transfer processing
+            List<string> targetTransferSet = new List<string>();
+
             DirectoryInfo directoryInfo = new DirectoryInfo(sDirectoryPath);
 
             SendFileController sender = new SendFileController();
@@ -836,7 +839,7 @@ namespace SELLELOR.Services.Monitoring
                     // '@SELLELOR@' fills positions 0 to 4, and zero-based positions 11 and 24 must be
                     // '#'. Only then is the file handled as part of a metadata set; otherwise it
                     // is sent as an ordinary file.
-                    if (fileInfo.Name.StartsWith("@SELLELOR@") && arrayTemp[11] == '#' && arrayTemp[24] == '#')
+                    if (fileInfo.Name.StartsWith("@SELLELOR@") && arrayTemp.Length > 24 && arrayTemp[11] == '#' && arrayTemp[24] == '#')
                     {
                         // Check file exist or not
                         CheckFileResult bFileCheckResult = CheckCreationDate(fileInfo);
@@ -902,7 +905,7 @@ namespace SELLELOR.Services.Monitoring
                                 {
                                     // This is the base name without .xml. Its data file is found
                                     // later by matching what follows its first 45 characters.
-                                    targetTransferSeq.Add(sBaseFileName);
+                                    targetTransferSet.Add(sBaseFileName);
                                     bExistClassiFilm = true;
                                 }
                             }
@@ -949,9 +952,8 @@ namespace SELLELOR.Services.Monitoring
                     }
                 }
 
-                // targetTransferSeq holds base names from both .meta_end and @SET@ .xml markers.
-                // Once any meta pair is found, every entry is matched by prefix here and the @SET@
-                // pass below does not run.
+                // targetTransferSeq holds base names from .meta_end markers and is matched by
+                // prefix here. Base names from @SET@ .xml markers are handled by the pass below.
                 if (bExistSheetScan)
                 {
                     // For each base name, the lowest-sorting candidate by culture-sensitive
@@ -1027,10 +1029,15 @@ namespace SELLELOR.Services.Monitoring
                         }
                     }
                 }
-                else if (bExistClassiFilm)
+                if (bExistClassiFilm)
                 {
-                    foreach (string setBaseFileName in targetTransferSeq)
+                    foreach (string setBaseFileName in targetTransferSet)
                     {
+                        if (setBaseFileName.Length <= nAddedFileNameLenForSheetExt)
+                        {
+                            continue;
+                        }
+
                         StringBuilder compareName = new StringBuilder(setBaseFileName);
 
                         // The added file name is 45 characters.
@@ -1212,7 +1219,7 @@ namespace SELLELOR.Services.Monitoring
                 char[] arrayTemp = fileInfo.Name.ToCharArray();
 
                 // In case of Meta(metadata)  file
-                if (fileInfo.Name.StartsWith("@SELLELOR@") && arrayTemp[11] == '#' && arrayTemp[24] == '#')
+                if (fileInfo.Name.StartsWith("@SELLELOR@") && arrayTemp.Length > 24 && arrayTemp[11] == '#' && arrayTemp[24] == '#')
                 {
                     // Meta end file 
                     if (fileInfo.Extension == sExtEnd)

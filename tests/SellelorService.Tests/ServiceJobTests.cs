@@ -137,6 +137,21 @@ namespace SellelorService.Tests
         }
 
         [Fact]
+        public void ShortNameWithTheMetadataPrefixIsAnOrdinaryFileAndThePollGoesOn()
+        {
+            using (Stores s = new Stores())
+            {
+                string dest = s.Rule(1, "out", true, Stores.If(C.MonitoringFolderID, "1"));
+                File.WriteAllText(Path.Combine(s.Mon1, "@SELLELOR@0#x.pdf"), "x");
+                File.WriteAllText(Path.Combine(s.Mon1, "a.pdf"), "a");
+
+                Call(new SELLELORService(), "SearchDirectoryFiles", s.Mon1);
+
+                Assert.Equal(new[] { "@SELLELOR@0#x.csv", "@SELLELOR@0#x.pdf", "a.csv", "a.pdf" }, Stores.Names(dest));
+            }
+        }
+
+        [Fact]
         public void MetadataSetIsSentAsOneGroupWithItsUserAndValues()
         {
             using (Stores s = new Stores())
