@@ -2019,7 +2019,7 @@ namespace Fenvevo.Account.Controllers.AccountController.BRAVALIA
 			// not send keep the defaults of these new objects.
 			accountsValue.BalItemValue = new AccountsBalanceItemValue(accountsValue.AccountIndex);
 			accountsValue.BalLimitValue = new AccountsBalanceLimitValue(accountsValue.AccountIndex);
-			foreach(RESTRICTION_SETTING_ENTRY rse in response.limit.limit_setting)
+			foreach(RESTRICTION_SETTING_ENTRY rse in ((response.limit != null && response.limit.limit_setting != null) ? response.limit.limit_setting : new RESTRICTION_SETTING_ENTRY[0]))
 			{
 				switch(rse.kind)
 				{
