@@ -222,14 +222,12 @@ namespace SELLELOR.Controller.SendFileController
 
                         if (fileInfo.Extension == sExtStart)
                         {
-                            // Only names of at least 25 characters are indexed, so a shorter name
-                            // ending in this extension throws IndexOutOfRange here and lands in
-                            // the outer catch, which reports Error for the whole scan.
+                            // A name shorter than 25 characters is no meta_start.
                             char[] nameArray = fileInfo.Name.ToCharArray();
                             // A name qualifies as a meta_start only when it begins with "@SELLELOR@"
                             // and has '#' at positions 11 and 24; the 25-character prefix removed
                             // later by nAddedFileNameLen is sized to match this layout.
-                            if (fileInfo.Name.StartsWith("@SELLELOR@") && nameArray[11] == '#' && nameArray[24] == '#')
+                            if (fileInfo.Name.StartsWith("@SELLELOR@") && nameArray.Length > 24 && nameArray[11] == '#' && nameArray[24] == '#')
                             {
                                 string sMetaStart_Without_Ext = Path.GetFileNameWithoutExtension(fileInfo.Name); // @SELLELOR@0001#000000#20111012-115416-652_000
 
@@ -248,13 +246,13 @@ namespace SELLELOR.Controller.SendFileController
                         else if (fileInfo.Extension == sExtEnd)
                         {
                             char[] nameArray = fileInfo.Name.ToCharArray();
-                            if (fileInfo.Name.StartsWith("@SELLELOR@") && nameArray[11] == '#' && nameArray[24] == '#')
+                            if (fileInfo.Name.StartsWith("@SELLELOR@") && nameArray.Length > 24 && nameArray[11] == '#' && nameArray[24] == '#')
                             {
-                                metadataType = MetadataType.HyPAS;
                                 string sMetaEnd_Without_Ext = Path.GetFileNameWithoutExtension(fileInfo.Name); // @SELLELOR@0001#000000#20111012-115416-652_000
 
                                 if (sTargetFileWithoutExt.StartsWith(sMetaEnd_Without_Ext))
                                 {
+                                    metadataType = MetadataType.HyPAS;
                                     sScanResult = GetScanResultFromMetaEnd(fileInfo.FullName);
                                     sMetaEndBeforeName = fileInfo.Name;
                                 }
@@ -266,11 +264,11 @@ namespace SELLELOR.Controller.SendFileController
                             // Sheet-extension metadata is recognised by "@SET@" with '#' at
                             // positions 29 and 44; the name must therefore be at least 45
                             // characters, which is the width nAddedFileNameLenForSheetExt strips.
-                            if (fileInfo.Name.StartsWith("@SET@") && nameArray[29] == '#' && nameArray[44] == '#')
+                            if (fileInfo.Name.StartsWith("@SET@") && nameArray.Length > 44 && nameArray[29] == '#' && nameArray[44] == '#'
+                                && sTargetFileWithoutExt.Contains(Path.GetFileNameWithoutExtension(fileInfo.Name.Substring(nAddedFileNameLenForSheetExt))))
                             {
-                                // Finding such an XML sets the type to SheetExtension, but a later
-                                // ".meta_end" file in the same listing resets it to HyPAS, so the
-                                // outcome depends on the order GetFiles returns.
+                                // Finding such an XML sets the type to SheetExtension; only a
+                                // ".meta_end" whose base name prefixes the target resets it to HyPAS.
                                 metadataType = MetadataType.SheetExtension;
 
                                 metaForInfoFile = GetMetadataForSheetExt(fileInfo.FullName);
@@ -498,6 +496,13 @@ namespace SELLELOR.Controller.SendFileController
                             if (scanFileList.Count < 3)
                             {
                                 logger.Debug("SendFileController SendScanFile(): only meta data file.");
+                                foreach (string sFileName in scanFileList)
+                                {
+                                    if (m_renameFileList.Remove(sFileName) && CheckFileExist(sFileName))
+                                    {
+                                        File.Delete(sFileName);
+                                    }
+                                }
                                 return SendResult.NotExistingScanData;
                             }
 
@@ -511,10 +516,10 @@ namespace SELLELOR.Controller.SendFileController
                                 #region delete scan data
                                 foreach (FileInfo finfo in processFiles)
                                 {
-                                    // The test is reversed from the HyPAS case: a file is deleted
-                                    // when its stem appears inside the XML file name, so the XML
-                                    // itself and any file whose stem is a substring of it go.
-                                    if (sMetaEndBeforeName.Contains(Path.GetFileNameWithoutExtension(finfo.Name)))
+                                    // A file is deleted when it is a "@SET@" file whose stem
+                                    // contains the XML name after its 45-character prefix, the
+                                    // same rule used to gather the job's pages.
+                                    if (finfo.Name.StartsWith("@SET@") && Path.GetFileNameWithoutExtension(finfo.Name).Contains(Path.GetFileNameWithoutExtension(sMetaEndBeforeName.Substring(nAddedFileNameLenForSheetExt))))
                                     {
                                         File.Delete(finfo.FullName);
                                     }
@@ -1365,7 +1370,7 @@ namespace SELLELOR.Controller.SendFileController
                             bSendMetaStart = true;
 
                         }
-                        else if (sTargetFilePath.EndsWith(sXmlExtension) && nameArray[29] == '#' && nameArray[44] == '#')
+                        else if (sTargetFilePath.EndsWith(sXmlExtension) && nameArray.Length > 44 && nameArray[29] == '#' && nameArray[44] == '#')
                         {
                             bSendSetExtXml = true;
                         }
@@ -1918,9 +1923,7 @@ namespace SELLELOR.Controller.SendFileController
                         FileInfo fInfo = new FileInfo(sTargetFilePath);
 
                         char[] nameArray = fInfo.Name.ToCharArray();
-                        // A short non-meta name (under 45 characters) that starts with "@SET@"
-                        // throws here and stops the service.
-                        if (fInfo.Name.StartsWith("@SET@") && nameArray[29] == '#' && nameArray[44] == '#' && fInfo.Name.EndsWith(sXmlExtension))
+                        if (fInfo.Name.StartsWith("@SET@") && nameArray.Length > 44 && nameArray[29] == '#' && nameArray[44] == '#' && fInfo.Name.EndsWith(sXmlExtension))
                         {
                             bSetExtXml = true;
                             continue;
@@ -2381,7 +2384,7 @@ namespace SELLELOR.Controller.SendFileController
 
                         FileInfo fileInfo = new FileInfo(sTargetFilePath);
                         char[] nameArray = fileInfo.Name.ToCharArray();
-                        if (fileInfo.Name.StartsWith("@SET@") && nameArray[29] == '#' && nameArray[44] == '#' && fileInfo.Name.EndsWith(sXmlExtension))
+                        if (fileInfo.Name.StartsWith("@SET@") && nameArray.Length > 44 && nameArray[29] == '#' && nameArray[44] == '#' && fileInfo.Name.EndsWith(sXmlExtension))
                         {
                             bSendSetExtXml = true;
                         }
