@@ -113,8 +113,9 @@ namespace SELLELOR.Data.EnvironmentData
         {
             logger.Debug("EnvironmentData GetDistributionSettingsList(): starting GetDistributionSettingsList");
 
-            // This read takes no lock, so it can run while a writer holds the decrypted file and
-            // share it.
+            // This read takes the same lock as the writers, so it never shares the decrypted file
+            // with them.
+            lock (lockObject)
             try
             {
                 if (!encryptFile.DecryptDataFile(sEncDistributionFile, sDistributionFile))
@@ -665,7 +666,7 @@ namespace SELLELOR.Data.EnvironmentData
             // A path that is already UNC needs no lookup and is stored as not mapped.
             if (driveChar != @"\\")
             {
-                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                System.Text.StringBuilder sb = new System.Text.StringBuilder(1024);
                 // Fills the builder with 127 characters before the call; the marshaller rebuilds
                 // it from what the call wrote.
                 sb.Length = 127;
