@@ -39,6 +39,7 @@ namespace SELLELOR.Data.EnvironmentData
 		public bool SetErrorFolderSettings(ErrorFolderSettingValue data)
 		{
 			logger.Debug("EnvironmentData SetErrorFolderSettings(): starting SetErrorFolderSettings");
+			lock (lockObject)
 			try
 			{
 				lock (lockObject)
@@ -101,8 +102,9 @@ namespace SELLELOR.Data.EnvironmentData
 		public ErrorFolderSettingValue GetErrorFolderSettings()
 		{
 			logger.Debug("EnvironmentData GetErrorFolderSettings(): starting GetErrorFolderSettings");
-			// This read path takes no lock, so it can interleave with a writer using the same
-			// plain file.
+			// This read path takes the same lock as the setter, so it cannot interleave with a
+			// writer using the same plain file.
+			lock (lockObject)
 			try
 			{
 				// Unlike the setter, a decrypt failure here returns null instead of building
