@@ -54,6 +54,7 @@ namespace SELLELOR.Data.EnvironmentData
 		public bool AddMonitoringFolder(MonitoringFolderValue data)
 		{
 			logger.Debug("EnvironmentData AddMonitoringFolder(): starting AddMonitoringFolder");
+			lock (lockObject)
 			try
 			{
 				lock (lockObject)
@@ -75,10 +76,15 @@ namespace SELLELOR.Data.EnvironmentData
 
 					//ファイルから取得
 					List<MonitoringFolderValue> datalist = GetMonitoringFolderSettingsFromFile(sMonitoringFolderFile);
-					// A null list means the file was empty or unparsable; adding then starts a new
-					// list rather than failing.
+					// A null list from an empty file starts a new list; a non-empty file that
+					// cannot be read fails the add so the stored entries are kept.
 					if (datalist == null)
 					{
+						if (new FileInfo(sMonitoringFolderFile).Length > 0)
+						{
+							logger.Error("EnvironmentData AddMonitoringFolder(): failed GetMonitoringFolderSettingsFromFile()");
+							return false;
+						}
 						datalist = new List<MonitoringFolderValue>();
 					}
 
@@ -127,34 +133,37 @@ namespace SELLELOR.Data.EnvironmentData
 		/// </summary>
 		public List<MonitoringFolderValue> GetMonitoringFolderList()
 		{
-			try
+			lock (lockObject)
 			{
-				logger.Debug("EnvironmentData GetMonitoringFolderList(): starting GetMonitoringFolderList");
-				if (!encryptFile.DecryptDataFile(sEncMonitoringFolderFile, sMonitoringFolderFile))
+				try
 				{
-					logger.Error("EnvironmentData AddMonitoringFolder(): failed DecryptDataFile():");
-					return null;
-				}
-
-				if (!CommonMethods.CheckFileExist(sMonitoringFolderFile))
-				{
-					logger.Debug("EnvironmentData GetMonitoringFolderList(): file is not existing:" + sMonitoringFolderFile);
-					return null;
-				}
-				List<MonitoringFolderValue> datalist = GetMonitoringFolderSettingsFromFile(sMonitoringFolderFile);
-
-				return datalist;
-			}
-			finally
-			{
-				if (CommonMethods.CheckFileExist(sMonitoringFolderFile))
-				{
-					if (encryptFile.EncryptDataFile(sMonitoringFolderFile, sEncMonitoringFolderFile))
+					logger.Debug("EnvironmentData GetMonitoringFolderList(): starting GetMonitoringFolderList");
+					if (!encryptFile.DecryptDataFile(sEncMonitoringFolderFile, sMonitoringFolderFile))
 					{
-						File.Delete(sMonitoringFolderFile);
+						logger.Error("EnvironmentData AddMonitoringFolder(): failed DecryptDataFile():");
+						return null;
 					}
-				}
 
+					if (!CommonMethods.CheckFileExist(sMonitoringFolderFile))
+					{
+						logger.Debug("EnvironmentData GetMonitoringFolderList(): file is not existing:" + sMonitoringFolderFile);
+						return null;
+					}
+					List<MonitoringFolderValue> datalist = GetMonitoringFolderSettingsFromFile(sMonitoringFolderFile);
+
+					return datalist;
+				}
+				finally
+				{
+					if (CommonMethods.CheckFileExist(sMonitoringFolderFile))
+					{
+						if (encryptFile.EncryptDataFile(sMonitoringFolderFile, sEncMonitoringFolderFile))
+						{
+							File.Delete(sMonitoringFolderFile);
+						}
+					}
+
+				}
 			}
 		}
 		#endregion
@@ -327,6 +336,7 @@ namespace SELLELOR.Data.EnvironmentData
 		public bool DeleteAllMonitoringFolder()
 		{
 			logger.Debug("EnvironmentData DeleteAllMonitoringFolder(): starting DeleteAllMonitoringFolder");
+			lock (lockObject)
 			try
 			{
 				lock (lockObject)
