@@ -16,8 +16,7 @@ namespace SELLELOR.Data.EnvironmentData
     public class OptionSettings
     {
         /// <summary>
-        /// Static, so every instance shares one lock; only the write path takes it, reads run
-        /// unlocked.
+        /// Static, so every instance shares one lock; both the write and the read path take it.
         /// </summary>
         private static readonly object lockObject = new object();
 
@@ -44,6 +43,7 @@ namespace SELLELOR.Data.EnvironmentData
         public bool SetOptionSettings(OptionSettingsValue data)
         {
             logger.Debug("EnvironmentData SetOptionSettings(): starting SetOptionSettings");
+            lock (lockObject)
             try
             {
                 lock (lockObject)
@@ -103,6 +103,7 @@ namespace SELLELOR.Data.EnvironmentData
         public OptionSettingsValue GetOptionSettings()
         {
             logger.Debug("EnvironmentData GetOptionSettings(): starting GetOptionSettings");
+            lock (lockObject)
             try
             {
                 if (!encryptFile.DecryptDataFile(sEncOptionSettingsFile, sOptionSettingsFile))
@@ -116,7 +117,7 @@ namespace SELLELOR.Data.EnvironmentData
                     return null;
                 }
 
-                // Not locked, so it can overlap a concurrent save of the same files.
+                // Locked, so it cannot overlap a concurrent save of the same files.
                 OptionSettingsValue data = GetOptionSettingsFromFile(sOptionSettingsFile);
 
 
