@@ -76,10 +76,9 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
         }
 
         /// <summary>
-        /// Finished flags are removed by integer subtraction. This matches clearing bits only when
-        /// every finished flag is still in the stored value. Listeners are notified only when
-        /// nothing remains. For example, 3 - 1 = 2 is kept silently, and 2 - 2 = 0 removes the
-        /// entry and notifies.
+        /// Finished flags are cleared bitwise from the stored value; flags already cleared are
+        /// ignored. Listeners are notified only when nothing remains. For example, clearing 1
+        /// from 3 keeps 2 silently, and clearing 2 from 2 leaves 0, removes the entry and notifies.
         /// </summary>
         public void Finishid(AccountPollingResult result, AccountPolling.AccountPollingProperties properties)
         {
@@ -88,7 +87,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                 if (currentExecutiveContext.ContainsKey(result.DeviceID))
                 {
                     AccountPolling.AccountPollingProperties preProperties = currentExecutiveContext[result.DeviceID];
-                    int temp = (int)preProperties - (int)properties;
+                    int temp = (int)preProperties & ~(int)properties;
 
                     if (temp <= 0)
                     {
