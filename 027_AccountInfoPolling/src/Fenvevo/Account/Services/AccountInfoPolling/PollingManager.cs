@@ -151,7 +151,11 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                 AccountModel modelInfo = accountController.GetModelInfo();
 
                 AccountsValue accountInfo = accountController.GetAccount(accountId);
-                if (accountInfo == null) { return result; }
+                if (accountInfo == null)
+                {
+                    try { accountController.LockSecurity(); } catch { }
+                    return result;
+                }
                 ObjectE deviceEntry = new ObjectE(deviceId);
                 // Only this one account goes into deviceEntry before it is written.
                 this.SaveAccount(deviceEntry, accountInfo, isTotal, modelInfo);
@@ -226,7 +230,11 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                     return;
                 }
 
-                if (isCanceled) return;
+                if (isCanceled)
+                {
+                    try { accountController.LockSecurity(); } catch { }
+                    return;
+                }
 
                 bool isTotal = false;
                 AccountsDeviceValue accountSettings = accountController.GetDeviceAccountSettings();
@@ -237,7 +245,8 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                 else
                 {
                     // Missing settings abort the whole call through the outer handler as
-                    // UNEXPECTED_RESPONSE, before any account is read.
+                    // UNEXPECTED_RESPONSE, before any account is read; the device is locked again.
+                    try { accountController.LockSecurity(); } catch { }
                     throw new Exception("UNEXPECTED_RESPONSE");
                 }
 
@@ -251,7 +260,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                 {
                     try
                     {
-                        if (isCanceled) return;
+                        if (isCanceled) break;
 
                         accountResult = new AccountPollingResult();
                         accountResult.DeviceID = deviceId;
@@ -664,7 +673,11 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
 
                         try
                         {
-                            if (isCanceled) return null;
+                            if (isCanceled)
+                            {
+                                try { accountController.LockSecurity(); } catch { }
+                                return null;
+                            }
 
                             // Here an MFP means a TP-generation device that reports IsMFP.
                             // SaveAccount uses IsMFP alone, so the two flags can differ for the
@@ -851,7 +864,11 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
 
                         try
                         {
-                            if (isCanceled) return null;
+                            if (isCanceled)
+                            {
+                                try { accountController.LockSecurity(); } catch { }
+                                return null;
+                            }
                             
                             if ((properties & AccountPolling.AccountPollingProperties.AccountList) != 0)
                             {
@@ -896,7 +913,11 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                                     throw new Exception("UNEXPECTED_RESPONSE");
                                 }
 
-                                if (isCanceled) return null;
+                                if (isCanceled)
+                                {
+                                    try { accountController.LockSecurity(); } catch { }
+                                    return null;
+                                }
 
                                 AccountingDevice deviceAccountInfo = AccountInfoMemoryDB.GetDeviceAccountObject(deviceID, false, false);
                                 List<Fenvevo.Account.Data.AccountInfoData.Account> dataBaseAccounts = deviceAccountInfo.AccountsCounters;
@@ -906,7 +927,11 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
                                 // during the list fetch land before any stored account is deleted.
                                 Thread.Sleep(TimeSpan.FromSeconds(1));
                                 AccountUtilites.Logger.Debug("DoPolling(): Point №1 before write to DB. isCanceled: " + isCanceled.ToString());
-                                if (isCanceled) return null;
+                                if (isCanceled)
+                                {
+                                    try { accountController.LockSecurity(); } catch { }
+                                    return null;
+                                }
 
                                 // Runs against the snapshot read above, before the new values are
                                 // collected. Its deletions reach the database at once. The saved
@@ -916,7 +941,7 @@ namespace Fenvevo.Account.Services.AccountInfoPolling
 
                                 foreach (AccountsValue value in accountInfo)
                                 {
-                                    if (isCanceled) return null;
+                                    if (isCanceled) break;
                                     this.SaveAccount(deviceEntry, value, isTotal, modelInfo);
                                 }
                             }
