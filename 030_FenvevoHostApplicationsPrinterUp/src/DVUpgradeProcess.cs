@@ -232,7 +232,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         {
             Application.ApplicationExit += new EventHandler(this.OnApplicationExit);
             // This reopens the temp file created in the constructor and empties it; it stays open
-            // until the form is closed.
+            // until the log is exported or the form is closed.
             file = new StreamWriter(savefilepath);           
             // Export stays disabled until SetButtonValue enables it after every host has finished.
             button1.Enabled = false;
@@ -328,6 +328,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     result = savefiledialog.ShowDialog();
                     if (result == DialogResult.OK)
                     {
+                        // Every host has finished, so the log is complete; it is closed before the copy.
+                        file.Close();
                         FileInfo exportfile = new FileInfo(savefilepath);
                         exportfile.CopyTo(savefiledialog.FileName, true);
                     }
