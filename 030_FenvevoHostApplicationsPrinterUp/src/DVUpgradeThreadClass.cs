@@ -73,9 +73,9 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                         for (int subnc = 0; subnc < parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam.Count; subnc++)
                         {
                             // A prefix match. Driver name "ABC" matches top nodes "ABC" and "ABC
-                            // PCL6". The top node's text must be at least as long as the driver
-                            // name, or Substring throws and the whole run stops in the catch.
-                            if (rootnode[n].Text.Substring(0, parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam[subnc].DriverName.Length) == parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam[subnc].DriverName)
+                            // PCL6". A top node's text shorter than the driver name does not
+                            // match.
+                            if (rootnode[n].Text.StartsWith(parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam[subnc].DriverName, StringComparison.Ordinal))
                             {
                                 int returnstatus;
                                 if (parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam[subnc].Is32BitDriverPresent)
@@ -225,8 +225,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 // Everything for this host is written and flushed together, so lines from
                 // different hosts sharing the file do not interleave. Nothing is written if the
                 // loop throws.
-                file.WriteLine(text);
-                file.Flush();
+                lock (file)
+                {
+                    file.WriteLine(text);
+                    file.Flush();
+                }
 
             // The event is raised after the flush, so a listener can read a log that is complete
             // for this host.
