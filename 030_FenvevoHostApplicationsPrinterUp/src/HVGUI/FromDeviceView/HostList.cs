@@ -95,7 +95,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
                         if (!puc.IsRPCsupported(itm.Text))
                         {
                             Form form = (Form)ParentForm;
-                            form.Enabled = false;
+                            form.Invoke((MethodInvoker)delegate { form.Enabled = false; });
                             lbMsg.Invoke(new AddLabel(HideLabelToUI));
                             ShowErrorMessage();
                             if (((BaseDeviceViewUpgrade)ParentForm).NextClickExecuted != null)
@@ -105,7 +105,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
                                 NextClickExecutedDelegate inv = new NextClickExecutedDelegate(buttonNextClickExecuted);
                                 BeginInvoke(inv, this, args);
                             }
-                            form.Close();
+                            form.Invoke(new MethodInvoker(form.Close));
                             return;
                         }
                     }
@@ -237,7 +237,20 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI.FromDeviceView
             }
             catch(Exception) 
             {
-               
+                try
+                {
+                    lbMsg.Invoke(new AddLabel(HideLabelToUI));
+                    if (((BaseDeviceViewUpgrade)ParentForm).NextClickExecuted != null)
+                    {
+                        NextClickEventArgs args = new NextClickEventArgs();
+                        args.AllowProceed = false;
+                        NextClickExecutedDelegate inv = new NextClickExecutedDelegate(buttonNextClickExecuted);
+                        BeginInvoke(inv, this, args);
+                    }
+                }
+                catch (Exception)
+                {
+                }
             }
         }
       
