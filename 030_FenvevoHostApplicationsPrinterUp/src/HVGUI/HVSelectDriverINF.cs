@@ -80,8 +80,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
         /// Runs on the worker thread started by buttonNext_Click. It walks hosts, then drivers, and
         /// stops at the first driver whose present 32-bit or 64-bit slot has no file (null or
         /// empty). Only that driver is reported, with AllowProceed false. With no hosts or no
-        /// drivers it posts AllowProceed true. If an exception is caught, nothing is posted to the
-        /// wizard.
+        /// drivers it posts AllowProceed true. If an exception is caught, the label is hidden and
+        /// AllowProceed false is posted.
         /// </summary>
         private void buttonNextExecute()
         {
@@ -112,6 +112,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                         BaseDeviceViewUpgrade baseDeviceviewUpgrade = (BaseDeviceViewUpgrade)this.ParentForm;
                                         // The parent is disabled while the message box is open and
                                         // enabled again afterwards.
+                                        this.Invoke((MethodInvoker)delegate {
                                         baseDeviceviewUpgrade.Enabled = false;
                                         String msg = string.Format(StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName,StringResources.inffile_32bit);
                                         // Right-to-left UI cultures get right alignment and RTL
@@ -128,6 +129,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                                                          MessageBoxIcon.Asterisk);
                                         }
                                           baseDeviceviewUpgrade.Enabled = true;
+                                        });
                                         if (((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
                                         {
                                             NextClickEventArgs args = new NextClickEventArgs();
@@ -144,6 +146,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                 {
                                     
                                         BaseHostUpgradeDlg baseHostUpgrade = (BaseHostUpgradeDlg)this.ParentForm;
+                                        this.Invoke((MethodInvoker)delegate {
                                         baseHostUpgrade.Enabled = false;
                                         String msg = string.Format(StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, StringResources.inffile_32bit);
                                    
@@ -168,6 +171,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                         // Focus returns to the wizard after the message box
                                         // closes.
                                         baseHostUpgrade.Focus();
+                                        });
                                 }
 
 
@@ -189,6 +193,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 
                                         BaseDeviceViewUpgrade baseDeviceviewUpgrade = (BaseDeviceViewUpgrade)this.ParentForm;
+                                        this.Invoke((MethodInvoker)delegate {
                                         baseDeviceviewUpgrade.Enabled = false;
                                         String msg = string.Format(StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, StringResources.inffile_64bit);
                                         if (CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft == true)
@@ -202,6 +207,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                                                          MessageBoxIcon.Asterisk);
                                         }
                                         baseDeviceviewUpgrade.Enabled = true; 
+                                        });
                                         if (((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
                                         {
                                             NextClickEventArgs args = new NextClickEventArgs();
@@ -215,6 +221,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                 {
                                     
                                         BaseHostUpgradeDlg baseHostUpgrade = (BaseHostUpgradeDlg)this.ParentForm;
+                                        this.Invoke((MethodInvoker)delegate {
                                         baseHostUpgrade.Enabled = false;
                                         String msg = string.Format(StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, StringResources.inffile_64bit);
                                         if (CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft == true)
@@ -235,6 +242,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                                             NextClickExecutedDelegate callback = new NextClickExecutedDelegate(buttonNextClickExecuted);
                                             this.BeginInvoke(callback, this, args);
                                         }
+                                        });
                                 }
 
 
@@ -283,16 +291,51 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
             }
             catch (NullReferenceException nullException)
             {
-                // Exceptions are only logged, and no result is posted to the wizard.
+                // Exceptions are logged, then the label is hidden and the wizard told not to proceed.
                 logger.Debug("HM priterupgrade from host view inf file selection exception" + nullException.Message);
+                ReportCheckFailure();
 
             }
             catch (Exception exception)
             {
                 logger.Debug("HM priterupgrade from host view inf file selection exception2" + exception.Message);
+                ReportCheckFailure();
 
             }
 
+        }
+
+        private void ReportCheckFailure()
+        {
+            try
+            {
+                lbMsg.Invoke(new HideLabel(this.HideLabelToUI));
+                bool hasHandler = (parameters.SourceType == SourceType.DeviceView && ((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
+                    || (parameters.SourceType == SourceType.HostView && ((BaseHostUpgradeDlg)this.ParentForm).NextClickExecuted != null);
+                if (hasHandler)
+                {
+                    NextClickEventArgs args = new NextClickEventArgs();
+                    args.AllowProceed = false;
+                    this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), this, args);
+                }
+            }
+            catch (Exception)
+            {
+                // The wizard was closed meanwhile.
+            }
+        }
+
+        private int TreeIndexOfHost(int hostIndex)
+        {
+            int index = 0;
+            for (int k = 0; k < hostIndex; k++)
+            {
+                if (parameters.HostPropertyList[k].Printer_DriverParam != null && parameters.HostPropertyList[k].Printer_DriverParam.Count != 0)
+                {
+                    index++;
+                }
+            }
+            return index;
         }
 
         private void buttonNext_Click(object sender, NextClickEventArgs e)
@@ -339,8 +382,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
         /// (x_thirtytwo_bit or x_sixtyfour_bit text), then the file path. For example, driver
         /// "Office Laser" with version "2.1" gives the node text "Office Laser[2.1]". Hosts with a
         /// null or empty driver list get no root node. Root positions therefore match
-        /// HostPropertyList indices only when no host is skipped. button_havedisk_Click indexes the
-        /// tree by host index, while FindNode matches by host name.
+        /// HostPropertyList indices only when no host is skipped. button_havedisk_Click maps the
+        /// host index to its root position, while FindNode matches by host name.
         /// </summary>
         public void DisplayTree()
         {
@@ -536,6 +579,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                     for (int j = 0; j < parameters.HostPropertyList[i].Printer_DriverParam.Count; j++)
                     {
                         string filever = "";
+                        int treeIndex = TreeIndexOfHost(i);
 
                         string filever64 = "";
                         bool infselcted = false;
@@ -654,12 +698,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
                                     // With no bit nodes yet, both are added with the accepted type
                                     // at index 0, so the path lands under the matching type.
-                                    if (treeView_driverlist.Nodes[i].Nodes[j].Nodes.Count == 0)
+                                    if (treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Count == 0)
                                     {
                                         logger.Debug("PrinterUpgrade HV INF file selecteion place 4 32 present=--count 0");
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes.Add(StringResources.x_thirtytwo_bit);
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes.Add(StringResources.x_sixtyfour_bit);
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Add(StringResources.x_thirtytwo_bit);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Add(StringResources.x_sixtyfour_bit);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath);
 
                                     }
                                     else
@@ -677,12 +721,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
                                 if (infselcted64 == true)
                                 {
-                                    if (treeView_driverlist.Nodes[i].Nodes[j].Nodes.Count == 0)
+                                    if (treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Count == 0)
                                     {
                                         logger.Debug("PrinterUpgrade HV INF file selecteion place 2 64 present--c0unt 0");
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes.Add(StringResources.x_sixtyfour_bit);
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes.Add(StringResources.x_thirtytwo_bit);
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath64);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Add(StringResources.x_sixtyfour_bit);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Add(StringResources.x_thirtytwo_bit);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath64);
                                     }
 
                                     else
@@ -703,10 +747,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                             {
                                 if (infselcted == true)
                                 {
-                                    if (treeView_driverlist.Nodes[i].Nodes[j].Nodes.Count == 0)
+                                    if (treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Count == 0)
                                     {
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes.Add(StringResources.x_thirtytwo_bit);
-                                        treeView_driverlist.Nodes[i].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Add(StringResources.x_thirtytwo_bit);
+                                        treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath);
                                     }
                                     else
                                     {
@@ -726,10 +770,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                         {
                             if (infselcted64 == true)
                             {
-                                if (treeView_driverlist.Nodes[i].Nodes[j].Nodes.Count == 0)
+                                if (treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Count == 0)
                                 {
-                                    treeView_driverlist.Nodes[i].Nodes[j].Nodes.Add(StringResources.x_sixtyfour_bit);
-                                    treeView_driverlist.Nodes[i].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath64);
+                                    treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes.Add(StringResources.x_sixtyfour_bit);
+                                    treeView_driverlist.Nodes[treeIndex].Nodes[j].Nodes[0].Nodes.Add(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath64);
                                 }
 
 
@@ -795,10 +839,18 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 
             }
-            catch (Exception)
+            catch (Exception exception)
             {
-
-
+                logger.Debug("HM priterupgrade from host view have disk exception" + exception.Message);
+                if (CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft == true)
+                {
+                    MessageBox.Show(exception.Message, StringResources.driver_upgrade_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Hand,
+                                                 MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
+                }
+                else
+                {
+                    MessageBox.Show(exception.Message, StringResources.driver_upgrade_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
             }
             // Hiding the label re-enables Next unconditionally through lbMsg_VisibleChanged.
             // CheckDriverFiles must run after it, to disable Next again if a slot is still empty.
