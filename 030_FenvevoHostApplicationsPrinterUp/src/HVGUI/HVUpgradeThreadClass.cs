@@ -218,16 +218,24 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                 // in the file when several hosts are written one after another.
                 file.WriteLine(statusString);
                 file.Flush();
-                // Subscribers learn that this host is done only through this event. It is raised
-                // on the worker thread, not the UI thread.
-                if (CheckThread != null)
-                {
-                    CheckThread(this, EventArgs.Empty);
-                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                try
+                {
+                    file.WriteLine("\t" + parameters.HostPropertyList[hostpropertyindex].HostName + "\\" + StringResources.driver_upgrade_failed + "(" + ex.Message + ")\r");
+                    file.Flush();
+                }
+                catch (Exception)
+                {
+                }
             } 
+            // Subscribers learn that this host is done only through this event, raised once. It is
+            // raised on the worker thread, not the UI thread.
+            if (CheckThread != null)
+            {
+                CheckThread(this, EventArgs.Empty);
+            }
             return null;
         }
 
