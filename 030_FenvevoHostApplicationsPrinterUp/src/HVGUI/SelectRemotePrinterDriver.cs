@@ -94,6 +94,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 	         {
 				
 			this.Invoke(new AddLabel(this.AddLabelToUI));
+			this.Invoke((MethodInvoker)delegate {
 			
 				for (int i = 0; i < treeView_upgrade.Nodes.Count; i++)
 				{
@@ -210,6 +211,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 				}
 
+				parameters.NotSupported_Driver = false;
 				getCheckedList(treeView_upgrade.Nodes[0], 0);
 				
 				
@@ -274,15 +276,33 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 							this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new object[] {this, args});
 						}
 					}
+			});
 		   }
            catch (NullReferenceException ex) 
 		  {
-        	;
+        	logger.Debug("HM printerupgrade next validation exception " + ex.Message);
+			if (this.IsHandleCreated && !this.IsDisposed)
+				this.BeginInvoke(new ShowLabel(this.NextFailedOnUI));
 		  }
            catch (Exception ex) 
 		  {
+			logger.Debug("HM printerupgrade next validation exception " + ex.Message);
+			if (this.IsHandleCreated && !this.IsDisposed)
+				this.BeginInvoke(new ShowLabel(this.NextFailedOnUI));
 		  }
 		
+	}
+	private void NextFailedOnUI()
+	{
+		HideLabelToUI();
+		bool hasHandler = (this.parameters.SourceType == SourceType.DeviceView && this.ParentForm != null && ((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
+			|| (this.parameters.SourceType == SourceType.HostView && this.ParentForm != null && ((BaseHostUpgradeDlg)this.ParentForm).NextClickExecuted != null);
+		if (hasHandler)
+		{
+			NextClickEventArgs args = new NextClickEventArgs();
+			args.AllowProceed = false;
+			buttonNextClickExecuted(this, args);
+		}
 	}
 	void buttonNext_Click(object sender, NextClickEventArgs e)
 	{
@@ -831,6 +851,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			// The tree is built on the UI thread, and the thread waits for it to finish before the
 			// checks below.
 			this.Invoke(displayTree);
+			this.Invoke((MethodInvoker)delegate {
 			for (int i = 0; i < treeView_upgrade.Nodes.Count; i++)
 			{
 				// This pairs tree node i with host i. That holds because DisplayTree adds a node
@@ -875,6 +896,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				int getaddlcount = parameters.HostPropertyList[i].AddlDriverParam.Count;
 			}
 			treeView_upgrade.ExpandAll();
+			});
 			
 			if (this.InvokeRequired)
 			{
@@ -883,6 +905,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 			
 			// drivercount is static, so it is shared by every instance. It is recounted here from
 			// the tree as the baseline for AfterCheck.
+			this.Invoke((MethodInvoker)delegate {
 			drivercount = 0;
 			System.Windows.Forms.Control.ControlCollection coll = ParentForm.Controls;
 			
@@ -909,11 +932,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 				coll["buttonNext"].Enabled = true;
 				coll["buttonNext"].Focus();
 			}
+			});
 			
 			
 		}
 		catch (Exception ex)
 		{
+			logger.Debug("HM printerupgrade pre-check of recorded drivers exception " + ex.Message);
 		}
 		
 	}
