@@ -243,6 +243,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
                 result = dlg.ShowDialog();
                 if (result == DialogResult.OK)
                 {
+                    // All jobs have finished, so the log is complete; flush and release it before copying.
+                    file.Close();
                     System.IO.FileInfo fileInfo = new System.IO.FileInfo(savefilepath);
                     // Overwrites an existing file at the chosen path.
                     fileInfo.CopyTo(dlg.FileName, true);
