@@ -90,7 +90,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 		    			if (this.parameters.SourceType == SourceType.DeviceView)
 		    			{
 		    				BaseDeviceViewUpgrade frm = (BaseDeviceViewUpgrade)this.ParentForm;
-		    				frm.Enabled = false;
+		    				this.Invoke((MethodInvoker)delegate { frm.Enabled = false; });
 		    				this.ShowErrorMessage();
 		    				if (((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
 		    				{
@@ -99,7 +99,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 		    					NextClickExecutedDelegate dlg = new NextClickExecutedDelegate(this.buttonNextClickExecuted);
 		    					this.BeginInvoke(dlg, new object[] { this, e });
 		    				}
-		    				frm.Close();
+		    				this.BeginInvoke((MethodInvoker)delegate { frm.Close(); });
 		    			}
 		    			if (this.parameters.SourceType == SourceType.HostView)
 		    			{
@@ -137,17 +137,34 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 		    			if (!drivercount)
 		    			{
-		    				BaseHostUpgradeDlg frm = (BaseHostUpgradeDlg)this.ParentForm;
-		    				frm.Enabled = false;
-		    				this.ShowErrorMessage();
-		    				if (((BaseHostUpgradeDlg)this.ParentForm).NextClickExecuted != null)
+		    				if (this.parameters.SourceType == SourceType.DeviceView)
 		    				{
-		    					NextClickEventArgs e = new NextClickEventArgs();
-		    					e.AllowProceed = false;
-		    					NextClickExecutedDelegate dlg = new NextClickExecutedDelegate(this.buttonNextClickExecuted);
-		    					this.BeginInvoke(dlg, new object[] { this, e });
+		    					BaseDeviceViewUpgrade frm = (BaseDeviceViewUpgrade)this.ParentForm;
+		    					frm.Enabled = false;
+		    					this.ShowErrorMessage();
+		    					if (((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
+		    					{
+		    						NextClickEventArgs e = new NextClickEventArgs();
+		    						e.AllowProceed = false;
+		    						NextClickExecutedDelegate dlg = new NextClickExecutedDelegate(this.buttonNextClickExecuted);
+		    						this.BeginInvoke(dlg, new object[] { this, e });
+		    					}
+		    					frm.Close();
 		    				}
-		    				frm.Close();
+		    				if (this.parameters.SourceType == SourceType.HostView)
+		    				{
+		    					BaseHostUpgradeDlg frm = (BaseHostUpgradeDlg)this.ParentForm;
+		    					frm.Enabled = false;
+		    					this.ShowErrorMessage();
+		    					if (((BaseHostUpgradeDlg)this.ParentForm).NextClickExecuted != null)
+		    					{
+		    						NextClickEventArgs e = new NextClickEventArgs();
+		    						e.AllowProceed = false;
+		    						NextClickExecutedDelegate dlg = new NextClickExecutedDelegate(this.buttonNextClickExecuted);
+		    						this.BeginInvoke(dlg, new object[] { this, e });
+		    					}
+		    					frm.Close();
+		    				}
 		    				return;
 		    			}
 		    		}
@@ -293,12 +310,36 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.HVGUI
 
 			catch (NullReferenceException)
 			{
-
+				PostCheckFailed();
 			}
 			catch (Exception)
 			{
-
+				PostCheckFailed();
 			}
+        }
+
+        private void PostCheckFailed()
+        {
+            if (this.ParentForm == null || this.IsDisposed || !this.IsHandleCreated)
+            {
+                return;
+            }
+            try
+            {
+                this.BeginInvoke(new AddLabel(HideLabelToUI));
+                this.ShowErrorMessage();
+                if ((this.parameters.SourceType == SourceType.DeviceView && ((BaseDeviceViewUpgrade)this.ParentForm).NextClickExecuted != null)
+                    || (this.parameters.SourceType == SourceType.HostView && ((BaseHostUpgradeDlg)this.ParentForm).NextClickExecuted != null))
+                {
+                    NextClickEventArgs e = new NextClickEventArgs();
+                    e.AllowProceed = false;
+                    this.BeginInvoke(new NextClickExecutedDelegate(this.buttonNextClickExecuted), new object[] { this, e });
+                }
+            }
+            catch (Exception)
+            {
+                // The wizard was closed meanwhile.
+            }
         }
 
         void buttonNext_Click(Object sender, NextClickEventArgs e)
