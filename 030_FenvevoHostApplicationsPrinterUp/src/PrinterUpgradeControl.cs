@@ -324,7 +324,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 
         /// <summary>
         /// Expects Parameters to be set and the step to be hosted in a BaseDVUpgradeDlg, because
-        /// ParentForm is cast to that type. Any exception ends the check without a report.
+        /// ParentForm is cast to that type. Any exception ends the check with an error message and
+        /// reports AllowProceed = false.
         /// </summary>
         private void buttonNextExecute()
         {
@@ -344,6 +345,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     // error, disables and closes the dialog, and reports AllowProceed = false.
                     if (!puc.IsRPCsupported(parameters.HostPropertyList[i].HostName))
                     { 
+                        this.Invoke(new MethodInvoker(() =>
+                        {
                         BaseDVUpgradeDlg dlg = (BaseDVUpgradeDlg)this.ParentForm;
                         ShowErrorMessage();
                         dlg.Enabled = false;
@@ -358,6 +361,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                         }
 
                         dlg.Close();
+                        }));
                         return;
                     }
 
@@ -377,6 +381,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             // message.
                             if (!inffile.Exists)
                             {
+                                this.Invoke(new MethodInvoker(() =>
+                                {
                                 BaseDVUpgradeDlg dlg = (BaseDVUpgradeDlg)this.ParentForm;
                                 dlg.Enabled = false;
                                 ShowErrorMessage();
@@ -389,6 +395,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                                     this.BeginInvoke(nce, this, ne);
                                 }
                                 dlg.Close();
+                                }));
                                 return;
 
                             }
@@ -400,6 +407,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             System.IO.FileInfo inffile = new System.IO.FileInfo(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath64);
                             if (!inffile.Exists)
                             {
+                                this.Invoke(new MethodInvoker(() =>
+                                {
                                 BaseDVUpgradeDlg dlg = (BaseDVUpgradeDlg)this.ParentForm;
                                 dlg.Enabled = false;
                                 ShowErrorMessage();
@@ -412,6 +421,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                                     this.BeginInvoke(nce, this, ne);
                                 }
                                 dlg.Close();
+                                }));
                                 return;
 
                             }
@@ -420,6 +430,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                         // this driver.
                         if (PrinterDrv == null)
                         {
+                            this.Invoke(new MethodInvoker(() =>
+                            {
                             BaseDVUpgradeDlg dlg = (BaseDVUpgradeDlg)this.ParentForm;
                             dlg.Enabled = false;
                             ShowErrorMessage();
@@ -432,6 +444,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                                 this.BeginInvoke(nce, this, ne);
                             }
                             dlg.Close();
+                            }));
                             return;
                         }
                     }
@@ -461,6 +474,21 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             }
             catch (Exception)
             {
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        ShowErrorMessage();
+                        HideLabelToUI();
+                        BaseDVUpgradeDlg dlg = this.ParentForm as BaseDVUpgradeDlg;
+                        if (dlg != null && dlg.NextClickExecuted != null)
+                        {
+                            NextClickEventArgs ne = new NextClickEventArgs();
+                            ne.AllowProceed = false;
+                            buttonNextClickExecuted(this, ne);
+                        }
+                    }));
+                }
 
 
             }
