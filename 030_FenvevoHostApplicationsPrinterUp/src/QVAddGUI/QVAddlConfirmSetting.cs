@@ -86,7 +86,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                         // Hiding the label re-enables Next before the parent is disabled and
                         // closed.
                         lbMsg.Invoke(new AddLabel(HideLabelToUI));
-                        invokeForm.Enabled = false;
+                        invokeForm.Invoke(new MethodInvoker(delegate { invokeForm.Enabled = false; }));
                         ShowErrorMessage();
                         if (((BaseQVAddlDlg)this.ParentForm).NextClickExecuted != null)
                         {
@@ -97,7 +97,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                                     this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new object[] { this, nextClickEventArgs });
 
                         }
-                        invokeForm.Close();
+                        invokeForm.Invoke(new MethodInvoker(invokeForm.Close));
                         return;
                     }
                     for (int j = 0; j < parameters.HostPropertyList[i].Printer_DriverParam.Count; j++)
@@ -107,7 +107,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                         {
                             lbMsg.Invoke(new AddLabel(HideLabelToUI));
                             Form invokeForm = ((BaseQVAddlDlg)this.ParentForm);
-                            invokeForm.Enabled = false;
+                            invokeForm.Invoke(new MethodInvoker(delegate { invokeForm.Enabled = false; }));
                             ShowErrorMessage();
                             if (((BaseQVAddlDlg)this.ParentForm).NextClickExecuted != null)
                             {
@@ -116,7 +116,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                                         this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), new object[] { this, nextClickEventArgs });
 
                             }
-                            invokeForm.Close();
+                            invokeForm.Invoke(new MethodInvoker(invokeForm.Close));
                             return;
                         }
                     }
@@ -132,7 +132,20 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
             }
             catch (Exception ex)
             {
-                
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        HideLabelToUI();
+                        BaseQVAddlDlg parentDlg = this.ParentForm as BaseQVAddlDlg;
+                        if (parentDlg != null && parentDlg.NextClickExecuted != null)
+                        {
+                            NextClickEventArgs nextClickEventArgs = new NextClickEventArgs();
+                            nextClickEventArgs.AllowProceed = false;
+                            buttonNextClickExecuted(this, nextClickEventArgs);
+                        }
+                    }));
+                }
             }
         }
 
