@@ -164,6 +164,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
             {
                 for (int i = 0; i < parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam.Count; i++)
                 {
+                    try
+                    {
                     int x = -1;
                     int y = -1;
                     string val = "";
@@ -250,13 +252,20 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                         file.WriteLine(val);
                         file.Flush();
                     }
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
-                if (checkThreadHandler != null)
-                    checkThreadHandler(this, EventArgs.Empty);
             }
             catch (Exception ex)
             { 
                 
+            }
+            finally
+            {
+                if (checkThreadHandler != null)
+                    checkThreadHandler(this, EventArgs.Empty);
             }
             return null;
         }
