@@ -94,11 +94,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                             if (parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath == null || parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath.Length == 0)
                             {
                                 this.lbMsg.Invoke(new HideLabel(HideLabelToUI));
-                                Form current_form = (BaseQVAddlDlg)this.ParentForm;
-                                current_form.Enabled = false;
-                                string message = String.Format(Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.inffile_64bit);
-                                MessageBox.Show(current_form, message, Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.add_driver_install_msg_title);
-                                current_form.Enabled = true;
+                                this.Invoke((MethodInvoker)delegate
+                                {
+                                    Form current_form = (BaseQVAddlDlg)this.ParentForm;
+                                    current_form.Enabled = false;
+                                    string message = String.Format(Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.inffile_64bit);
+                                    MessageBox.Show(current_form, message, Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.add_driver_install_msg_title);
+                                    current_form.Enabled = true;
+                                });
                                 // The result is sent only when the parent has a NextClickExecuted
                                 // handler attached.
                                 if (((BaseQVAddlDlg)this.ParentForm).NextClickExecuted != null)
@@ -115,11 +118,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                             if (parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath == null || parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath.Length == 0)
                             {
                                 this.lbMsg.Invoke(new HideLabel(HideLabelToUI));
-                                Form current_form = (BaseQVAddlDlg)this.ParentForm;
-                                current_form.Enabled = false;
-                                string message = String.Format(Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.inffile_32bit);
-                                MessageBox.Show(current_form, message, StringResources.add_driver_install_msg_title);
-                                current_form.Enabled = true;
+                                this.Invoke((MethodInvoker)delegate
+                                {
+                                    Form current_form = (BaseQVAddlDlg)this.ParentForm;
+                                    current_form.Enabled = false;
+                                    string message = String.Format(Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.select_inffile_fo_all_drivers, parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.inffile_32bit);
+                                    MessageBox.Show(current_form, message, StringResources.add_driver_install_msg_title);
+                                    current_form.Enabled = true;
+                                });
                                 if (((BaseQVAddlDlg)this.ParentForm).NextClickExecuted != null)
                                 {
                                     NextClickEventArgs args = new NextClickEventArgs();
@@ -574,7 +580,6 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
         {
             try
             {
-                this.lbMsg.Visible = true;
                 lbMsg.Invoke(new ShowLabel(ShowLoading));
                 int all_drivers = 0;
                 List<string> error_list = new List<string>();
@@ -616,24 +621,33 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                         if (!parameters.HostPropertyList[i].Printer_DriverParam[j].Is32BitDriverPresent && !parameters.HostPropertyList[i].Printer_DriverParam[j].Is64BitDriverPresent)
                         {
                             string message = string.Format(Fenvevo.Host.Applications.PrinterUpgradeWizard.StringResource.StringResources.no_selected_drivers, parameters.hostPropertyList[i].HostName);
-                            MessageBox.Show(this.ParentForm, LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("add_driver_install_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            Form form_no_driver = (BaseQVAddlDlg)this.ParentForm;
-                            form_no_driver.Close();
+                            this.Invoke((MethodInvoker)delegate
+                            {
+                                MessageBox.Show(this.ParentForm, LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("add_driver_install_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                Form form_no_driver = (BaseQVAddlDlg)this.ParentForm;
+                                form_no_driver.Close();
+                            });
                             return;
                         }
                     }
                 }
                 if (error_list.Count > 0 && error_list.Count == all_drivers)
                 {
-                    MessageBox.Show(this.ParentForm, LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("add_driver_install_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Form current_form = (BaseQVAddlDlg)this.ParentForm;
-                    current_form.Close();
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        MessageBox.Show(this.ParentForm, LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("add_driver_install_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        Form current_form = (BaseQVAddlDlg)this.ParentForm;
+                        current_form.Close();
+                    });
                 }
                 if (different_driver.Count > 0)
                 {
-                    BaseQVAddlDlg current_form = (BaseQVAddlDlg)this.ParentForm;
-                    MessageBox.Show(current_form, StringResources.addl_exists, StringResources.add_driver_install_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    current_form.Close();
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        BaseQVAddlDlg current_form = (BaseQVAddlDlg)this.ParentForm;
+                        MessageBox.Show(current_form, StringResources.addl_exists, StringResources.add_driver_install_msg_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        current_form.Close();
+                    });
                 }
                 else
                 {
