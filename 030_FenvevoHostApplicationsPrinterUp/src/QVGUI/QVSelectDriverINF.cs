@@ -383,13 +383,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 }
                 catch (NullReferenceException)
                 {
-                    // A NullReferenceException stops the checks and sets Failed. That result
-                    // stands only when no host was refused before it, because the branches below
-                    // overwrite it.
+                    // A NullReferenceException stops the checks and sets Failed, which stays the
+                    // final result.
                     progress.Result = AuthorizationResult.Failed;
                     progress.CloseProgress();
 
-                    break;
+                    return;
                 }
 
             }
@@ -791,9 +790,20 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 this.Invoke(new InvokeProgressDelegate(DisplayTree));
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                logger.Debug("HM printerupgrade from queueview " + "throw excpetion from background thread " + ex.Message);
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        Form activeform = this.ParentForm;
+                        if (activeform == null) return;
+                        activeform.Enabled = false;
+                        ShowErrorMessage();
+                        activeform.Close();
+                    }));
+                }
             }
         }
         /// <summary>
