@@ -60,8 +60,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         //Runs on a worker thread after Next is clicked and checks the hosts and driver files.
         private void buttonNextExecute()
         {
-            // Any exception ends the check without posting a result. lbMsg stays visible, so Next
-            // stays disabled.
+            // Any exception ends the check without posting a result. The error is shown and lbMsg
+            // is hidden, so Next can be clicked again.
             try
             {
                 // Showing lbMsg raises VisibleChanged, which disables the parent's Next button.
@@ -80,14 +80,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         // parent form, report AllowProceed = false if a handler is attached, then
                         // close the parent form. lbMsg is left visible on these paths.
                         ShowErrorMessage();
-                        ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false;
+                        this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false));
                         if (((BaseQueueViewUpgradeDlg)ParentForm).NextClickExecuted != null)
                         {
                             NextClickEventArgs e = new NextClickEventArgs();
                             e.AllowProceed = false;
                             this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), this, e);
                         }
-                        ((BaseQueueViewUpgradeDlg)ParentForm).Close();
+                        this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Close()));
                         return;
                     }
                     for (int dpIndex = 0; dpIndex < parameters.HostPropertyList[hpindex].Printer_DriverParam.Count; dpIndex++)
@@ -104,14 +104,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                             if (!(pahInfo32.Exists))
                             {
                                 ShowErrorMessage();
-                                ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false;
+                                this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false));
                                 if (((BaseQueueViewUpgradeDlg)ParentForm).NextClickExecuted != null)
                                 {
                                     NextClickEventArgs e = new NextClickEventArgs();
                                     e.AllowProceed = false;
                                     this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), this, e);
                                 }
-                                ((BaseQueueViewUpgradeDlg)ParentForm).Close();
+                                this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Close()));
                                 return;
                             }
                         }
@@ -122,14 +122,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                             if (!(pahInfo64.Exists))
                             {
                                 ShowErrorMessage();
-                                ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false;
+                                this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false));
                                 if (((BaseQueueViewUpgradeDlg)ParentForm).NextClickExecuted != null)
                                 {
                                     NextClickEventArgs e = new NextClickEventArgs();
                                     e.AllowProceed = false;
                                     this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), this, e);
                                 }
-                                ((BaseQueueViewUpgradeDlg)ParentForm).Close();
+                                this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Close()));
                                 return;
                             }
                         }
@@ -138,14 +138,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                         if (driverInfo == null)
                         {
                             ShowErrorMessage();
-                            ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false;
+                            this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Enabled = false));
                             if (((BaseQueueViewUpgradeDlg)ParentForm).NextClickExecuted != null)
                             {
                                 NextClickEventArgs e = new NextClickEventArgs();
                                 e.AllowProceed = false;
                                 this.BeginInvoke(new NextClickExecutedDelegate(buttonNextClickExecuted), this, e);
                             }
-                            ((BaseQueueViewUpgradeDlg)ParentForm).Close();
+                            this.Invoke(new MethodInvoker(() => ((BaseQueueViewUpgradeDlg)ParentForm).Close()));
                             return;
                         }
                     }
@@ -163,6 +163,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
             }
             catch (Exception)
             {
+                if (IsHandleCreated && !IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        ShowErrorMessage();
+                        HideLabelToUI();
+                    }));
+                }
             }
         }
 
