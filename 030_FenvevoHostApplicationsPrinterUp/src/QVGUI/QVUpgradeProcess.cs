@@ -329,6 +329,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 result = fileDialog.ShowDialog();
                 if (result == DialogResult.OK)
                 {
+                    file.Close();
                     FileInfo sf = new FileInfo(savefilepath);
                     sf.CopyTo(fileDialog.FileName, true);
                 }
