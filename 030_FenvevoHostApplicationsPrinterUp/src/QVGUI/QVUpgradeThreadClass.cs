@@ -99,9 +99,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
         /// </summary>
         public object PrinterUpgrade(object state)
         {
+            string res = "";
+            bool logged = false;
             try
             {
-                string res = "";
                 bool linefeed = false;
                 for (int dpIndex = 0; dpIndex < parameters.HostPropertyList[hostpropertyindex].Printer_DriverParam.Count; dpIndex++)
                 {
@@ -276,9 +277,11 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
 
                 // The host's log text is written in one call after all installs. It is flushed so
                 // the text is in the file before CheckThread fires. An exception anywhere above
-                // skips both the write and CheckThread.
+                // is handled below, which still writes the text gathered so far and raises
+                // CheckThread.
                 file.WriteLine(res);
                 file.Flush();
+                logged = true;
                 // Raised on the thread that runs PrinterUpgrade, only after the log has been
                 // written.
                 if (CheckThread != null)
@@ -287,7 +290,23 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                 }
             }
             catch (Exception)
-            {}
+            {
+                if (!logged)
+                {
+                    try
+                    {
+                        file.WriteLine(res);
+                        file.Flush();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    if (CheckThread != null)
+                    {
+                        CheckThread(this, EventArgs.Empty);
+                    }
+                }
+            }
             return null;
         }
 
