@@ -81,19 +81,22 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     // closed after AllowProceed false is queued.
                     if (puc.IsRPCsupported(parameters.HostPropertyList[i].HostName) == false)
                     {
-                        BaseDVUpgradeDlg x1 = (BaseDVUpgradeDlg)this.ParentForm;
-                        ShowErrorMessage();
-                        x1.Enabled = false;
-                        if (((BaseDVUpgradeDlg)ParentForm).NextClickExecuted != null)
+                        this.Invoke((MethodInvoker)delegate
                         {
-                            NextClickEventArgs a = new NextClickEventArgs();
-                            a.AllowProceed = false;
-                            NextClickExecutedDelegate cl = new NextClickExecutedDelegate(buttonNextClickExecuted);
-                            // BeginInvoke queues the result on the UI thread without waiting, so
-                            // this thread does not block on the parent's handler.
-                            this.BeginInvoke(cl, new object[] { this, a });
-                        }
-                        x1.Close();
+                            BaseDVUpgradeDlg x1 = (BaseDVUpgradeDlg)this.ParentForm;
+                            ShowErrorMessage();
+                            x1.Enabled = false;
+                            if (((BaseDVUpgradeDlg)ParentForm).NextClickExecuted != null)
+                            {
+                                NextClickEventArgs a = new NextClickEventArgs();
+                                a.AllowProceed = false;
+                                NextClickExecutedDelegate cl = new NextClickExecutedDelegate(buttonNextClickExecuted);
+                                // BeginInvoke queues the result on the UI thread without waiting, so
+                                // this thread does not block on the parent's handler.
+                                this.BeginInvoke(cl, new object[] { this, a });
+                            }
+                            x1.Close();
+                        });
                         return; ;
                     }
                     for (int j = 0; j < parameters.HostPropertyList[i].Printer_DriverParam.Count; j++)
@@ -171,9 +174,24 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             }
             catch (Exception ex)
             {
-                // On this path only a log line is written. No AllowProceed result is sent and
-                // lbMsg keeps its last state.
+                // On this path the exception is logged, AllowProceed false is sent and lbMsg is
+                // hidden.
                 logger.Debug("HM printerupgrade from host view inf file selection exception" + ex.Message);
+                try
+                {
+                    if (((BaseDVUpgradeDlg)ParentForm).NextClickExecuted != null)
+                    {
+                        NextClickEventArgs a = new NextClickEventArgs();
+                        a.AllowProceed = false;
+                        NextClickExecutedDelegate cl = new NextClickExecutedDelegate(buttonNextClickExecuted);
+                        this.BeginInvoke(cl, new object[] { this, a });
+                    }
+                    lbMsg.Invoke(new AddLabel(this.HideLabelToUI));
+                }
+                catch (Exception ex2)
+                {
+                    logger.Debug("HM printerupgrade from host view inf file selection exception" + ex2.Message);
+                }
             }
         }
         /// <summary>
@@ -590,18 +608,24 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             // closes.
                             if (parameters.hostPropertyList[j].Bit_Type == true && parameters.HostPropertyList[j].Printer_DriverParam[k].Is32BitDriverPresent == false)
                             {
-                                BaseDVUpgradeDlg x = (BaseDVUpgradeDlg)this.ParentForm;
-                                x.Enabled = false;
-                                ShowErrorMessage();
-                                x.Close();
+                                this.Invoke((MethodInvoker)delegate
+                                {
+                                    BaseDVUpgradeDlg x = (BaseDVUpgradeDlg)this.ParentForm;
+                                    x.Enabled = false;
+                                    ShowErrorMessage();
+                                    x.Close();
+                                });
                                 return;
                             }
                             else if (parameters.hostPropertyList[j].Bit_Type == false && parameters.HostPropertyList[j].Printer_DriverParam[k].Is64BitDriverPresent == false)
                             {
-                                BaseDVUpgradeDlg x = (BaseDVUpgradeDlg)this.ParentForm;
-                                x.Enabled = false;
-                                ShowErrorMessage();
-                                x.Close();
+                                this.Invoke((MethodInvoker)delegate
+                                {
+                                    BaseDVUpgradeDlg x = (BaseDVUpgradeDlg)this.ParentForm;
+                                    x.Enabled = false;
+                                    ShowErrorMessage();
+                                    x.Close();
+                                });
                                 return;
                             }
                         }
@@ -638,16 +662,26 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
 
             // Runs after the tree is built and also after a logged exception. Focus goes to Next
             // if it is enabled, otherwise to Have Disk.
-            Control.ControlCollection controls = this.ParentForm.Controls;
-            if (controls["buttonNext"].Enabled)
+            try
             {
-                controls["buttonNext"].Select();
-                return;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    Control.ControlCollection controls = this.ParentForm.Controls;
+                    if (controls["buttonNext"].Enabled)
+                    {
+                        controls["buttonNext"].Select();
+                        return;
+                    }
+                    else
+                    {
+                        button_havedisk.Select();
+                        return;
+                    }
+                });
             }
-            else
+            catch (Exception ex)
             {
-                button_havedisk.Select();
-                return;
+                logger.Debug("HM printerupgrade from host view inf file selection exception" + ex.Message);
             }
         }
 
@@ -707,7 +741,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                             System.Windows.Forms.TreeNode node3 = new System.Windows.Forms.TreeNode(StringResources.x_sixtyfour_bit);
                             node1.Nodes.Add(node3);
                             System.Windows.Forms.TreeNode node4 = new System.Windows.Forms.TreeNode(parameters.HostPropertyList[i].Printer_DriverParam[j].Inf_Filepath64);
-                            node1.Nodes.Add(node4);
+                            node3.Nodes.Add(node4);
                         }
                     }
                     else
