@@ -776,7 +776,8 @@ namespace Fenvevo.Account.Applications.MultiSet.Copiers
 				DeviceConnection deviceConnection = DeviceConnection.Instance;
 				// The device is reserved exclusively for writing, and its security is unlocked
 				// before any account call. LockSecurity is called again once the writes finish or
-				// GetAccountList fails, and any error it throws is ignored.
+				// fail, or GetAccountList or the device settings fail, and any error it throws is
+				// ignored.
 				lo = deviceConnection.RequestExclusiveAccess(deviceId, level, 0);
 
 				var primaryConnection = deviceConnection.GetPrimaryConnection(deviceId);
@@ -925,6 +926,19 @@ namespace Fenvevo.Account.Applications.MultiSet.Copiers
 				}
 				catch (Exception ex)
 				{
+					if (lo != null)
+					{
+						lo.AccessLevel.StatusMsg = String.Empty;
+						DeviceConnection.Instance.ReleaseExclusiveAccess(lo);
+					}
+
+					try
+					{
+						accountController.LockSecurity();
+					}
+					catch
+					{
+					}
 					CoperUtilites.AddExtendedMessage(progressSender, deviceId,
 					                                 LocalizeManager.GetLocalized("dateWroteToDevice"),
 					                                 LocalizeManager.GetLocalized("Failed"),
@@ -954,6 +968,19 @@ namespace Fenvevo.Account.Applications.MultiSet.Copiers
 				}
 				else
 				{
+					if (lo != null)
+					{
+						lo.AccessLevel.StatusMsg = String.Empty;
+						DeviceConnection.Instance.ReleaseExclusiveAccess(lo);
+					}
+
+					try
+					{
+						accountController.LockSecurity();
+					}
+					catch
+					{
+					}
 					CoperUtilites.AddExtendedMessage(progressSender, deviceId,
 					                                 LocalizeManager.GetLocalized("dateWroteToDevice"),
 					                                 LocalizeManager.GetLocalized("Failed"),
@@ -1286,6 +1313,14 @@ namespace Fenvevo.Account.Applications.MultiSet.Copiers
 					{
 						lo.AccessLevel.StatusMsg = String.Empty;
 						DeviceConnection.Instance.ReleaseExclusiveAccess(lo);
+					}
+
+					try
+					{
+						accountController.LockSecurity();
+					}
+					catch
+					{
 					}
 
 					CoperUtilites.AddExtendedMessage(progressSender, deviceId,
@@ -1666,14 +1701,14 @@ namespace Fenvevo.Account.Applications.MultiSet.Copiers
 					rowSb.Append(deviceAccount.ACCOUNT_NAME + d);
 					try
 					{
-						// Reading a null column of a typed DataSet row throws an exception. A
-						// missing sub name is logged, and it leaves out that cell together with
-						// its separator.
+						// A sub name that cannot be read is logged, and it is written as an
+						// empty cell with its separator.
 						rowSb.Append(deviceAccount.ACCOUNT_SUBNAME + d);
 					}
 					catch (Exception exception)
 					{
 						CoperUtilites.WriteErrorLog(@"MultiSet: WriteToCsv exception is caught: " + exception.Message);
+						rowSb.Append(d);
 					}
 
 					StringBuilder valSb = new StringBuilder();
