@@ -34,8 +34,14 @@ namespace Fenvevo.Account.Data.WorkspaceMigration
                     // MANAGEMENT_TYPE is added after creation rather than placed in the CREATE
                     // TABLE, matching what the 1.4 branch adds to an existing table.
                     migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_DEVICE ADD MANAGEMENT_TYPE VARCHAR(64);");
-                    // This branch adds no fullcolor level columns and creates no ACC_VIEW,
-                    // although the view definition selects those columns.
+                    migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD COPY_FULLCOLOR_LEVEL1 DECIMAL(16,0);");
+                    migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD COPY_FULLCOLOR_LEVEL2 DECIMAL(16,0);");
+                    migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD COPY_FULLCOLOR_LEVEL3 DECIMAL(16,0);");
+                    migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD PRINT_FULLCOLOR_LEVEL1 DECIMAL(16,0);");
+                    migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD PRINT_FULLCOLOR_LEVEL2 DECIMAL(16,0);");
+                    migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD PRINT_FULLCOLOR_LEVEL3 DECIMAL(16,0);");
+                    // ACC_VIEW is not created here: it joins the device plug-in's DEV_DEVICE_INFO,
+                    // which a workspace new from this version does not hold yet.
                     break;
                 // 1.4 already has the tables; it gains MANAGEMENT_TYPE plus the six fullcolor
                 // level counters.

@@ -41,7 +41,7 @@ namespace FenvevoAccount.Tests
             AccountHost.Workbench.ToString();
             string deviceId = "db-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             AccountInfoMemoryDB.InsertUpdateAccountingEntry(deviceId, DeviceEntry(deviceId, "100", 5, "1(500)"), true);
-            // The fresh workspace's ACC_COUNTERS has no level columns: those values stay in memory only.
+            Assert.Equal(3m, Convert.ToDecimal(AccountHost.Scalar("SELECT PRINT_FULLCOLOR_LEVEL1 FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100")));
             Assert.Equal(5m, Convert.ToDecimal(AccountHost.Scalar("SELECT COPY_TOTAL FROM ACC_COUNTERS WHERE DEVICE_ID = ? AND ACCOUNT_ID = ?", deviceId, "100")));
             Assert.Equal(1, Convert.ToInt32(AccountHost.Scalar("SELECT MANAGE FROM ACC_DEVICE WHERE DEVICE_ID = ?", deviceId)));
 

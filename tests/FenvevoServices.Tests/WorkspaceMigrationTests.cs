@@ -115,22 +115,31 @@ namespace FenvevoServices.Tests
         [Fact]
         public void FailedMigrationStepThrowsAndLeavesTheTablesAsTheyWere()
         {
-            Open();
-            Migrate(new AccountWSMigration(), "1.0");
+            OpenAccountTablesWithoutLevelCounters();
 
             // No ACC_VIEW to drop.
             Assert.Throws<FbException>(() => Migrate(new AccountWSMigration(), "1.5"));
             Assert.DoesNotContain("PRINT_FULLCOLOR_LEVEL1", Columns("ACC_COUNTERS"));
         }
 
-        /// <summary>
-        /// The account tables as 1.0 creates them (with MANAGEMENT_TYPE, without level counters), the device
-        /// plug-in's DEV_DEVICE_INFO and an older ACC_VIEW; one device with one account.
-        /// </summary>
-        private void OpenAccountWorkspaceOf15()
+        /// <summary>The account tables as 1.0 creates them (with MANAGEMENT_TYPE), without the level counters.</summary>
+        private void OpenAccountTablesWithoutLevelCounters()
         {
             Open();
             Migrate(new AccountWSMigration(), "1.0");
+            foreach (string column in LevelCounters)
+            {
+                Execute("alter table ACC_COUNTERS drop " + column);
+            }
+        }
+
+        /// <summary>
+        /// The account tables without level counters, the device plug-in's DEV_DEVICE_INFO and an older ACC_VIEW;
+        /// one device with one account.
+        /// </summary>
+        private void OpenAccountWorkspaceOf15()
+        {
+            OpenAccountTablesWithoutLevelCounters();
             Execute("create table DEV_DEVICE_INFO (DEVICE_ID varchar(64) not null primary key, DEVICE_STATUS integer, DISPLAY_NAME varchar(64), "
                 + "IP_ADDRESS varchar(128), IP_ADDRESS_FOR_SORTING varchar(128), HOST_NAME varchar(64), MODEL_NAME varchar(64), "
                 + "BASE_MODEL_NAME varchar(64), COLOR_MONO integer, PRINTED_PAGE_TOTAL integer, SCANNED_PAGE_TOTAL integer)");
