@@ -103,12 +103,18 @@ namespace Fenvevo.Host.Applications.HostDiscoveryApp.Gui
             {
                 tView.Nodes.Clear();
                 tView.BeginUpdate();
-                logger.Debug("DiscoverySelAdGroupControl insert root node...");
-                TreeNode node = tView.Nodes.Add(this.GetEntryProperty(root, "name"));
-                node.Tag = root;
-                logger.Debug("DiscoverySelAdGroupControl insert child nodes...");
-                LoadNodeAsync(node);
-                tView.EndUpdate();
+                try
+                {
+                    logger.Debug("DiscoverySelAdGroupControl insert root node...");
+                    TreeNode node = tView.Nodes.Add(this.GetEntryProperty(root, "name"));
+                    node.Tag = root;
+                    logger.Debug("DiscoverySelAdGroupControl insert child nodes...");
+                    LoadNodeAsync(node);
+                }
+                finally
+                {
+                    tView.EndUpdate();
+                }
             }
         }
 
@@ -294,7 +300,15 @@ namespace Fenvevo.Host.Applications.HostDiscoveryApp.Gui
                 return;
             }
             TreeNode node = (TreeNode)e.Argument;
-            this.InsertNodes(bw, node);
+            try
+            {
+                this.InsertNodes(bw, node);
+            }
+            catch (Exception)
+            {
+                // InsertNodes has logged the failure; the load still completes so the marker and
+                // path key of the node are cleared.
+            }
             if (bw.CancellationPending)
             {
                 e.Cancel = true;
