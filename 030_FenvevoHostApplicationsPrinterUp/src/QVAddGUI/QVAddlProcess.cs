@@ -303,9 +303,10 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                 res = sfdialog.ShowDialog();
                 if (res == System.Windows.Forms.DialogResult.OK)
                 {
+                    // Every work item has finished, so the log is complete; it is closed before the copy.
+                    file.Close();
                     FileInfo file1 = new FileInfo(savefilepath);
-                    // Overwrites any existing file at the chosen path. Each work item flushes
-                    // after every line, so the copy holds every result written so far.
+                    // Overwrites any existing file at the chosen path.
                     file1.CopyTo(sfdialog.FileName, true);
                 }
             }
