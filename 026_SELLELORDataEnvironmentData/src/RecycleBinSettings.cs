@@ -16,8 +16,8 @@ namespace SELLELOR.Data.EnvironmentData
     public class RecycleBinSettings
     {
         /// <summary>
-        /// Separate from the OptionSettings lock; this one guards only the recycle bin files, and
-        /// only while saving.
+        /// Separate from the OptionSettings lock; this one guards only the recycle bin files, while
+        /// they are saved or read.
         /// </summary>
         private static readonly object lockObject = new object();
 
@@ -43,6 +43,7 @@ namespace SELLELOR.Data.EnvironmentData
         public bool SetRecycleBinSettings(RecycleBinValue data)
         {
             logger.Debug("EnvironmentData SetRecycleBinSettings(): starting SetRecycleBinSettings");
+            lock (lockObject)
             try
             {
                 lock (lockObject)
@@ -101,6 +102,7 @@ namespace SELLELOR.Data.EnvironmentData
         public RecycleBinValue GetRecycleBinSettings()
         {
             logger.Debug("EnvironmentData GetRecycleBinSettings(): starting GetRecycleBinSettings");
+            lock (lockObject)
             try
             {
                 if (!encryptFile.DecryptDataFile(sEncRecycleBinSettingsFile, sRecycleBinSettingsFile))
