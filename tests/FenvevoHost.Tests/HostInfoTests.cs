@@ -36,7 +36,7 @@ namespace FenvevoHost.Tests
                         root = Path.GetDirectoryName(root);
                     ResourceService.RegisterNeutralStrings(new ResourceManager("Fenvevo.Core.Workbench.Resources.StringResources", typeof(WorkbenchForm).Assembly));
                     AddInTree.LoadFile(Path.Combine(root, "stubs", "Fenvevo.Core.Workbench", "Fenvevo.Core.Workbench.addin"));
-                    AddInTree.LoadFile(Path.Combine(root, "008_FenvevoHostApplicationsHostInfo", "Fenvevo.Host.Applications.HostInfo.addin"));
+                    AddInTree.LoadFile(Path.Combine(root, "Fenvevo.Host.Applications.HostInfo", "Fenvevo.Host.Applications.HostInfo.addin"));
                     foreach (Codon feature in AddInTree.GetTreeNode("/Fenvevo/Features").Codons)
                         Configuration.FeaturesInstalled.Add(feature.Id);
                     // The plug-in's resources as its activator registers them; its event subscriptions are left
