@@ -126,7 +126,8 @@ namespace Fenvevo.Host.Data.HostInfoData
 		/// </summary>
 		public void GetHostsBySearchCriteria(DataTable joinedAllTable, string searchCriteria)
 		{
-			string condition = new WhereConditionCreater(searchCriteria).GetWhereCondition();
+			WhereConditionCreater creater = new WhereConditionCreater(searchCriteria);
+			string condition = creater.GetWhereCondition();
 			string sql =
 				"SELECT q.QUEUE_NAME, q.SHARE_NAME, q.DRIVER_NAME, d.DRIVER_VERSION, h.HOST_NAME, h.OS_INFO, h.BIT_TYPE, " +
 				"h.IP_ADDRESS, h.IP_ADDRESS_FOR_SORT, h.MAC_ADDRESS, h.STATUS, h.MEMORY " +
@@ -143,6 +144,13 @@ namespace Fenvevo.Host.Data.HostInfoData
 			adapter.SelectCommand = DbControllerFactory.GetDbController().CreateCommand();
 			adapter.SelectCommand.CommandText = sql;
 			adapter.SelectCommand.Connection = connection;
+			foreach (string value in creater.Values)
+			{
+				DbParameter parameter = DbControllerFactory.GetDbController().CreateParameter();
+				parameter.DbType = DbType.String;
+				parameter.Value = value;
+				adapter.SelectCommand.Parameters.Add(parameter);
+			}
 			try
 			{
 				connection.Open();

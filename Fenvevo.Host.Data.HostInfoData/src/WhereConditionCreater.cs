@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace Fenvevo.Host.Data.HostInfoData
 {
@@ -24,6 +25,16 @@ WHERE ({0}))
 		private List<string> criterion;
 		private Dictionary<string, List<string>> tables;
 		private string[] conditions = { "<>", " NOT", "=", " LIKE" };
+		// One criterion is a field name, a comparison and one value; the value's literal goes to
+		// the query as a parameter (Values, in the order of the "?" marks).
+		private static readonly Regex criterionPattern = new Regex(@"^\s*\w+\s*(<>|=|(NOT\s+)?LIKE)\s*('(?:[^']|'')*'|-?\d+)\s*$");
+		private static readonly Regex literalPattern = new Regex("'(?:[^']|'')*'");
+		private List<string> values = new List<string>();
+
+		public List<string> Values
+		{
+			get { return values; }
+		}
 
 		public WhereConditionCreater(string searchCriteria)
 		{
@@ -46,8 +57,17 @@ WHERE ({0}))
 			{
 				if(criterion[i][0] != '(')
 				{
+					if (!criterionPattern.IsMatch(criterion[i]))
+					{
+						throw new System.ArgumentException("Not a search criterion: " + criterion[i]);
+					}
 					criterion[i] = GetMofiedCriteria(criterion[i]);
 				}
+				criterion[i] = literalPattern.Replace(criterion[i], delegate(Match literal)
+				{
+					values.Add(literal.Value.Substring(1, literal.Length - 2).Replace("''", "'"));
+					return "?";
+				});
 			}
 
 			return string.Join(conditionOperator, criterion.ToArray());
