@@ -41,6 +41,8 @@ namespace SELLELOR.Data.CreateInformationFile
         private const string XML_TAG_USERDATA = "userdata";
         private const string XML_TAG_DATA = "data";
         private const string XML_TAG_DATETIME = "datetime";
+        private const string XML_TAG_ITEMSELECTIONS = "itemselections";
+        private const string XML_TAG_ITEM = "item";
 
         public enum FileType
         {
@@ -310,10 +312,20 @@ namespace SELLELOR.Data.CreateInformationFile
                     {
                         xmlWriter.WriteElementString(XML_TAG_DATA, tmpUserData.sData);
                     }
+                    else if (tmpUserData.itemSelections != null)
+                    {
+                        // Selections win over the date, as in CreateFile.
+                        xmlWriter.WriteStartElement(XML_TAG_ITEMSELECTIONS);
+                        foreach (string tmpItem in tmpUserData.itemSelections)
+                        {
+                            xmlWriter.WriteElementString(XML_TAG_ITEM, tmpItem);
+                        }
+                        xmlWriter.WriteEndElement();
+                    }
                     else
                     {
-                        // Any entry without text is stored as a date, including DateTime.MinValue,
-                        // which becomes "00010101000000".
+                        // Any other entry without text is stored as a date, including
+                        // DateTime.MinValue, which becomes "00010101000000".
                         xmlWriter.WriteElementString(XML_TAG_DATETIME, tmpUserData.dateTime.ToString(sDateTimeFormatForSave));
                     }
                 }
@@ -413,6 +425,15 @@ namespace SELLELOR.Data.CreateInformationFile
                                 }
                                 tmpUserData.sData = null;
                                 userInputData.Add(tmpUserData);
+                                break;
+                            case XML_TAG_ITEMSELECTIONS:
+                                tmpUserData = new MetaDataValue.UserData();
+                                tmpUserData.itemSelections = new List<string>();
+                                userInputData.Add(tmpUserData);
+                                break;
+                            case XML_TAG_ITEM:
+                                // The list is shared with the entry added above.
+                                userInputData[userInputData.Count - 1].itemSelections.Add(xmlReader.ReadString());
                                 break;
                         }
                     }

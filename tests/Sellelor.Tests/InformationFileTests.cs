@@ -50,6 +50,7 @@ namespace Sellelor.Tests
             var info = new CreateInformationFile();
             MetaDataValue meta = Meta();
             meta.InputValue.userInputData[1] = new MetaDataValue.UserData { dateTime = new DateTime(2026, 3, 4, 5, 6, 7) };
+            meta.InputValue.userInputData.Add(new MetaDataValue.UserData { itemSelections = new List<string> { "s1", "s2" } });
             string path = info.SaveData(meta);
 
             MetaDataValue read = info.GetData(path);
@@ -58,6 +59,7 @@ namespace Sellelor.Tests
                 new object[] { read.IPAddress, read.FileNumber, read.FirstFileName, read.LastFileName, read.InputValue.sUserName, read.InputValue.sDeviceName });
             Assert.Equal("say \"hi\"", read.InputValue.userInputData[0].sData);
             Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 7), read.InputValue.userInputData[1].dateTime);
+            Assert.Equal(new[] { "s1", "s2" }, read.InputValue.userInputData[2].itemSelections);
         }
     }
 }

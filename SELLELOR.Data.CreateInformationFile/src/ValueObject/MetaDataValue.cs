@@ -97,8 +97,8 @@ namespace SELLELOR.Data.CreateInformationFile.ValueObject
             /// </summary>
             public DateTime dateTime;   // if sData is null, it is datetime
             /// <summary>
-            /// CreateFile writes these selections to CSV, but SaveMetaDataToFile leaves them out,
-            /// so they are lost on a save and reload.
+            /// CreateFile writes these selections to CSV; SaveMetaDataToFile keeps them in place of
+            /// the date.
             /// </summary>
             public List<string> itemSelections;   // if sData and dateTime are null, whis is itemSelections
         }
