@@ -44,8 +44,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
           /// </summary>
           delegate void AddToTreeNode(TreeNode tnode, int x, int y);
           /// <summary>
-          /// Raised once, at the end of a run that did not throw, so the caller can tell this host
-          /// is done.
+          /// Raised once, at the end of the run, also one that threw, so the caller can tell this
+          /// host is done.
           /// </summary>
           public event EventHandler CheckThread;
 
@@ -223,24 +223,34 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                 }//for nc close
             }//for n close
                 // Everything for this host is written and flushed together, so lines from
-                // different hosts sharing the file do not interleave. Nothing is written if the
-                // loop throws.
+                // different hosts sharing the file do not interleave. If the loop throws, the catch
+                // writes what was gathered with the failure.
                 lock (file)
                 {
                     file.WriteLine(text);
                     file.Flush();
                 }
 
-            // The event is raised after the flush, so a listener can read a log that is complete
-            // for this host.
-            if (CheckThread != null)
-                {
-                    CheckThread(this, EventArgs.Empty);
-                }
-
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                try
+                {
+                    lock (file)
+                    {
+                        file.WriteLine(text + "\t" + parameters.HostPropertyList[hostpropertyindex].HostName + "\\" + StringResources.driver_upgrade_failed + "(" + ex.Message + ")\r");
+                        file.Flush();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            // The event is raised after the flush, so a listener can read a log that is complete
+            // for this host, and raised once whether the host's upgrade ended or failed.
+            if (CheckThread != null)
+            {
+                CheckThread(this, EventArgs.Empty);
             }
             return null;
 
