@@ -197,10 +197,13 @@ namespace Fenvevo.Account.Applications.Notification {
                     dAdapter.UpdateCommand.Transaction = ts;
                     dAdapter.DeleteCommand.Transaction = ts;
                     
-                    // Rows.Clear drops the cached rows without marking them Deleted, so Update
-                    // issues no DELETE. Only the rows read from the XML, which arrive in Added
-                    // state, are sent as INSERTs.
-                    settingsTable.Rows.Clear();
+                    // The cached rows are marked Deleted, so Update issues their DELETEs before
+                    // the rows read from the XML, which arrive in Added state, are sent as
+                    // INSERTs; RejectChanges brings them back after a failure.
+                    foreach (DataRow row in settingsTable.Select())
+                    {
+                        row.Delete();
+                    }
                     //Notification settings table read XML
                     settingsDataSet.ReadXml(xmlName);
                     // All inserts run in one transaction, so a failing row rolls back the whole

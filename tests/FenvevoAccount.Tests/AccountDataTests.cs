@@ -110,6 +110,9 @@ namespace FenvevoAccount.Tests
             Assert.Null(new NotifSettingsDataSet().FindSetting(deviceId).Email1);
             new NotifSettingsDataSet().ReadXml(xml);
             Assert.Equal(2, new NotifSettingsDataSet().FindSetting(deviceId).NotificationType);
+            new NotifSettingsDataSet().SetSettings(new[] { new NotifSettingsDetail { DeviceId = deviceId, NotificationType = 3 } });
+            new NotifSettingsDataSet().ReadXml(xml);
+            Assert.Equal(2, Convert.ToInt32(AccountHost.Scalar("select sum(TYPE) from ACC_NOTIF_SETTINGS where DEVICE_ID = ?", deviceId)));
             File.Delete(xml);
         }
     }
