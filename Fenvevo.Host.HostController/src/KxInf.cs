@@ -137,7 +137,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETMANUFACTURER pfnGetManufacturer = (FP_INF_DLLGETMANUFACTURER)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMANUFACTURER));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -347,7 +347,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISKXDRIVER pfnInfIsKXDrv = (FP_INF_DLLISKXDRIVER)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISKXDRIVER));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -393,7 +393,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMINIDRIVER pfnInfIsMiniDrv = (FP_INF_DLLISMINIDRIVER)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMINIDRIVER));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -440,7 +440,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETINFCLASS pfnGetInfClass = (FP_INF_DLLGETINFCLASS)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETINFCLASS));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -495,7 +495,7 @@ namespace Fenvevo.Host.HostController
 
                 Byte[] pData = new byte[512];
 
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -503,7 +503,7 @@ namespace Fenvevo.Host.HostController
                 // DllStart opened just before this point.
                 Byte[] szInfModel = new byte[512];
 
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelKmColor = pfnIsKxModelColor(szInfModel);
                 if (nIsModelKmColor == 1)
@@ -545,17 +545,17 @@ namespace Fenvevo.Host.HostController
 
                 funcPtr = Win32Native.GetProcAddress(hDLL, "DllIsMdxColor");
                 FP_INF_DLLISMDXCOLOR pfnIsKxModelColor = (FP_INF_DLLISMDXCOLOR)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXCOLOR));
-                // The empty string encodes to a zero-length array. This is what the native side
+                // The empty string goes as its closing NUL alone. This is what the native side
                 // receives as the INF name for every Mdx query.
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
                 // sMdx is the only real input of this query and is sent as UTF-16 bytes.
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsModelKmColor = pfnIsKxModelColor(szInfModel);
                 if (nIsModelKmColor == 1)
@@ -597,13 +597,13 @@ namespace Fenvevo.Host.HostController
 
                 Byte[] pData = new byte[512];
 
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
 
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelKmColor = pfnIsKxModelJpn(szInfModel);
                 if (nIsModelKmColor == 1)
@@ -645,13 +645,13 @@ namespace Fenvevo.Host.HostController
 
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
 
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsModelKmColor = pfnIsKxModelJpn(szInfModel);
                 if (nIsModelKmColor == 1)
@@ -693,7 +693,7 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETINFMINOS pfnGetInfMinOs = (FP_INF_DLLGETINFMINOS)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETINFMINOS));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
@@ -733,12 +733,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMODELSNMPSUPPORT pfnIsSnmp = (FP_INF_DLLISMODELSNMPSUPPORT)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELSNMPSUPPORT));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelSnmp = pfnIsSnmp(szInfModel);
                 if (nIsModelSnmp == 1)
@@ -780,12 +780,12 @@ namespace Fenvevo.Host.HostController
 
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsModelSnmp = pfnIsSnmp(szInfModel);
                 if (nIsModelSnmp == 1)
@@ -826,12 +826,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMODELGX pfnModelGx = (FP_INF_DLLISMODELGX)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELGX));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelGx = pfnModelGx(szInfModel);
                 if (nIsModelGx == 1)
@@ -872,12 +872,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMDXGX pfnMdxGx = (FP_INF_DLLISMDXGX)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXGX));
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsMdxGx = pfnMdxGx(szInfModel);
                 if (nIsMdxGx == 1)
@@ -922,14 +922,14 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETINFDATAFILEBYMODEL pfnGetDataFileByModel = (FP_INF_DLLGETINFDATAFILEBYMODEL)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETINFDATAFILEBYMODEL));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
                 // DllStart comes before the model lookup, because the lookup is resolved against
                 // the file opened here.
                 pfnStart(pData);
 
 
                 Byte[] pModel = new byte[512];
-                pModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                pModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
 
                 // Zero-filled 512-byte output, up to 256 UTF-16 characters. The first NUL marks
@@ -978,12 +978,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETMODELPDFVERSION pFnPdfVersion = (FP_INF_DLLGETMODELPDFVERSION)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMODELPDFVERSION));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nPdfVersion = pFnPdfVersion(szInfModel);
 
@@ -1021,12 +1021,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETMDXPDFVERSION pFnPdfVersion = (FP_INF_DLLGETMDXPDFVERSION)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMDXPDFVERSION));
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nPdfVersion = pFnPdfVersion(szInfModel);
 
@@ -1064,12 +1064,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMODELGRAYCHECKCASS1 pfnIsModelGrayCheckCass1 = (FP_INF_DLLISMODELGRAYCHECKCASS1)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELGRAYCHECKCASS1));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelGrayCheck = pfnIsModelGrayCheckCass1(szInfModel);
                 if (nIsModelGrayCheck == 1)
@@ -1110,12 +1110,12 @@ namespace Fenvevo.Host.HostController
 
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsModelGrayCheck = pfnIsMdxGrayCheckCass1(szInfModel);
                 if (nIsModelGrayCheck == 1)
@@ -1158,12 +1158,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMODELSUPPORTUSERLOGIN pfnIsModelSupportUserLogin = (FP_INF_DLLISMODELSUPPORTUSERLOGIN)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELSUPPORTUSERLOGIN));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelSupUserLogin = pfnIsModelSupportUserLogin(szInfModel);
                 if (nIsModelSupUserLogin == 1)
@@ -1204,12 +1204,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMDXSUPPORTUSERLOGIN pfnIsMdxSupportUserLogin = (FP_INF_DLLISMDXSUPPORTUSERLOGIN)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXSUPPORTUSERLOGIN));
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsModelSupUserLogin = pfnIsMdxSupportUserLogin(szInfModel);
                 if (nIsModelSupUserLogin == 1)
@@ -1250,12 +1250,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMODELSUPPORTJOBACCOUNTANDPANEL pfnIsModelSupportJobAccAndPanel = (FP_INF_DLLISMODELSUPPORTJOBACCOUNTANDPANEL)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELSUPPORTJOBACCOUNTANDPANEL));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nIsModelSupJobAccPanel = pfnIsModelSupportJobAccAndPanel(szInfModel);
                 if (nIsModelSupJobAccPanel == 1)
@@ -1297,12 +1297,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMDXSUPPORTJOBACCOUNTANDPANEL pfnIsMdxSupJobAccAndPanel = (FP_INF_DLLISMDXSUPPORTJOBACCOUNTANDPANEL)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXSUPPORTJOBACCOUNTANDPANEL));
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nIsModelSupJobAccPanel = pfnIsMdxSupJobAccAndPanel(szInfModel);
                 if (nIsModelSupJobAccPanel == 1)
@@ -1345,12 +1345,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETMODELUSERLOGINIDLENGTH pfnGetModelUserLoginIDLength = (FP_INF_DLLGETMODELUSERLOGINIDLENGTH)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMODELUSERLOGINIDLENGTH));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 nRtn = pfnGetModelUserLoginIDLength(szInfModel);
 
@@ -1387,12 +1387,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLGETMDXUSERLOGINIDLENGTH pfnGetMdxUserLoginIDLength = (FP_INF_DLLGETMDXUSERLOGINIDLENGTH)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMDXUSERLOGINIDLENGTH));
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 nRtn = pfnGetMdxUserLoginIDLength(szInfModel);
 
@@ -1430,12 +1430,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMODELDISABLEREVERSEORDER pfnGetModelDisableReverseOrder = (FP_INF_DLLISMODELDISABLEREVERSEORDER)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELDISABLEREVERSEORDER));
 
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                 Int32 nRtn = pfnGetModelDisableReverseOrder(szInfModel);
                 if (nRtn == 1)
@@ -1476,12 +1476,12 @@ namespace Fenvevo.Host.HostController
                 FP_INF_DLLISMDXDISABLEREVERSEORDER pfnGetMdxDisableReverseOrder = (FP_INF_DLLISMDXDISABLEREVERSEORDER)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXDISABLEREVERSEORDER));
                 string tempInfFile = "";
                 Byte[] pData = new byte[512];
-                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                 pfnStart(pData);
 
                 Byte[] szInfModel = new byte[512];
-                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                 Int32 nRtn = pfnGetMdxDisableReverseOrder(szInfModel);
                 if (nRtn == 1)
@@ -1530,12 +1530,12 @@ namespace Fenvevo.Host.HostController
                     FP_INF_DLLISMODELFRONTPANEL pfnGetModelFrontPanel = (FP_INF_DLLISMODELFRONTPANEL)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELFRONTPANEL));
 
                     Byte[] pData = new byte[512];
-                    pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                    pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                     pfnStart(pData);
 
                     Byte[] szInfModel = new byte[512];
-                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                     Int32 nRtn = pfnGetModelFrontPanel(szInfModel);
                     if (nRtn == 1)
@@ -1582,12 +1582,12 @@ namespace Fenvevo.Host.HostController
                     FP_INF_DLLISMDXFRONTPANEL pfnGetModelFrontPanel = (FP_INF_DLLISMDXFRONTPANEL)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXFRONTPANEL));
                     string tempInfFile = "";
                     Byte[] pData = new byte[512];
-                    pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                    pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                     pfnStart(pData);
 
                     Byte[] szInfModel = new byte[512];
-                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                     Int32 nRtn = pfnGetModelFrontPanel(szInfModel);
                     if (nRtn == 1)
@@ -1635,12 +1635,12 @@ namespace Fenvevo.Host.HostController
                     FP_INF_DLLISMODELEMAILNOTIFICATION pfnModelEmailNotify = (FP_INF_DLLISMODELEMAILNOTIFICATION)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMODELEMAILNOTIFICATION));
 
                     Byte[] pData = new byte[512];
-                    pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                    pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                     pfnStart(pData);
 
                     Byte[] szInfModel = new byte[512];
-                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel);
+                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
                     Int32 nRtn = pfnModelEmailNotify(szInfModel);
                     if (nRtn == 1)
@@ -1687,12 +1687,12 @@ namespace Fenvevo.Host.HostController
                     FP_INF_DLLISMDXEMAILNOTIFICATION pfnModelEmailNotify = (FP_INF_DLLISMDXEMAILNOTIFICATION)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLISMDXEMAILNOTIFICATION));
                     string tempInfFile = "";
                     Byte[] pData = new byte[512];
-                    pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                    pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                     pfnStart(pData);
 
                     Byte[] szInfModel = new byte[512];
-                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                    szInfModel = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
                     Int32 nRtn = pfnModelEmailNotify(szInfModel);
                     if (nRtn == 1)
@@ -1741,12 +1741,12 @@ namespace Fenvevo.Host.HostController
                     FP_INF_DLLGETMODELEFEATURE pfnGetModelFeature = (FP_INF_DLLGETMODELEFEATURE)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMODELEFEATURE));
 
                     Byte[] pData = new byte[512];
-                    pData = System.Text.Encoding.Unicode.GetBytes(sInfFile);
+                    pData = System.Text.Encoding.Unicode.GetBytes(sInfFile + "\0");
 
                     pfnStart(pData);
 
                     Byte[] szMdxFile = new byte[512];
-                    szMdxFile = System.Text.Encoding.Unicode.GetBytes(sModel);
+                    szMdxFile = System.Text.Encoding.Unicode.GetBytes(sModel + "\0");
 
 
                     // nFeature is passed through unchecked. Any int reaches the native side as is.
@@ -1791,12 +1791,12 @@ namespace Fenvevo.Host.HostController
                     FP_INF_DLLGETMDXFEATURE pfnGetMdxFeature = (FP_INF_DLLGETMDXFEATURE)Marshal.GetDelegateForFunctionPointer(funcPtr, typeof(FP_INF_DLLGETMDXFEATURE));
                     string tempInfFile = "";
                     Byte[] pData = new byte[512];
-                    pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile);
+                    pData = System.Text.Encoding.Unicode.GetBytes(tempInfFile + "\0");
 
                     pfnStart(pData);
 
                     Byte[] szMdxFile = new byte[512];
-                    szMdxFile = System.Text.Encoding.Unicode.GetBytes(sMdx);
+                    szMdxFile = System.Text.Encoding.Unicode.GetBytes(sMdx + "\0");
 
 
                     nRtn = pfnGetMdxFeature(szMdxFile, nFeature);
