@@ -43,8 +43,10 @@ namespace Fenvevo.Account.Data.WorkspaceMigration
                     // ACC_VIEW is not created here: it joins the device plug-in's DEV_DEVICE_INFO,
                     // which a workspace new from this version does not hold yet.
                     break;
-                // 1.4 already has the tables; it gains MANAGEMENT_TYPE plus the six fullcolor
-                // level counters.
+                // 1.2 to 1.4 already have the tables; they gain MANAGEMENT_TYPE plus the six
+                // fullcolor level counters.
+                case "1.2":
+                case "1.3":
                 case "1.4":
                     migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_DEVICE ADD MANAGEMENT_TYPE VARCHAR(64);");
                     migrateDatabase.PrepareSQL(@"ALTER TABLE ACC_COUNTERS ADD COPY_FULLCOLOR_LEVEL1 DECIMAL(16,0);");
@@ -75,7 +77,7 @@ namespace Fenvevo.Account.Data.WorkspaceMigration
                     migrateDatabase.PrepareSQL(CreateAcc_View());
                     break;
                 default:
-                    // Any other version, including 1.2 and 1.3, queues nothing.
+                    // Any other version queues nothing.
                     return;
             }
             

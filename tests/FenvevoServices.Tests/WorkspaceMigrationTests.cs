@@ -72,12 +72,11 @@ namespace FenvevoServices.Tests
         }
 
         [Fact]
-        public void WorkspaceOf12GetsTheHostTablesOnly()
+        public void WorkspaceOf12GetsTheHostTables()
         {
             Open();
 
             Assert.Equal(new[] { 25, 50, 75, 100 }, Migrate(new HostWSMigration(), "1.2"));
-            Assert.Equal(new[] { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100 }, Migrate(new AccountWSMigration(), "1.2"));
             Assert.Equal(HostTables, Tables());
         }
 
@@ -90,13 +89,15 @@ namespace FenvevoServices.Tests
             Assert.Empty(Tables());
         }
 
-        [Fact]
-        public void WorkspaceOf14GetsManagementTypeLevelCountersAndTheNewView()
+        [Theory]
+        [InlineData("1.2")]
+        [InlineData("1.4")]
+        public void WorkspaceOf12To14GetsManagementTypeLevelCountersAndTheNewView(string version)
         {
             OpenAccountWorkspaceOf15();
             Execute("alter table ACC_DEVICE drop MANAGEMENT_TYPE");
 
-            Migrate(new AccountWSMigration(), "1.4");
+            Migrate(new AccountWSMigration(), version);
 
             Assert.Contains("MANAGEMENT_TYPE", Columns("ACC_DEVICE"));
             AssertLevelCountersAndView();
