@@ -361,6 +361,8 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                         else if (local_vno[k] <= HostDriverVer[k])
                         {
                             bFlag1 = false;
+                            if (local_vno[k] < HostDriverVer[k])
+                                break;
                         }
                     }
                     if (!bFlag1)
@@ -372,14 +374,14 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                     ArrayList list = getPrinterModels(filepath);
                     for (int k = 0; k < list.Count; k++)
                     {
-                        if (list[k].ToString() == parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName)
+                        if (list[k].ToString() == parameters.HostPropertyList[i].AddlDriverParam[j].AddlDriverName)
                         {
                             return true;
                         }
                     }
                     if(!bFlag)
                     {
-                        MessageBox.Show(StringResource.StringResources.warning_msg4 + parameters.HostPropertyList[i].Printer_DriverParam[j].DriverName, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(StringResource.StringResources.warning_msg4 + parameters.HostPropertyList[i].AddlDriverParam[j].AddlDriverName, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
                 }
@@ -419,7 +421,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
             }
             else
             {
-                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, ModelName, Filepath, HostController.HostController.EEnvironment.Environment_wx86);
+                hostErrorCode = HostController.HostController.Instance.InstallDriver(HostName, hostinf.UserName, hostinf.Password, hostinf.Domain, ModelName, Filepath, HostController.HostController.EEnvironment.Environment_wx86,bforce);
             }
             return hostErrorCode.LastErrorCode;
         }
