@@ -662,8 +662,21 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVAddGUI
                 // this worker until it finishes.
                 this.Invoke(new InvokeProgressDelegate(DisplayTree));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failed query closes the wizard with the same error; once it is closed already,
+                // nothing more is shown.
+                logger.Debug("HM Addiotnal driver installation from queue view background thread failed " + ex.Message);
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        Form activeform = this.ParentForm;
+                        if (activeform == null) return;
+                        MessageBox.Show(activeform, LocalizeManager.GetLocalized("error_case_check"), LocalizeManager.GetLocalized("add_driver_install_msg_title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        activeform.Close();
+                    }));
+                }
             }
 
         }
