@@ -250,7 +250,9 @@ namespace Fenvevo.Device.Applications.CommonDeviceProperties
 
         public void CloseProgress()
         {
-            OnUiThread(delegate { Close(); });
+            // Mono drops a close that comes while a modal window is still being shown (work that ends at
+            // once); ending the dialog closes it then.
+            OnUiThread(delegate { Close(); if (Visible && Modal) DialogResult = DialogResult.Cancel; });
         }
 
         public void ThreadFinished()
