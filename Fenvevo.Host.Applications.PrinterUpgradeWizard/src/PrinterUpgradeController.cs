@@ -283,10 +283,13 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                         }
                         return false;
                     }
-                    // The host version is always read from the 32-bit field, whatever Env is. Both
-                    // arrays are read at indexes 0 to 3, so each version needs at least three
-                    // dot-separated parts; a missing fourth part reads as 0.
-                    int[] HostDriverVer = parseAndconvert(parameters.HostPropertyList[i].Printer_DriverParam[j].INF_Driver_Version32bit);
+                    // The host version is read from the 64-bit field for an x64 INF when a step
+                    // filled it, else from the 32-bit field. Both arrays are read at indexes 0 to 3,
+                    // so each version needs at least three dot-separated parts; a missing fourth
+                    // part reads as 0.
+                    string hostVersion = Env == HostController.HostController.EEnvironment.x64 && parameters.HostPropertyList[i].Printer_DriverParam[j].INF_Driver_Version64bit != null
+                        ? parameters.HostPropertyList[i].Printer_DriverParam[j].INF_Driver_Version64bit : parameters.HostPropertyList[i].Printer_DriverParam[j].INF_Driver_Version32bit;
+                    int[] HostDriverVer = parseAndconvert(hostVersion);
                     bool bFlag1 = false;
                     for (int k = 0; k <= 3; k++)
                     {

@@ -103,6 +103,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         string driver_bit_type;
         string driver_version;
         string INF_driver_version32bit;
+        string INF_driver_version64bit;
         string new_inf_driver_version64bit;
         string new_inf_driver_version32bit;
         string inf_filepath;
@@ -150,6 +151,12 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
         {
             get { return INF_driver_version32bit; }
             set { INF_driver_version32bit = value; }
+        }
+
+        public string INF_Driver_Version64bit
+        {
+            get { return INF_driver_version64bit; }
+            set { INF_driver_version64bit = value; }
         }
 
         public string New_INF_Driver_Version_32

@@ -599,7 +599,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard
                                         }
                                     }
                                     parameters.HostPropertyList[j].Printer_DriverParam[k].Is64BitDriverPresent = true;
-                                    parameters.HostPropertyList[j].Printer_DriverParam[k].INF_Driver_Version32bit = driver64bit[n].Version;
+                                    parameters.HostPropertyList[j].Printer_DriverParam[k].INF_Driver_Version64bit = driver64bit[n].Version;
                                     break;
                                 }
                             }

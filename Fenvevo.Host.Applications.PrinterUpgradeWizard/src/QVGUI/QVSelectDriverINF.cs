@@ -733,7 +733,7 @@ namespace Fenvevo.Host.Applications.PrinterUpgradeWizard.QVGUI
                                 }
 
                                 parameters.HostPropertyList[h].Printer_DriverParam[index].Is64BitDriverPresent = true;
-                                parameters.HostPropertyList[h].Printer_DriverParam[index].INF_Driver_Version32bit = driverlist64[driverIndex].Version;
+                                parameters.HostPropertyList[h].Printer_DriverParam[index].INF_Driver_Version64bit = driverlist64[driverIndex].Version;
                                 break;
                             }
                         }
